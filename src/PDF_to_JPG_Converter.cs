@@ -1,0 +1,451 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using FreeImageAPI;
+
+namespace PDF_to_JPG_Converter
+{
+    public partial class frmMain : Form
+    {
+        #region Thread Processing
+
+        // this entire region is documents processing after the button is clicked
+
+        private void ConvertPdfPages(object sender, DoWorkEventArgs e)
+        {
+            for (int j = 0; j < fileGrid.Rows.Count; j++)
+            {
+                FIBITMAP dib = new FIBITMAP();
+                FIMULTIBITMAP dib2 = new FIMULTIBITMAP();
+                DataGridViewRow row = fileGrid.Rows[j];
+
+                try
+                {
+                    DeleteTempFiles(sTempPath);
+
+                    ConvertedCount = 0;
+                    PageIndex = Convert.ToUInt32(j);
+                    ActivationCode = Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(890)].Value);
+                    PageCount = GetPageCount(ActivationCode,
+                        Convert.ToString(fileGrid.SelectedRows[0].Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value));
+                    if (!IsFileReady(ActivationCode))
+                    {
+                        MarkRowError(row, (string)pnIB7Uxn26rUGUsumI(2634));
+                        continue;
+                    }
+                    string strRapid = string.Empty;
+                    if (SinglePageRadio.Checked)
+                        strRapid = (string)pnIB7Uxn26rUGUsumI(2680);
+
+                    // render the pages
+
+                    object password = fileGrid.SelectedRows[0].Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value;
+                    if (password == null)
+                    {
+                        ProcessFreeImageCmd(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
+                            (string)pnIB7Uxn26rUGUsumI(2706) + dpi.Text + (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) +
+                            InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
+                    }
+                    else if (string.IsNullOrEmpty(Convert.ToString(password)))
+                    {
+                        ProcessFreeImageCmd(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
+                            (string)pnIB7Uxn26rUGUsumI(2706) + dpi.Text + (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) +
+                            InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
+                    }
+                    else
+                    {
+                        ProcessFreeImageCmd(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
+                            (string)pnIB7Uxn26rUGUsumI(2726) + Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value) +
+                            (string)pnIB7Uxn26rUGUsumI(2744) + dpi.Text +
+                            (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) + InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
+                    }
+
+                    if (File.Exists(InputFile + (string)pnIB7Uxn26rUGUsumI(2040) + 1.ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
+                        (string)pnIB7Uxn26rUGUsumI(2142)) == false)
+                    {
+                        MarkRowError(row, clsMessages.sFileCreateFail);
+                        continue;
+                    }
+
+                    // Get ready to process
+
+                    string outFolder = Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(2332)].Value);
+                    if (Directory.Exists(outFolder) == false)
+                    {
+                        try
+                        {
+                            Directory.CreateDirectory(outFolder);
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+
+                    if (Directory.Exists(outFolder) == false)
+                    {
+                        MarkRowError(row, (string)pnIB7Uxn26rUGUsumI(2758));
+                        continue;
+                    }
+
+                    for (uint k = 0; k < PageCount; k++)
+                    {
+                        RetryCount = k;
+                        string pagePath = InputFile + (string)pnIB7Uxn26rUGUsumI(2040) + (k + 1).ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
+                            (string)pnIB7Uxn26rUGUsumI(2142);
+                        if (File.Exists(pagePath) == false)
+                        {
+                            MarkRowError(row, clsMessages.sFileCreateFail);
+                            break;
+                        }
+
+                        if (Registered == false)
+                        {
+                            // stamp the watermark in the middle of the page
+
+                            string markedPath = InputFile + (string)pnIB7Uxn26rUGUsumI(2040) + (k + 1).ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
+                                (string)pnIB7Uxn26rUGUsumI(2816);
+                            Image img = Image.FromFile(pagePath);
+                            Bitmap bm = new Bitmap(Properties.Resources.Watermark);
+                            Rectangle rectDest = new Rectangle(0, 0,
+                                Math.Min(img.Width, img.Height) * 3 / 4,
+                                Math.Min(img.Width, img.Height) * 3 / 4);
+                            Bitmap bm2 = new Bitmap(rectDest.Width, rectDest.Height);
+                            bm2.SetResolution(bm.HorizontalResolution, bm.VerticalResolution);
+                            Graphics g = Graphics.FromImage(bm2);
+                            g.CompositingMode = CompositingMode.SourceCopy;
+                            g.CompositingQuality = CompositingQuality.HighQuality;
+                            g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                            g.SmoothingMode = SmoothingMode.HighQuality;
+                            g.PixelOffsetMode = PixelOffsetMode.HighQuality;
+                            ImageAttributes imgAttribs = new ImageAttributes();
+                            imgAttribs.SetWrapMode(WrapMode.TileFlipXY);
+                            g.DrawImage(bm, rectDest, 0, 0, bm.Width, bm.Height, GraphicsUnit.Pixel, imgAttribs);
+                            imgAttribs.Dispose();
+                            g.Dispose();
+                            bm.Dispose();
+                            Graphics g2 = Graphics.FromImage(img);
+                            TextureBrush brush = new TextureBrush(bm2);
+                            int iX = (img.Width - rectDest.Width) / 2;
+                            int iY = (img.Height - rectDest.Height) / 2;
+                            brush.TranslateTransform(iX, iY);
+                            g2.FillRectangle(brush, iX, iY, bm2.Width, bm2.Height);
+                            img.Save(markedPath);
+                            brush.Dispose();
+                            g2.Dispose();
+                            bm2.Dispose();
+                            img.Dispose();
+                            try
+                            {
+                                File.Copy(markedPath, pagePath, true);
+                            }
+                            catch (Exception)
+                            {
+                            }
+                            try
+                            {
+                                File.Delete(markedPath);
+                            }
+                            catch (Exception)
+                            {
+                            }
+                        }
+
+                        dib = FreeImage.Load(FreeImage.GetFileType(pagePath, 0), pagePath, FREE_IMAGE_LOAD_FLAGS.DEFAULT);
+                        if (dib.IsNull == true)
+                        {
+                            throw new Exception();
+                        }
+                        FreeImage.SetResolutionX(dib, Convert.ToUInt32(39.3701 * Convert.ToDouble(dpi.Text)));
+                        FreeImage.SetResolutionY(dib, Convert.ToUInt32(39.3701 * Convert.ToDouble(dpi.Text)));
+
+                        // reduce to a palette when the page uses few colors
+
+                        Bitmap bmPtr = null;
+                        try
+                        {
+                            bmPtr = new Bitmap(pagePath);
+
+                            if (FREE_IMAGE_COLOR_TYPE.FIC_RGB != FreeImage.GetColorType(dib))
+                            {
+                                throw new Exception();
+                            }
+                            if (true == FreeImage.IsTransparent(dib))
+                            {
+                                throw new Exception();
+                            }
+                            if (true == FreeImage.IsGreyscaleImage(dib))
+                            {
+                                throw new Exception();
+                            }
+                            if (ColorRadio2.Checked == true)
+                            {
+                                dib = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
+                                throw new Exception();
+                            }
+                            List<int> Colors = new List<int>();
+                            for (int i = 0; i < bmPtr.Height; i++)
+                            {
+                                Color pColor = Color.Empty;
+                                for (int j2 = 0; j2 < bmPtr.Width; j2++)
+                                {
+                                    pColor = bmPtr.GetPixel(j2, i);
+
+                                    if (255 != pColor.A)
+                                    {
+                                        throw new Exception();
+                                    }
+
+                                    if (!Colors.Contains(pColor.ToArgb()))
+                                    {
+                                        Colors.Add(pColor.ToArgb());
+                                    }
+                                }
+                                if (256 < Colors.Count)
+                                {
+                                    throw new Exception();
+                                }
+                            }
+                            bmPtr.Dispose();
+                            dib = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
+                        }
+                        catch (Exception)
+                        {
+                            try
+                            {
+                                bmPtr.Dispose();
+                            }
+                            catch
+                            {
+                            }
+                        }
+
+                        // remove an older output file
+
+                        string pageOutPath = Path.Combine(outFolder, (k + 1).ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
+                            (string)pnIB7Uxn26rUGUsumI(122) + OutputExtension);
+                        if (JpgRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
+                            FitWidthRadio.Checked && BmpRadio.Checked)
+                        {
+                            if (File.Exists(pageOutPath) == true)
+                            {
+                                try
+                                {
+                                    File.Delete(pageOutPath);
+                                }
+                                catch (Exception)
+                                {
+                                }
+                                if (File.Exists(pageOutPath) == true)
+                                {
+                                    throw new Exception();
+                                }
+                            }
+                        }
+                        else if (k == 0 && FitWidthRadio.Checked && PngRadio.Checked && File.Exists(GetMultiPagePath(row)))
+                        {
+                            try
+                            {
+                                File.Delete(GetMultiPagePath(row));
+                            }
+                            catch (Exception)
+                            {
+                            }
+                            if (File.Exists(GetMultiPagePath(row)) == true)
+                            {
+                                throw new Exception();
+                            }
+                        }
+
+                        if (JpgRadio.Checked == true)
+                        {
+                            // Save our JPG
+
+                            if (FreeImage.Save(FREE_IMAGE_FORMAT.FIF_JPEG, dib, pageOutPath,
+                                FREE_IMAGE_SAVE_FLAGS.JPEG_PROGRESSIVE | FREE_IMAGE_SAVE_FLAGS.JPEG_QUALITYGOOD) == false)
+                            {
+                                throw new Exception();
+                            }
+                        }
+                        if (ActualSizeRadio.Checked == true)
+                        {
+                            // Save our PNG
+
+                            if (FreeImage.Save(FREE_IMAGE_FORMAT.FIF_PNG, dib, pageOutPath, FREE_IMAGE_SAVE_FLAGS.PNG_Z_BEST_COMPRESSION) == false)
+                            {
+                                throw new Exception();
+                            }
+                        }
+                        if (FitPageRadio.Checked == true)
+                        {
+                            // Save our BMP
+
+                            if (FreeImage.Save(FREE_IMAGE_FORMAT.FIF_BMP, dib, pageOutPath, FREE_IMAGE_SAVE_FLAGS.BMP_SAVE_RLE) == false)
+                            {
+                                throw new Exception();
+                            }
+                        }
+                        if (ColorRadio2.Checked == true)
+                        {
+                            // Save our GIF
+
+                            if (FreeImage.Save(FREE_IMAGE_FORMAT.FIF_GIF, dib, pageOutPath, FREE_IMAGE_SAVE_FLAGS.DEFAULT) == false)
+                            {
+                                throw new Exception();
+                            }
+                        }
+                        if (FitWidthRadio.Checked == true)
+                        {
+                            if (BmpRadio.Checked == true)
+                            {
+                                // Save our TIFF
+
+                                if (FreeImage.Save(FREE_IMAGE_FORMAT.FIF_TIFF, dib, pageOutPath, FREE_IMAGE_SAVE_FLAGS.TIFF_DEFLATE) == false)
+                                {
+                                    throw new Exception();
+                                }
+                            }
+                            if (PngRadio.Checked == true)
+                            {
+                                if (k == 0 && FreeImage.Save(FREE_IMAGE_FORMAT.FIF_TIFF, dib, GetMultiPagePath(row), FREE_IMAGE_SAVE_FLAGS.TIFF_DEFLATE) == false)
+                                {
+                                    throw new Exception();
+                                }
+
+                                if (0 < k)
+                                {
+                                    if (File.Exists(GetMultiPagePath(row)) == false)
+                                    {
+                                        throw new Exception();
+                                    }
+                                    if (IsFileLocked(GetMultiPagePath(row)) == true)
+                                    {
+                                        throw new Exception();
+                                    }
+
+                                    // Open the first page we saved to make sure we can open for writing
+
+                                    dib2 = FreeImage.OpenMultiBitmap(FreeImage.GetFileType(GetMultiPagePath(row), 0), GetMultiPagePath(row),
+                                        false, false, false, FREE_IMAGE_LOAD_FLAGS.DEFAULT);
+                                    if (dib2.IsNull == true)
+                                    {
+                                        throw new Exception();
+                                    }
+
+                                    // Add a page
+
+                                    FreeImage.AppendPage(dib2, dib);
+
+                                    // Save
+
+                                    FreeImage.CloseMultiBitmap(dib2, FREE_IMAGE_SAVE_FLAGS.TIFF_DEFLATE);
+
+                                    dib2.SetNull();
+                                }
+                            }
+                        }
+                        // Make sure we unload our images
+
+                        FreeImage.Unload(dib);
+                        dib.SetNull();
+                    }
+
+                    DeleteTempFiles(sTempPath);
+
+                    if (JpgRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
+                        FitWidthRadio.Checked && BmpRadio.Checked)
+                    {
+                        if (IsValidImage(Path.Combine(outFolder, 1.ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
+                            (string)pnIB7Uxn26rUGUsumI(122) + OutputExtension)) == false)
+                        {
+                            MarkRowError(row, clsMessages.sFileCreateFail);
+                            continue;
+                        }
+                    }
+
+                    if (FitWidthRadio.Checked && PngRadio.Checked && IsValidImage(GetMultiPagePath(row)) == false)
+                    {
+                        MarkRowError(row, clsMessages.sFileCreateFail);
+                        continue;
+                    }
+
+                    row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value = clsMessages.sPDFConverted;
+                }
+                catch (Exception)
+                {
+                    // error processing this file
+
+                    try
+                    {
+                        FreeImage.CloseMultiBitmap(dib2, FREE_IMAGE_SAVE_FLAGS.DEFAULT);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    try
+                    {
+                        dib2.SetNull();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    try
+                    {
+                        FreeImage.Unload(dib);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    try
+                    {
+                        dib.SetNull();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    DeleteTempFiles(sTempPath);
+                    if (FitWidthRadio.Checked && PngRadio.Checked && File.Exists(GetMultiPagePath(row)) == true)
+                    {
+                        try
+                        {
+                            File.Delete(GetMultiPagePath(row));
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+                    if (row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value != null)
+                    {
+                        return;
+                    }
+                    if (!string.IsNullOrEmpty(Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value)))
+                    {
+                        return;
+                    }
+                    MarkRowError(row, clsMessages.sFileCreateFail);
+                }
+            }
+        }
+
+        private void MarkRowError(DataGridViewRow row, string message)
+        {
+            DataGridViewCell cell = row.Cells[(string)pnIB7Uxn26rUGUsumI(908)];
+            cell.Value = message;
+            cell.Style.ForeColor = Color.Red;
+            cell.Style.SelectionForeColor = Color.Red;
+        }
+
+        private string GetMultiPagePath(DataGridViewRow row)
+        {
+            string outFolder = Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(2332)].Value);
+            string fileName = Path.GetFileNameWithoutExtension(Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(890)].Value));
+            return Path.GetFullPath(Path.Combine(outFolder, fileName) + (string)pnIB7Uxn26rUGUsumI(122) + FitWidthRadio.Text.ToLower());
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace PDF_to_JPG_Converter
+{
+    public partial class frmMain : Form
+    {
+        private void ConvertPages(object sender, EventArgs e)
+        {
+            // Take the output extension from the checked format
+            if (VO8Ws1Ruur.Checked)
+                e8PWceVIVY = VO8Ws1Ruur.Text.ToLower();
+            if (ActualSizeRadio.Checked)
+                e8PWceVIVY = ActualSizeRadio.Text.ToLower();
+            if (FitPageRadio.Checked)
+                e8PWceVIVY = FitPageRadio.Text.ToLower();
+            if (FitWidthRadio.Checked)
+                e8PWceVIVY = FitWidthRadio.Text.ToLower();
+            if (ColorRadio2.Checked)
+                e8PWceVIVY = ColorRadio2.Text.ToLower();
+
+            if (!Registered)
+            {
+                frmRegister f = new frmRegister();
+                f.ShowDialog(this);
+            }
+
+            // Start conversion and wait for the progress window
+            objfrmProgressConversion = new frmProgress();
+            ProgressTimer.Start();
+            ConvertWorker.RunWorkerAsync();
+            try
+            {
+                if (!objfrmProgressConversion.IsDisposed)
+                {
+                    objfrmProgressConversion.ShowDialog(this);
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            ProgressTimer.Stop();
+            try
+            {
+                objfrmProgressConversion.Close();
+                objfrmProgressConversion.Dispose();
+            }
+            catch (System.Exception)
+            {
+            }
+
+            if (!Registered && !Cancelled)
+            {
+                for (int intA = 0; intA < fileGrid.RowCount; intA++)
+                {
+                    if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))
+                    {
+                        Process.Start(urlPurchase.ToString());
+                        Thread.Sleep(1000);
+                        break;
+                    }
+                }
+            }
+
+            // Open the output of every converted PDF
+            for (int intA = 0; intA < fileGrid.RowCount; intA++)
+            {
+                if (clsMessages.sPDFConverted != Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))
+                    continue;
+                if (!OverwriteCheckBox.Checked)
+                    continue;
+
+                string strFolder = Convert.ToString(fileGrid.Rows[intA].Cells[""].Value);
+                if (Directory.Exists(Path.Combine(strFolder, "")))
+                    Process.Start(Path.Combine(strFolder, ""));
+                Thread.Sleep(1000);
+
+                if (VO8Ws1Ruur.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked
+                    || (FitWidthRadio.Checked && BmpRadio.Checked))
+                {
+                    int intPage = 1;
+                    string strFirstPage = Path.Combine(strFolder, intPage.ToString("") + "" + e8PWceVIVY);
+                    if (File.Exists(strFirstPage))
+                        Process.Start(strFirstPage);
+                }
+                else if (FitWidthRadio.Checked && PngRadio.Checked)
+                {
+                    string strFile = Path.GetFullPath(Path.Combine(strFolder, Path.GetFileNameWithoutExtension(Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))) + "" + e8PWceVIVY);
+                    if (File.Exists(strFile))
+                        Process.Start(strFile);
+                }
+                Thread.Sleep(1000);
+            }
+
+            Activate();
+
+            // Report the result
+            if (fileGrid.RowCount > 1)
+            {
+                uint intConverted = 0;
+                for (int intB = 0; intB < fileGrid.RowCount; intB++)
+                {
+                    if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[intB].Cells[""].Value))
+                        intConverted++;
+                }
+                if (intConverted != 0)
+                    MessageBox.Show("");
+                else
+                    MessageBox.Show("");
+            }
+            else
+            {
+                if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[0].Cells[""].Value))
+                    MessageBox.Show("");
+                else
+                    MessageBox.Show("");
+            }
+
+            SetUiState(false);
+            int intSelected = fileGrid.SelectedRows[0].Index;
+            fileGrid.SelectedRows[0].Selected = false;
+            fileGrid.Rows[intSelected].Selected = true;
+        }
+
+        private void OpenRegister(object sender, EventArgs e)
+        {
+            frmRegister f = new frmRegister();
+            f.ShowDialog();
+        }
+        private void OnLayoutChanged(object sender, LayoutEventArgs e)
+        {
+            UpdateScaleText(this, System.EventArgs.Empty);
+        }
+        private void UpdateScaleText(object sender, EventArgs e)
+        {
+            if (Convert.ToString(BaseDpi * QualityTrackBar.Value) != ejAWKslbul.Text)
+                ejAWKslbul.Text = Convert.ToString(BaseDpi * QualityTrackBar.Value);
+        }
+    }
+}

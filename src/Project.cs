@@ -1,0 +1,219 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+using System.Diagnostics;
+
+
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+
+using System.Security.Cryptography;
+using FreeImageAPI;
+
+using System.Management;
+
+using Converters;
+
+namespace PDF_to_JPG_Converter
+{
+    public partial class frmMain : Form
+    {
+        private void ConvertButtonClick(object sender, EventArgs e)
+        {
+            int dpi = 0;
+            if (!int.TryParse(DpiText.Text, out dpi))
+                return;
+            if (BaseDpi > dpi)
+                return;
+            if ((long)BaseDpi * QualityTrackBar.Maximum < dpi)
+                return;
+
+            if (DpiText.Text != OutputPathLabel.Text)
+                OutputPathLabel.Text = DpiText.Text;
+
+            if (fileGrid.Rows.Count <= 0)
+            {
+                FormatLabel.Text = string.Empty;
+                return;
+            }
+
+            DataGridViewCellCollection cells = fileGrid.Rows[0].Cells;
+            if (cells[""].Value == null || string.IsNullOrEmpty(Convert.ToString(cells[""].Value)))
+            {
+                FormatLabel.Text = string.Empty;
+                return;
+            }
+
+            PdfReader reader = null;
+            try
+            {
+                string fileName = Convert.ToString(cells[""].Value);
+                string password = Convert.ToString(cells[""].Value);
+                if (!string.IsNullOrEmpty(password))
+                {
+                    reader = new PdfReader(fileName, Encoding.ASCII.GetBytes(password));
+                }
+                else
+                {
+                    try
+                    {
+                        reader = new PdfReader(fileName);
+                    }
+                    catch
+                    {
+                        reader = new PdfReader(fileName, Encoding.ASCII.GetBytes(password));
+                    }
+                }
+                reader.Close();
+                FormatLabel.Text = Convert.ToInt32(reader.GetPageSize(1).Width * dpi / 72f) + "" + Convert.ToInt32(reader.GetPageSize(1).Height * dpi / 72f);
+            }
+            catch (Exception)
+            {
+                try
+                {
+                    reader.Close();
+                }
+                catch
+                {
+                }
+                try
+                {
+                    FormatLabel.Text = string.Empty;
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        private void GoToLastPage(object sender, EventArgs e)
+        {
+            if (CurrentPage < PageCount - 1u)
+                ConvertPage(PageCount - 1u);
+        }
+
+        private void GoToPreviousPage(object sender, EventArgs e)
+        {
+            if (0u < CurrentPage)
+                ConvertPage(CurrentPage - 1u);
+        }
+
+        private void SyncFormatOptions(object sender, EventArgs e)
+        {
+            if (!FitPageRadio.Checked)
+                return;
+            if (ColorRadio.Checked)
+            {
+                ColorRadio.Checked = false;
+                ColorRadio.Checked = true;
+            }
+            if (FitPageRadio2.Checked)
+            {
+                FitPageRadio2.Checked = false;
+                FitPageRadio2.Checked = true;
+            }
+        }
+
+        private void SyncScaleOptions(object sender, EventArgs e)
+        {
+            if (!ColorRadio2.Checked)
+                return;
+            if (ColorRadio.Checked)
+            {
+                ColorRadio.Checked = false;
+                ColorRadio.Checked = true;
+            }
+            if (FitPageRadio2.Checked)
+            {
+                FitPageRadio2.Checked = false;
+                FitPageRadio2.Checked = true;
+            }
+        }
+
+        private void SyncRotationOptions(object sender, EventArgs e)
+        {
+            if (!RotationRadio.Checked)
+                return;
+            if (ColorRadio.Checked)
+            {
+                ColorRadio.Checked = false;
+                ColorRadio.Checked = true;
+            }
+            if (FitPageRadio2.Checked)
+            {
+                FitPageRadio2.Checked = false;
+                FitPageRadio2.Checked = true;
+            }
+        }
+
+        private void SyncModeOptions(object sender, EventArgs e)
+        {
+            if (!ActualSizeRadio.Checked)
+                return;
+            if (ColorRadio.Checked)
+            {
+                ColorRadio.Checked = false;
+                ColorRadio.Checked = true;
+            }
+            if (FitPageRadio2.Checked)
+            {
+                FitPageRadio2.Checked = false;
+                FitPageRadio2.Checked = true;
+            }
+        }
+
+        private void SyncOptionsGroup(object sender, EventArgs e)
+        {
+            if (!FitWidthRadio.Checked)
+            {
+                FormatGroup.Enabled = false;
+                return;
+            }
+            FormatGroup.Enabled = true;
+            if (ColorRadio.Checked)
+            {
+                ColorRadio.Checked = false;
+                ColorRadio.Checked = true;
+            }
+            if (FitPageRadio2.Checked)
+            {
+                FitPageRadio2.Checked = false;
+                FitPageRadio2.Checked = true;
+            }
+        }
+
+        private void GoToNextPage(object sender, EventArgs e)
+        {
+            if (CurrentPage < PageCount - 1u)
+                ConvertPage(CurrentPage + 1u);
+        }
+
+        private void GoToFirstPage(object sender, EventArgs e)
+        {
+            if (0u < CurrentPage)
+                ConvertPage(0u);
+        }
+
+        private void ActionButtonClick(object sender, EventArgs e)
+        {
+            ActionButton.PerformClick();
+        }
+
+        private void ConvertInBackground(object sender, DoWorkEventArgs e)
+        {
+            object password = fileGrid.Rows[0].Cells[""].Value;
+            if (password != null && !string.IsNullOrEmpty(Convert.ToString(password)))
+            {
+                Process.Start(HashSeed + "", string.Concat(new object[] { "", CurrentPage + 1u, "", CurrentPage + 1u, "", Convert.ToString(password).Replace("\"", "\\\""), "", ActivationCode, "", InputFile, "" }));
+            }
+            else
+            {
+                Process.Start(HashSeed + "", string.Concat(new object[] { "", CurrentPage + 1u, "", CurrentPage + 1u, "", ActivationCode, "", InputFile, "" }));
+            }
+        }
+    }
+}

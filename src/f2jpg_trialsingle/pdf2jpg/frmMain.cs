@@ -1,0 +1,253 @@
+namespace PDF_to_JPG_Converter
+{
+    using FreeImageAPI; using FreeImageAPI.IO;
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.IO;
+    using System.Management;
+    using System.Windows.Forms;
+    using iTextSharp.text.exceptions;
+    using iTextSharp.text.pdf;
+
+    public partial class frmMain : Form
+    {
+        private void ConvertButtonClicked(object e, EventArgs o)
+        {
+            this.CancelButton.PerformClick();
+        }
+
+        private void ConvertAllFiles(object e, EventArgs o)
+        {
+            List<string> files;
+            bool added;
+            int fileIndex;
+            bool alreadyListed;
+            PdfReader reader;
+            string password;
+            int rowIndex;
+            int checkRow;
+            int columnIndex;
+            int searchFile;
+            int searchRow;
+
+            RqRWr4ftam = new FolderBrowserDialog();
+            if (DialogResult.OK != RqRWr4ftam.ShowDialog())
+            {
+                return;
+            }
+            if (string.IsNullOrEmpty(RqRWr4ftam.SelectedPath))
+            {
+                MessageBox.Show(clsMessages.sFolderLocateFail + RqRWr4ftam.SelectedPath);
+                return;
+            }
+            if (string.IsNullOrEmpty(RqRWr4ftam.SelectedPath.Trim()))
+            {
+                MessageBox.Show(clsMessages.sFolderLocateFail + RqRWr4ftam.SelectedPath.Trim());
+                return;
+            }
+            if (!Directory.Exists(RqRWr4ftam.SelectedPath.Trim()))
+            {
+                MessageBox.Show(clsMessages.sFolderLocateFail + RqRWr4ftam.SelectedPath.Trim());
+                return;
+            }
+
+            files = new List<string>(Directory.GetFiles(RqRWr4ftam.SelectedPath.Trim(), pnIB7Uxn26rUGUsumI(2112)));
+            if (0 >= files.Count)
+            {
+                MessageBox.Show(pnIB7Uxn26rUGUsumI(674));
+                return;
+            }
+
+            Directory.CreateDirectory(sTempPath);
+            if (File.Exists(this.tempFilePath))
+            {
+                try
+                {
+                    File.Delete(this.tempFilePath);
+                }
+                catch (Exception)
+                {
+                }
+                if (File.Exists(this.tempFilePath))
+                {
+                    MessageBox.Show(string.Concat(new string[] { clsMessages.sFolderCreateFail, sTempPath, pnIB7Uxn26rUGUsumI(122), Environment.NewLine, pnIB7Uxn26rUGUsumI(720) }));
+                    return;
+                }
+            }
+
+            added = false;
+            for (fileIndex = 0; fileIndex < files.Count; fileIndex++)
+            {
+                if (string.IsNullOrEmpty(files[fileIndex]))
+                {
+                    continue;
+                }
+                if (!File.Exists(files[fileIndex]))
+                {
+                    continue;
+                }
+                if (pnIB7Uxn26rUGUsumI(878) != Path.GetExtension(files[fileIndex]).ToLower())
+                {
+                    continue;
+                }
+                if (!IsFileReady(files[fileIndex]))
+                {
+                    continue;
+                }
+
+                alreadyListed = false;
+                for (rowIndex = 0; rowIndex < fileGrid.RowCount; rowIndex++)
+                {
+                    if (Convert.ToString(fileGrid.Rows[rowIndex].Cells[pnIB7Uxn26rUGUsumI(890)].Value) == files[fileIndex]
+                        && fileGrid.Rows[rowIndex].Cells[pnIB7Uxn26rUGUsumI(908)].Value == null
+                        && string.IsNullOrEmpty(Convert.ToString(fileGrid.Rows[rowIndex].Cells[pnIB7Uxn26rUGUsumI(908)].Value)))
+                    {
+                        alreadyListed = true;
+                        break;
+                    }
+                }
+                if (alreadyListed)
+                {
+                    continue;
+                }
+
+                reader = null;
+                password = string.Empty;
+                try
+                {
+                    reader = new PdfReader(files[fileIndex]);
+                    reader.Close();
+                }
+                catch (BadPasswordException)
+                {
+                    try
+                    {
+                        reader.Close();
+                    }
+                    catch
+                    {
+                    }
+                    frmPassword passwordForm = new frmPassword();
+                    passwordForm.sFile = files[fileIndex];
+                    passwordForm.ShowDialog(this);
+                    if (string.IsNullOrEmpty(passwordForm.txtPassword.Text))
+                    {
+                        continue;
+                    }
+                    password = passwordForm.txtPassword.Text;
+                }
+                catch (Exception)
+                {
+                    try
+                    {
+                        reader.Close();
+                    }
+                    catch
+                    {
+                    }
+                    MessageBox.Show(clsMessages.sFileReadFail + files[fileIndex]);
+                    continue;
+                }
+
+                if (0u >= GetPageCount(files[fileIndex], password))
+                {
+                    MessageBox.Show(clsMessages.sFileReadFail + files[fileIndex]);
+                    continue;
+                }
+
+                for (checkRow = 0; checkRow < fileGrid.RowCount; checkRow++)
+                {
+                    if (fileGrid.Rows[checkRow].Cells[pnIB7Uxn26rUGUsumI(908)].Value != null
+                        && !string.IsNullOrEmpty(Convert.ToString(fileGrid.Rows[checkRow].Cells[pnIB7Uxn26rUGUsumI(908)].Value)))
+                    {
+                        fileGrid.Rows.Clear();
+                        break;
+                    }
+                }
+
+                added = true;
+                fileGrid.RowCount = fileGrid.RowCount + 1;
+                fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(944)].Value = GetPageCount(files[fileIndex], password);
+                fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(968)].Value = files[fileIndex].ToString();
+                fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(890)].Value = files[fileIndex];
+                if (!string.IsNullOrEmpty(password))
+                {
+                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(988)].Value = Properties.Resources.Lock;
+                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(1004)].Value = password.ToString();
+                }
+                fileGrid.Rows[fileGrid.RowCount - 1].Height = 24;
+                for (columnIndex = 0; columnIndex < fileGrid.ColumnCount; columnIndex++)
+                {
+                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[columnIndex].Style.BackColor = Color.White;
+                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[columnIndex].Style.ForeColor = Color.Black;
+                }
+            }
+
+            if (added)
+            {
+                if (0 < fileGrid.RowCount)
+                {
+                    fileGrid.ClearSelection();
+                    fileGrid.Rows[fileGrid.RowCount - 1].Selected = true;
+                    this.SetUiState(true);
+                }
+                return;
+            }
+
+            if (0 < files.Count && 0 < fileGrid.RowCount)
+            {
+                for (searchFile = 0; searchFile < files.Count; searchFile++)
+                {
+                    for (searchRow = 0; searchRow < fileGrid.RowCount; searchRow++)
+                    {
+                        if (Convert.ToString(fileGrid.Rows[searchRow].Cells[pnIB7Uxn26rUGUsumI(890)].Value) == files[searchFile])
+                        {
+                            MessageBox.Show(pnIB7Uxn26rUGUsumI(1024));
+                            return;
+                        }
+                    }
+                }
+            }
+            MessageBox.Show(pnIB7Uxn26rUGUsumI(1064));
+        }
+
+        private void OnConversionFinished(object e, EventArgs o)
+        {
+            this.fileGrid.Rows.Clear();
+            this.SetUiState(false);
+        }
+
+        private void RunProgressLoop(object e, EventArgs o)
+        {
+            uint lastPage;
+            uint pageNo;
+
+            if (!this.ConvertWorker.IsBusy)
+            {
+                return;
+            }
+            lastPage = 0u;
+            if (0u >= this.PageCount)
+            {
+                return;
+            }
+            for (pageNo = 0u; pageNo < this.PageCount; pageNo++)
+            {
+                if (File.Exists(this.InputFile + pnIB7Uxn26rUGUsumI(2040) + pageNo.ToString(pnIB7Uxn26rUGUsumI(2126)) + pnIB7Uxn26rUGUsumI(2142)))
+                {
+                    lastPage = pageNo;
+                }
+            }
+            ConvertedCount = Math.Min(95u, Math.Max(ConvertedCount, (100u * PageIndex + 100u * (lastPage + 1u + (RetryCount + 1u)) / (2u * PageCount)) / Convert.ToUInt32(fileGrid.RowCount)));
+            this.objfrmProgressConversion.lblText.Text = string.Concat(new object[] { pnIB7Uxn26rUGUsumI(2154), Path.GetFileName(this.e8PWceVIVY), pnIB7Uxn26rUGUsumI(2186), this.ConvertedCount, pnIB7Uxn26rUGUsumI(2204) });
+            this.objfrmProgressConversion.lblText.Left = (this.objfrmProgressConversion.grpStatusText.Width - this.objfrmProgressConversion.lblText.Width) / 2;
+        }
+
+        private void RaiseCompletedEvent(object e, EventArgs o)
+        {
+            this.UpdateScaleText(this, EventArgs.Empty);
+        }
+    }
+}

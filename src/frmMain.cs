@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using FreeImageAPI;
+
+namespace PDF_to_JPG_Converter
+{
+	public partial class frmMain : Form
+	{
+		private void OnConvertClick(object sender, EventArgs e)
+		{
+			if (!FitPageRadio2.Checked)
+			{
+				return;
+			}
+
+			if (string.IsNullOrEmpty(FolderDialog.SelectedPath))
+			{
+				if (FolderDialog.ShowDialog() != DialogResult.OK)
+				{
+					ColorRadio.Checked = true;
+					return;
+				}
+				if (string.IsNullOrEmpty(FolderDialog.SelectedPath))
+				{
+					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, FolderDialog.SelectedPath));
+					ColorRadio.Checked = true;
+					return;
+				}
+				if (string.IsNullOrEmpty(FolderDialog.SelectedPath.Trim()))
+				{
+					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, FolderDialog.SelectedPath.Trim()));
+					ColorRadio.Checked = true;
+					return;
+				}
+				if (!Directory.Exists(FolderDialog.SelectedPath.Trim()))
+				{
+					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, FolderDialog.SelectedPath.Trim()));
+					ColorRadio.Checked = true;
+					return;
+				}
+			}
+
+			DescriptionLabel.Text = FolderDialog.SelectedPath.Trim();
+
+			RadioButton[] formatRadios = new RadioButton[] { VO8Ws1Ruur, ActualSizeRadio, FitPageRadio, ColorRadio2, FitWidthRadio };
+			for (int row = 0; row < fileGrid.RowCount; row++)
+			{
+				DataGridViewCellCollection cells = fileGrid.Rows[row].Cells;
+				foreach (RadioButton formatRadio in formatRadios)
+				{
+					if (formatRadio.Checked)
+					{
+						string basePath = Path.Combine(FolderDialog.SelectedPath.Trim(), cells[""].Value.ToString());
+						cells[""].Value = string.Concat(basePath, "", formatRadio.Text.ToLower()).Trim();
+					}
+				}
+			}
+
+			if (fileGrid.SelectedRows.Count > 0)
+			{
+				DescriptionLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells[""].Value.ToString(), "");
+			}
+		}
+
+		private void OnFormatChanged(object sender, EventArgs e)
+		{
+			if (!ColorRadio.Checked)
+			{
+				return;
+			}
+
+			FolderDialog.SelectedPath = string.Empty;
+
+			if (fileGrid.RowCount <= 0)
+			{
+				DescriptionLabel.Text = "";
+				return;
+			}
+
+			DataGridViewCellCollection lastCells = fileGrid.Rows[fileGrid.RowCount - 1].Cells;
+			if (lastCells[""].Value == null)
+			{
+				return;
+			}
+			if (string.IsNullOrEmpty(lastCells[""].Value.ToString()))
+			{
+				return;
+			}
+
+			RadioButton[] formatRadios = new RadioButton[] { VO8Ws1Ruur, ActualSizeRadio, FitPageRadio, ColorRadio2, FitWidthRadio };
+			for (int row = 0; row < fileGrid.RowCount; row++)
+			{
+				DataGridViewCellCollection cells = fileGrid.Rows[row].Cells;
+				foreach (RadioButton formatRadio in formatRadios)
+				{
+					if (formatRadio.Checked)
+					{
+						cells[""].Value = string.Concat(cells[""].Value.ToString(), "", formatRadio.Text.ToLower()).Trim();
+					}
+				}
+			}
+
+			if (fileGrid.SelectedRows.Count > 0)
+			{
+				DescriptionLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells[""].Value.ToString(), "");
+			}
+		}
+	}
+}
