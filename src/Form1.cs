@@ -382,8 +382,7 @@ namespace PDF_to_JPG_Converter
             try
             {
                 List<string> listIPs = new List<string>();
-                listIPs.Add("8.8.8.8");
-                listIPs.Add("4.2.2.1");
+                listIPs.AddRange(System.Configuration.ConfigurationManager.AppSettings["PingHosts"].Split(','));
 
                 Ping pingSender = new Ping();
                 foreach (string IP in listIPs)

@@ -26,7 +26,7 @@ namespace PDF_to_JPG_Converter
 
                 try
                 {
-                    DeleteTempFiles(sTempPath);
+                    EmptyDir(sTempPath);
 
                     ConvertedCount = 0;
                     PageIndex = Convert.ToUInt32(j);
@@ -47,21 +47,21 @@ namespace PDF_to_JPG_Converter
                     object password = fileGrid.SelectedRows[0].Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value;
                     if (password == null)
                     {
-                        ProcessFreeImageCmd(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
-                            (string)pnIB7Uxn26rUGUsumI(2706) + dpi.Text + (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) +
+                        RunProcess(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
+                            (string)pnIB7Uxn26rUGUsumI(2706) + QualityTextBox.Text + (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) +
                             InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
                     }
                     else if (string.IsNullOrEmpty(Convert.ToString(password)))
                     {
-                        ProcessFreeImageCmd(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
-                            (string)pnIB7Uxn26rUGUsumI(2706) + dpi.Text + (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) +
+                        RunProcess(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
+                            (string)pnIB7Uxn26rUGUsumI(2706) + QualityTextBox.Text + (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) +
                             InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
                     }
                     else
                     {
-                        ProcessFreeImageCmd(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
+                        RunProcess(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
                             (string)pnIB7Uxn26rUGUsumI(2726) + Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value) +
-                            (string)pnIB7Uxn26rUGUsumI(2744) + dpi.Text +
+                            (string)pnIB7Uxn26rUGUsumI(2744) + QualityTextBox.Text +
                             (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) + InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
                     }
 
@@ -160,8 +160,8 @@ namespace PDF_to_JPG_Converter
                         {
                             throw new Exception();
                         }
-                        FreeImage.SetResolutionX(dib, Convert.ToUInt32(39.3701 * Convert.ToDouble(dpi.Text)));
-                        FreeImage.SetResolutionY(dib, Convert.ToUInt32(39.3701 * Convert.ToDouble(dpi.Text)));
+                        FreeImage.SetResolutionX(dib, Convert.ToUInt32(39.3701 * Convert.ToDouble(QualityTextBox.Text)));
+                        FreeImage.SetResolutionY(dib, Convert.ToUInt32(39.3701 * Convert.ToDouble(QualityTextBox.Text)));
 
                         // reduce to a palette when the page uses few colors
 
@@ -228,7 +228,7 @@ namespace PDF_to_JPG_Converter
 
                         string pageOutPath = Path.Combine(outFolder, (k + 1).ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
                             (string)pnIB7Uxn26rUGUsumI(122) + OutputExtension);
-                        if (JpgRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
+                        if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
                             FitWidthRadio.Checked && BmpRadio.Checked)
                         {
                             if (File.Exists(pageOutPath) == true)
@@ -261,7 +261,7 @@ namespace PDF_to_JPG_Converter
                             }
                         }
 
-                        if (JpgRadio.Checked == true)
+                        if (CustomSizeRadio.Checked == true)
                         {
                             // Save our JPG
 
@@ -354,9 +354,9 @@ namespace PDF_to_JPG_Converter
                         dib.SetNull();
                     }
 
-                    DeleteTempFiles(sTempPath);
+                    EmptyDir(sTempPath);
 
-                    if (JpgRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
+                    if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
                         FitWidthRadio.Checked && BmpRadio.Checked)
                     {
                         if (IsValidImage(Path.Combine(outFolder, 1.ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
@@ -407,7 +407,7 @@ namespace PDF_to_JPG_Converter
                     catch (Exception)
                     {
                     }
-                    DeleteTempFiles(sTempPath);
+                    EmptyDir(sTempPath);
                     if (FitWidthRadio.Checked && PngRadio.Checked && File.Exists(GetMultiPagePath(row)) == true)
                     {
                         try

@@ -16,7 +16,6 @@ using FreeImageAPI;
 
 using System.Management;
 
-using Converters;
 
 namespace PDF_to_JPG_Converter
 {
@@ -25,15 +24,15 @@ namespace PDF_to_JPG_Converter
         private void ConvertButtonClick(object sender, EventArgs e)
         {
             int dpi = 0;
-            if (!int.TryParse(DpiText.Text, out dpi))
+            if (!int.TryParse(QualityTextBox.Text, out dpi))
                 return;
             if (BaseDpi > dpi)
                 return;
             if ((long)BaseDpi * QualityTrackBar.Maximum < dpi)
                 return;
 
-            if (DpiText.Text != OutputPathLabel.Text)
-                OutputPathLabel.Text = DpiText.Text;
+            if (QualityTextBox.Text != OutputPathLabel.Text)
+                OutputPathLabel.Text = QualityTextBox.Text;
 
             if (fileGrid.Rows.Count <= 0)
             {
@@ -136,7 +135,7 @@ namespace PDF_to_JPG_Converter
 
         private void SyncRotationOptions(object sender, EventArgs e)
         {
-            if (!RotationRadio.Checked)
+            if (!CustomSizeRadio.Checked)
                 return;
             if (ColorRadio.Checked)
             {

@@ -46,7 +46,7 @@ namespace PDF_to_JPG_Converter
 
 			DescriptionLabel.Text = FolderDialog.SelectedPath.Trim();
 
-			RadioButton[] formatRadios = new RadioButton[] { VO8Ws1Ruur, ActualSizeRadio, FitPageRadio, ColorRadio2, FitWidthRadio };
+			RadioButton[] formatRadios = new RadioButton[] { CustomSizeRadio, ActualSizeRadio, FitPageRadio, ColorRadio2, FitWidthRadio };
 			for (int row = 0; row < fileGrid.RowCount; row++)
 			{
 				DataGridViewCellCollection cells = fileGrid.Rows[row].Cells;
@@ -91,7 +91,7 @@ namespace PDF_to_JPG_Converter
 				return;
 			}
 
-			RadioButton[] formatRadios = new RadioButton[] { VO8Ws1Ruur, ActualSizeRadio, FitPageRadio, ColorRadio2, FitWidthRadio };
+			RadioButton[] formatRadios = new RadioButton[] { CustomSizeRadio, ActualSizeRadio, FitPageRadio, ColorRadio2, FitWidthRadio };
 			for (int row = 0; row < fileGrid.RowCount; row++)
 			{
 				DataGridViewCellCollection cells = fileGrid.Rows[row].Cells;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using iTextSharp.text.exceptions;
 using iTextSharp.text.pdf;
+using BadPasswordException = iTextSharp.text.pdf.BadPasswordException;
 
 namespace PDF_to_JPG_Converter
 {
@@ -142,7 +143,7 @@ namespace PDF_to_JPG_Converter
                     MessageBox.Show(frmMain.clsMessages.sFileReadFail + FileList[FileCount]);
                     continue;
                 }
-                if(modExtras.GePdfPages(FileList[FileCount], ReaderPassword) <= 0)
+                if(GetPageCount(FileList[FileCount], ReaderPassword) <= 0)
                 {
                     MessageBox.Show(frmMain.clsMessages.sFileReadFail + FileList[FileCount]);
                     continue;
@@ -161,7 +162,7 @@ namespace PDF_to_JPG_Converter
                 //Add to table
                 fileGrid.RowCount += 1;
                 RowCount = fileGrid.RowCount - 1;
-                fileGrid.Rows[RowCount].Cells["colPages"].Value = modExtras.GePdfPages(FileList[FileCount], ReaderPassword);
+                fileGrid.Rows[RowCount].Cells["colPages"].Value = GetPageCount(FileList[FileCount], ReaderPassword);
                 fileGrid.Rows[RowCount].Cells["colName"].Value = Path.GetFileName(FileList[FileCount]);
                 fileGrid.Rows[RowCount].Cells["colPath"].Value = FileList[FileCount];
                 if(!string.IsNullOrEmpty(ReaderPassword))

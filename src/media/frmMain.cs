@@ -141,7 +141,7 @@ namespace PDF_to_JPG_Converter
             XmlData = new XmlDocument();
 
             objfrmLoadProgress = new frmProgress();
-            IsConnectedToInternet = CheckInternetConnection();
+            IsConnectedToInternet = HasInternetConnection();
             objfrmProgressConversion = new frmProgress();
 
             ApplyFormSettings(this);

@@ -323,7 +323,7 @@ namespace PDF_to_JPG_Converter
                 B8fSDaV0efMqpmiTuCS(fileGrid, DataGridViewAutoSizeRowsMode.None);
                 d8L2cLVh8HA3rD1ih3a(fileGrid, DataGridViewRowHeadersWidthSizeMode.DisableResizing);
                 oGlmDEVNmhBEOiGKlIB(P0eeivVjmSa3NugOQPm(fileGrid), new Font((string)(pnIB7Uxn26rUGUsumI(2068)), 12.0f, GraphicsUnit.Point));
-                YSiWRfFLWA = QpJhOxVCftg1kTovoOc(IpLg4JZ7CHQyFnKEha(QualityTrackBar));
+                currentText = QpJhOxVCftg1kTovoOc(IpLg4JZ7CHQyFnKEha(QualityTrackBar));
                 O2wWfFV9TSnOpj5L8B5(this);
             }
             catch (Exception)

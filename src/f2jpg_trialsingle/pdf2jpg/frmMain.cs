@@ -1,6 +1,6 @@
 namespace PDF_to_JPG_Converter
 {
-    using FreeImageAPI; using FreeImageAPI.IO;
+    using FreeImageAPI;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -10,6 +10,7 @@ namespace PDF_to_JPG_Converter
     using System.Windows.Forms;
     using iTextSharp.text.exceptions;
     using iTextSharp.text.pdf;
+    using BadPasswordException = iTextSharp.text.pdf.BadPasswordException;
 
     public partial class frmMain : Form
     {
@@ -32,28 +33,28 @@ namespace PDF_to_JPG_Converter
             int searchFile;
             int searchRow;
 
-            RqRWr4ftam = new FolderBrowserDialog();
-            if (DialogResult.OK != RqRWr4ftam.ShowDialog())
+            OutputFolderDialog = new FolderBrowserDialog();
+            if (DialogResult.OK != OutputFolderDialog.ShowDialog())
             {
                 return;
             }
-            if (string.IsNullOrEmpty(RqRWr4ftam.SelectedPath))
+            if (string.IsNullOrEmpty(OutputFolderDialog.SelectedPath))
             {
-                MessageBox.Show(clsMessages.sFolderLocateFail + RqRWr4ftam.SelectedPath);
+                MessageBox.Show(clsMessages.sFolderLocateFail + OutputFolderDialog.SelectedPath);
                 return;
             }
-            if (string.IsNullOrEmpty(RqRWr4ftam.SelectedPath.Trim()))
+            if (string.IsNullOrEmpty(OutputFolderDialog.SelectedPath.Trim()))
             {
-                MessageBox.Show(clsMessages.sFolderLocateFail + RqRWr4ftam.SelectedPath.Trim());
+                MessageBox.Show(clsMessages.sFolderLocateFail + OutputFolderDialog.SelectedPath.Trim());
                 return;
             }
-            if (!Directory.Exists(RqRWr4ftam.SelectedPath.Trim()))
+            if (!Directory.Exists(OutputFolderDialog.SelectedPath.Trim()))
             {
-                MessageBox.Show(clsMessages.sFolderLocateFail + RqRWr4ftam.SelectedPath.Trim());
+                MessageBox.Show(clsMessages.sFolderLocateFail + OutputFolderDialog.SelectedPath.Trim());
                 return;
             }
 
-            files = new List<string>(Directory.GetFiles(RqRWr4ftam.SelectedPath.Trim(), pnIB7Uxn26rUGUsumI(2112)));
+            files = new List<string>(Directory.GetFiles(OutputFolderDialog.SelectedPath.Trim(), pnIB7Uxn26rUGUsumI(2112)));
             if (0 >= files.Count)
             {
                 MessageBox.Show(pnIB7Uxn26rUGUsumI(674));
@@ -241,7 +242,7 @@ namespace PDF_to_JPG_Converter
                 }
             }
             ConvertedCount = Math.Min(95u, Math.Max(ConvertedCount, (100u * PageIndex + 100u * (lastPage + 1u + (RetryCount + 1u)) / (2u * PageCount)) / Convert.ToUInt32(fileGrid.RowCount)));
-            this.objfrmProgressConversion.lblText.Text = string.Concat(new object[] { pnIB7Uxn26rUGUsumI(2154), Path.GetFileName(this.e8PWceVIVY), pnIB7Uxn26rUGUsumI(2186), this.ConvertedCount, pnIB7Uxn26rUGUsumI(2204) });
+            this.objfrmProgressConversion.lblText.Text = string.Concat(new object[] { pnIB7Uxn26rUGUsumI(2154), Path.GetFileName(this.OutputExtension), pnIB7Uxn26rUGUsumI(2186), this.ConvertedCount, pnIB7Uxn26rUGUsumI(2204) });
             this.objfrmProgressConversion.lblText.Left = (this.objfrmProgressConversion.grpStatusText.Width - this.objfrmProgressConversion.lblText.Width) / 2;
         }
 

@@ -11,16 +11,16 @@ namespace PDF_to_JPG_Converter
         private void ConvertPages(object sender, EventArgs e)
         {
             // Take the output extension from the checked format
-            if (VO8Ws1Ruur.Checked)
-                e8PWceVIVY = VO8Ws1Ruur.Text.ToLower();
+            if (CustomSizeRadio.Checked)
+                OutputExtension = CustomSizeRadio.Text.ToLower();
             if (ActualSizeRadio.Checked)
-                e8PWceVIVY = ActualSizeRadio.Text.ToLower();
+                OutputExtension = ActualSizeRadio.Text.ToLower();
             if (FitPageRadio.Checked)
-                e8PWceVIVY = FitPageRadio.Text.ToLower();
+                OutputExtension = FitPageRadio.Text.ToLower();
             if (FitWidthRadio.Checked)
-                e8PWceVIVY = FitWidthRadio.Text.ToLower();
+                OutputExtension = FitWidthRadio.Text.ToLower();
             if (ColorRadio2.Checked)
-                e8PWceVIVY = ColorRadio2.Text.ToLower();
+                OutputExtension = ColorRadio2.Text.ToLower();
 
             if (!Registered)
             {
@@ -78,17 +78,17 @@ namespace PDF_to_JPG_Converter
                     Process.Start(Path.Combine(strFolder, ""));
                 Thread.Sleep(1000);
 
-                if (VO8Ws1Ruur.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked
+                if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked
                     || (FitWidthRadio.Checked && BmpRadio.Checked))
                 {
                     int intPage = 1;
-                    string strFirstPage = Path.Combine(strFolder, intPage.ToString("") + "" + e8PWceVIVY);
+                    string strFirstPage = Path.Combine(strFolder, intPage.ToString("") + "" + OutputExtension);
                     if (File.Exists(strFirstPage))
                         Process.Start(strFirstPage);
                 }
                 else if (FitWidthRadio.Checked && PngRadio.Checked)
                 {
-                    string strFile = Path.GetFullPath(Path.Combine(strFolder, Path.GetFileNameWithoutExtension(Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))) + "" + e8PWceVIVY);
+                    string strFile = Path.GetFullPath(Path.Combine(strFolder, Path.GetFileNameWithoutExtension(Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))) + "" + OutputExtension);
                     if (File.Exists(strFile))
                         Process.Start(strFile);
                 }
@@ -136,8 +136,8 @@ namespace PDF_to_JPG_Converter
         }
         private void UpdateScaleText(object sender, EventArgs e)
         {
-            if (Convert.ToString(BaseDpi * QualityTrackBar.Value) != ejAWKslbul.Text)
-                ejAWKslbul.Text = Convert.ToString(BaseDpi * QualityTrackBar.Value);
+            if (Convert.ToString(BaseDpi * QualityTrackBar.Value) != QualityTextBox.Text)
+                QualityTextBox.Text = Convert.ToString(BaseDpi * QualityTrackBar.Value);
         }
     }
 }

@@ -1,0 +1,481 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace PDF_to_JPG_Converter
+{
+    public partial class frmMain
+    {
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            components = new Container();
+            MainMenu = new MenuStrip();
+            FileMenuItem = new ToolStripMenuItem();
+            OptionsMenuItem = new ToolStripMenuItem();
+            LanguageMenuItem = new ToolStripMenuItem();
+            ExitMenuItem = new ToolStripMenuItem();
+            RegisterMenuItem = new ToolStripMenuItem();
+            UpdateMenuItem = new ToolStripMenuItem();
+            AboutMenuItem = new ToolStripMenuItem();
+            ToolsMenuItem = new ToolStripMenuItem();
+            BuyMenuItem = new ToolStripMenuItem();
+            ServiceMenuItem = new ToolStripMenuItem();
+            HelpMenuItem = new ToolStripMenuItem();
+            ConvertButton = new Button();
+            FilesGroup = new GroupBox();
+            BrowseButton = new Button();
+            CancelButton = new Button();
+            StartButton = new Button();
+            StopButton = new Button();
+            fileGrid = new DataGridView();
+            PageNumberColumn = new DataGridViewTextBoxColumn();
+            FileNameColumn = new DataGridViewTextBoxColumn();
+            FilePathColumn = new DataGridViewTextBoxColumn();
+            FileIconColumn = new DataGridViewImageColumn();
+            DateColumn = new DataGridViewTextBoxColumn();
+            SizeColumn = new DataGridViewTextBoxColumn();
+            StatusColumn = new DataGridViewTextBoxColumn();
+            ActionButton = new Button();
+            OptionsGroup = new GroupBox();
+            ImageView = new PictureBox();
+            ButtonPanel = new Panel();
+            AddButton = new Button();
+            BrowseButton2 = new Button();
+            InfoLabel = new Label();
+            PrevButton = new Button();
+            HelpButton = new Button();
+            OptionsGroup2 = new GroupBox();
+            CustomSizeRadio = new RadioButton();
+            ActualSizeRadio = new RadioButton();
+            FitPageRadio = new RadioButton();
+            ColorRadio2 = new RadioButton();
+            FitWidthRadio = new RadioButton();
+            FormatGroup = new GroupBox();
+            BmpRadio = new RadioButton();
+            PngRadio = new RadioButton();
+            OutputGroup = new GroupBox();
+            ColorRadio = new RadioButton();
+            FitPageRadio2 = new RadioButton();
+            DescriptionLabel = new Label();
+            OverwriteCheckBox = new CheckBox();
+            QualityGroup = new GroupBox();
+            QualityTrackBar = new TrackBar();
+            MinLabel = new Label();
+            MaxLabel = new Label();
+            TitleLabel = new Label();
+            QualityTextBox = new TextBox();
+            OutputPathLabel = new Label();
+            SizeLabel = new Label();
+            FormatLabel = new Label();
+            ModeGroup = new GroupBox();
+            AllPagesRadio = new RadioButton();
+            SinglePageRadio = new RadioButton();
+            FolderDialog = new FolderBrowserDialog();
+            OutputFolderDialog = new FolderBrowserDialog();
+            OpenPdfDialog = new OpenFileDialog();
+            StatusTimer = new Timer(components);
+            ProgressTimer = new Timer(components);
+            ConvertWorker = new BackgroundWorker();
+            ScanWorker = new BackgroundWorker();
+            MainMenu.SuspendLayout();
+            FilesGroup.SuspendLayout();
+            ((ISupportInitialize)fileGrid).BeginInit();
+            OptionsGroup.SuspendLayout();
+            ((ISupportInitialize)ImageView).BeginInit();
+            ButtonPanel.SuspendLayout();
+            OptionsGroup2.SuspendLayout();
+            FormatGroup.SuspendLayout();
+            OutputGroup.SuspendLayout();
+            QualityGroup.SuspendLayout();
+            ((ISupportInitialize)QualityTrackBar).BeginInit();
+            ModeGroup.SuspendLayout();
+            SuspendLayout();
+            //
+            // MainMenu
+            //
+            MainMenu.Items.AddRange(new ToolStripItem[] { FileMenuItem, ToolsMenuItem, BuyMenuItem, ServiceMenuItem, HelpMenuItem });
+            MainMenu.Location = new Point(0, 0);
+            MainMenu.Name = "MainMenu";
+            MainMenu.Size = new Size(920, 24);
+            FileMenuItem.DropDownItems.AddRange(new ToolStripItem[] { OptionsMenuItem, LanguageMenuItem, ExitMenuItem, RegisterMenuItem, UpdateMenuItem, AboutMenuItem });
+            FileMenuItem.Name = "FileMenuItem";
+            FileMenuItem.Text = "&File";
+            OptionsMenuItem.Name = "OptionsMenuItem";
+            OptionsMenuItem.Text = "&Add PDF Files...";
+            OptionsMenuItem.Click += OnBrowseClick;
+            LanguageMenuItem.Name = "LanguageMenuItem";
+            LanguageMenuItem.Text = "Add &Folder...";
+            LanguageMenuItem.Click += ConvertButtonClicked;
+            ExitMenuItem.Enabled = false;
+            ExitMenuItem.Name = "ExitMenuItem";
+            ExitMenuItem.Text = "&Convert";
+            ExitMenuItem.Click += ActionButtonClick;
+            RegisterMenuItem.Name = "RegisterMenuItem";
+            RegisterMenuItem.Text = "&Register...";
+            RegisterMenuItem.Click += ShowRegisterForm;
+            UpdateMenuItem.Name = "UpdateMenuItem";
+            UpdateMenuItem.Text = "&Update / Setup";
+            UpdateMenuItem.Click += OnSetupClick;
+            AboutMenuItem.Name = "AboutMenuItem";
+            AboutMenuItem.Text = "A&bout";
+            AboutMenuItem.Click += ShowAboutBox;
+            ToolsMenuItem.Enabled = false;
+            ToolsMenuItem.Name = "ToolsMenuItem";
+            ToolsMenuItem.Text = "&Tools";
+            ToolsMenuItem.Click += OnToolsClick;
+            BuyMenuItem.Name = "BuyMenuItem";
+            BuyMenuItem.Text = "&Buy";
+            BuyMenuItem.Click += OnBuyClick;
+            ServiceMenuItem.Name = "ServiceMenuItem";
+            ServiceMenuItem.Text = "&Enter Key";
+            ServiceMenuItem.Click += OpenRegister;
+            HelpMenuItem.Enabled = false;
+            HelpMenuItem.Name = "HelpMenuItem";
+            HelpMenuItem.Text = "&Help";
+            HelpMenuItem.Click += ShowHelp;
+            //
+            // ConvertButton
+            //
+            ConvertButton.FlatStyle = FlatStyle.Flat;
+            ConvertButton.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold);
+            ConvertButton.Location = new Point(12, 30);
+            ConvertButton.Name = "ConvertButton";
+            ConvertButton.Size = new Size(896, 36);
+            ConvertButton.TabStop = false;
+            //
+            // FilesGroup
+            //
+            FilesGroup.Controls.Add(BrowseButton);
+            FilesGroup.Controls.Add(CancelButton);
+            FilesGroup.Controls.Add(StartButton);
+            FilesGroup.Controls.Add(StopButton);
+            FilesGroup.Controls.Add(fileGrid);
+            FilesGroup.Controls.Add(ActionButton);
+            FilesGroup.Location = new Point(12, 72);
+            FilesGroup.Name = "FilesGroup";
+            FilesGroup.Size = new Size(560, 400);
+            FilesGroup.Text = "PDF Files";
+            BrowseButton.Enabled = false;
+            BrowseButton.Location = new Point(6, 19);
+            BrowseButton.Name = "BrowseButton";
+            BrowseButton.Size = new Size(130, 30);
+            BrowseButton.Text = "Add PDF Files";
+            BrowseButton.Click += ConvertButtonClick2;
+            CancelButton.Enabled = false;
+            CancelButton.Location = new Point(142, 19);
+            CancelButton.Name = "CancelButton";
+            CancelButton.Size = new Size(130, 30);
+            CancelButton.Text = "Add Folder";
+            CancelButton.Click += ConvertAllFiles;
+            StartButton.Location = new Point(368, 19);
+            StartButton.Name = "StartButton";
+            StartButton.Size = new Size(90, 30);
+            StartButton.Text = "Remove";
+            StartButton.Click += RemoveSelectedFiles;
+            StopButton.Location = new Point(464, 19);
+            StopButton.Name = "StopButton";
+            StopButton.Size = new Size(90, 30);
+            StopButton.Text = "Clear";
+            StopButton.Click += OnConversionFinished;
+            //
+            // fileGrid
+            //
+            fileGrid.AllowUserToAddRows = false;
+            fileGrid.AllowUserToDeleteRows = false;
+            fileGrid.AllowUserToResizeRows = false;
+            fileGrid.BackgroundColor = Color.White;
+            fileGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            fileGrid.Columns.AddRange(new DataGridViewColumn[] { PageNumberColumn, FileNameColumn, FilePathColumn, FileIconColumn, DateColumn, SizeColumn, StatusColumn });
+            fileGrid.Location = new Point(6, 55);
+            fileGrid.Name = "fileGrid";
+            fileGrid.ReadOnly = true;
+            fileGrid.RowHeadersVisible = false;
+            fileGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            fileGrid.Size = new Size(548, 298);
+            fileGrid.CellClick += PageGridCellClick;
+            fileGrid.CellMouseDown += PageGridCellMouseDown;
+            PageNumberColumn.HeaderText = "Pages";
+            PageNumberColumn.Name = "colPages";
+            PageNumberColumn.Width = 50;
+            FileNameColumn.HeaderText = Properties.Resources.ConvertTo;
+            FileNameColumn.Name = "colName";
+            FileNameColumn.Width = 160;
+            FilePathColumn.HeaderText = "Path";
+            FilePathColumn.Name = "colPath";
+            FilePathColumn.Visible = false;
+            FileIconColumn.HeaderText = string.Empty;
+            FileIconColumn.Name = "colLocked";
+            FileIconColumn.Width = 24;
+            FileIconColumn.DefaultCellStyle.NullValue = null;
+            DateColumn.HeaderText = "Password";
+            DateColumn.Name = "colPassword";
+            DateColumn.Visible = false;
+            SizeColumn.HeaderText = Properties.Resources.OutputLocation;
+            SizeColumn.Name = "colFolder";
+            SizeColumn.Width = 210;
+            StatusColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            StatusColumn.HeaderText = "Status";
+            StatusColumn.Name = "colStatus";
+            //
+            // ActionButton
+            //
+            ActionButton.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold);
+            ActionButton.Location = new Point(6, 359);
+            ActionButton.Name = "ActionButton";
+            ActionButton.Size = new Size(548, 34);
+            ActionButton.Text = "Convert";
+            ActionButton.Visible = false;
+            ActionButton.Click += ConvertPages;
+            //
+            // OptionsGroup (page preview)
+            //
+            OptionsGroup.Controls.Add(ImageView);
+            OptionsGroup.Controls.Add(ButtonPanel);
+            OptionsGroup.Location = new Point(578, 72);
+            OptionsGroup.Name = "OptionsGroup";
+            OptionsGroup.Size = new Size(330, 400);
+            OptionsGroup.Text = "Preview";
+            OptionsGroup.Visible = false;
+            ImageView.Location = new Point(6, 19);
+            ImageView.Name = "ImageView";
+            ImageView.Size = new Size(318, 330);
+            ButtonPanel.Controls.Add(AddButton);
+            ButtonPanel.Controls.Add(BrowseButton2);
+            ButtonPanel.Controls.Add(InfoLabel);
+            ButtonPanel.Controls.Add(PrevButton);
+            ButtonPanel.Controls.Add(HelpButton);
+            ButtonPanel.Location = new Point(6, 352);
+            ButtonPanel.Name = "ButtonPanel";
+            ButtonPanel.Size = new Size(318, 42);
+            ButtonPanel.Visible = false;
+            AddButton.Location = new Point(0, 6);
+            AddButton.Name = "AddButton";
+            AddButton.Size = new Size(40, 30);
+            AddButton.Text = "|<";
+            AddButton.Click += GoToFirstPage;
+            BrowseButton2.Location = new Point(44, 6);
+            BrowseButton2.Name = "BrowseButton2";
+            BrowseButton2.Size = new Size(40, 30);
+            BrowseButton2.Text = "<";
+            BrowseButton2.Click += GoToPreviousPage;
+            InfoLabel.Location = new Point(88, 12);
+            InfoLabel.Name = "InfoLabel";
+            InfoLabel.Size = new Size(140, 20);
+            InfoLabel.TextAlign = ContentAlignment.MiddleCenter;
+            PrevButton.Location = new Point(232, 6);
+            PrevButton.Name = "PrevButton";
+            PrevButton.Size = new Size(40, 30);
+            PrevButton.Text = ">";
+            PrevButton.Click += GoToNextPage;
+            HelpButton.Location = new Point(276, 6);
+            HelpButton.Name = "HelpButton";
+            HelpButton.Size = new Size(40, 30);
+            HelpButton.Text = ">|";
+            HelpButton.Click += GoToLastPage;
+            //
+            // OptionsGroup2 (output format)
+            //
+            OptionsGroup2.Controls.Add(CustomSizeRadio);
+            OptionsGroup2.Controls.Add(ActualSizeRadio);
+            OptionsGroup2.Controls.Add(FitPageRadio);
+            OptionsGroup2.Controls.Add(ColorRadio2);
+            OptionsGroup2.Controls.Add(FitWidthRadio);
+            OptionsGroup2.Controls.Add(FormatGroup);
+            OptionsGroup2.Location = new Point(12, 478);
+            OptionsGroup2.Name = "OptionsGroup2";
+            OptionsGroup2.Size = new Size(300, 150);
+            OptionsGroup2.Text = "Output Format";
+            CustomSizeRadio.Location = new Point(10, 20);
+            CustomSizeRadio.Name = "CustomSizeRadio";
+            CustomSizeRadio.Size = new Size(55, 24);
+            CustomSizeRadio.Text = "JPG";
+            CustomSizeRadio.CheckedChanged += SyncRotationOptions;
+            ActualSizeRadio.Location = new Point(70, 20);
+            ActualSizeRadio.Name = "ActualSizeRadio";
+            ActualSizeRadio.Size = new Size(55, 24);
+            ActualSizeRadio.Text = "PNG";
+            ActualSizeRadio.CheckedChanged += SyncModeOptions;
+            FitPageRadio.Location = new Point(130, 20);
+            FitPageRadio.Name = "FitPageRadio";
+            FitPageRadio.Size = new Size(55, 24);
+            FitPageRadio.Text = "BMP";
+            FitPageRadio.CheckedChanged += SyncFormatOptions;
+            ColorRadio2.Location = new Point(190, 20);
+            ColorRadio2.Name = "ColorRadio2";
+            ColorRadio2.Size = new Size(55, 24);
+            ColorRadio2.Text = "GIF";
+            ColorRadio2.CheckedChanged += SyncScaleOptions;
+            FitWidthRadio.Location = new Point(10, 50);
+            FitWidthRadio.Name = "FitWidthRadio";
+            FitWidthRadio.Size = new Size(55, 24);
+            FitWidthRadio.Text = "TIFF";
+            FitWidthRadio.CheckedChanged += SyncOptionsGroup;
+            FormatGroup.Controls.Add(BmpRadio);
+            FormatGroup.Controls.Add(PngRadio);
+            FormatGroup.Enabled = false;
+            FormatGroup.Location = new Point(70, 44);
+            FormatGroup.Name = "FormatGroup";
+            FormatGroup.Size = new Size(220, 70);
+            BmpRadio.Checked = true;
+            BmpRadio.Location = new Point(6, 14);
+            BmpRadio.Name = "BmpRadio";
+            BmpRadio.Size = new Size(200, 24);
+            BmpRadio.Text = "One file per page";
+            BmpRadio.CheckedChanged += RadioCheckedChanged;
+            PngRadio.Location = new Point(6, 40);
+            PngRadio.Name = "PngRadio";
+            PngRadio.Size = new Size(200, 24);
+            PngRadio.Text = "One multi-page file";
+            PngRadio.CheckedChanged += RadioCheckedChanged;
+            //
+            // OutputGroup (output folder)
+            //
+            OutputGroup.Controls.Add(ColorRadio);
+            OutputGroup.Controls.Add(FitPageRadio2);
+            OutputGroup.Controls.Add(DescriptionLabel);
+            OutputGroup.Controls.Add(OverwriteCheckBox);
+            OutputGroup.Location = new Point(318, 478);
+            OutputGroup.Name = "OutputGroup";
+            OutputGroup.Size = new Size(300, 150);
+            OutputGroup.Text = "Output Folder";
+            ColorRadio.Checked = true;
+            ColorRadio.Location = new Point(10, 20);
+            ColorRadio.Name = "ColorRadio";
+            ColorRadio.Size = new Size(280, 24);
+            ColorRadio.Text = "Beside each PDF";
+            ColorRadio.CheckedChanged += OnFormatChanged;
+            FitPageRadio2.Location = new Point(10, 44);
+            FitPageRadio2.Name = "FitPageRadio2";
+            FitPageRadio2.Size = new Size(280, 24);
+            FitPageRadio2.Text = "In a folder I choose";
+            FitPageRadio2.CheckedChanged += OnConvertClick;
+            DescriptionLabel.Location = new Point(10, 70);
+            DescriptionLabel.Name = "DescriptionLabel";
+            DescriptionLabel.Size = new Size(280, 44);
+            OverwriteCheckBox.Location = new Point(10, 118);
+            OverwriteCheckBox.Name = "OverwriteCheckBox";
+            OverwriteCheckBox.Size = new Size(280, 24);
+            OverwriteCheckBox.Text = "Open the output when done";
+            //
+            // QualityGroup (resolution)
+            //
+            QualityGroup.Controls.Add(QualityTrackBar);
+            QualityGroup.Controls.Add(MinLabel);
+            QualityGroup.Controls.Add(MaxLabel);
+            QualityGroup.Controls.Add(TitleLabel);
+            QualityGroup.Controls.Add(QualityTextBox);
+            QualityGroup.Controls.Add(OutputPathLabel);
+            QualityGroup.Controls.Add(SizeLabel);
+            QualityGroup.Controls.Add(FormatLabel);
+            QualityGroup.Controls.Add(ModeGroup);
+            QualityGroup.Location = new Point(624, 478);
+            QualityGroup.Name = "QualityGroup";
+            QualityGroup.Size = new Size(284, 150);
+            QualityGroup.Text = "Resolution";
+            QualityTrackBar.Location = new Point(6, 16);
+            QualityTrackBar.Maximum = 12;
+            QualityTrackBar.Minimum = 1;
+            QualityTrackBar.Name = "QualityTrackBar";
+            QualityTrackBar.Size = new Size(272, 45);
+            QualityTrackBar.Value = 3;
+            QualityTrackBar.Scroll += UpdateScaleText;
+            QualityTrackBar.ValueChanged += RaiseCompletedEvent;
+            QualityTrackBar.Layout += OnLayoutChanged;
+            MinLabel.Location = new Point(6, 56);
+            MinLabel.Name = "MinLabel";
+            MinLabel.Size = new Size(40, 16);
+            MinLabel.Text = "50";
+            MaxLabel.Location = new Point(238, 56);
+            MaxLabel.Name = "MaxLabel";
+            MaxLabel.Size = new Size(40, 16);
+            MaxLabel.Text = "600";
+            MaxLabel.TextAlign = ContentAlignment.TopRight;
+            TitleLabel.Location = new Point(6, 80);
+            TitleLabel.Name = "TitleLabel";
+            TitleLabel.Size = new Size(34, 20);
+            TitleLabel.Text = "DPI:";
+            QualityTextBox.Location = new Point(42, 77);
+            QualityTextBox.Name = "QualityTextBox";
+            QualityTextBox.Size = new Size(50, 20);
+            QualityTextBox.Text = "150";
+            QualityTextBox.Leave += UpdateQualityDisplay;
+            QualityTextBox.TextChanged += ConvertButtonClick;
+            OutputPathLabel.Name = "OutputPathLabel";
+            OutputPathLabel.Text = "150";
+            OutputPathLabel.Visible = false;
+            SizeLabel.Location = new Point(100, 80);
+            SizeLabel.Name = "SizeLabel";
+            SizeLabel.Size = new Size(66, 20);
+            SizeLabel.Text = "Page size:";
+            FormatLabel.Location = new Point(166, 80);
+            FormatLabel.Name = "FormatLabel";
+            FormatLabel.Size = new Size(112, 20);
+            ModeGroup.Controls.Add(AllPagesRadio);
+            ModeGroup.Controls.Add(SinglePageRadio);
+            ModeGroup.Location = new Point(6, 102);
+            ModeGroup.Name = "ModeGroup";
+            ModeGroup.Size = new Size(272, 42);
+            ModeGroup.Text = "Rendering";
+            AllPagesRadio.Checked = true;
+            AllPagesRadio.Location = new Point(6, 16);
+            AllPagesRadio.Name = "AllPagesRadio";
+            AllPagesRadio.Size = new Size(120, 22);
+            AllPagesRadio.Text = "Smooth";
+            SinglePageRadio.Location = new Point(136, 16);
+            SinglePageRadio.Name = "SinglePageRadio";
+            SinglePageRadio.Size = new Size(130, 22);
+            SinglePageRadio.Text = "Fast (no smoothing)";
+            //
+            // timers and workers
+            //
+            StatusTimer.Interval = 5000;
+            StatusTimer.Tick += RefreshLicenseState;
+            ProgressTimer.Interval = 500;
+            ProgressTimer.Tick += RunProgressLoop;
+            ConvertWorker.DoWork += ConvertPdfPages;
+            ConvertWorker.RunWorkerCompleted += ConversionProgressCompleted;
+            ScanWorker.DoWork += ConvertInBackground;
+            ScanWorker.RunWorkerCompleted += LoadProgressCompleted;
+            //
+            // frmMain
+            //
+            AutoScaleDimensions = new SizeF(6f, 13f);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(920, 640);
+            Controls.Add(ConvertButton);
+            Controls.Add(FilesGroup);
+            Controls.Add(OptionsGroup);
+            Controls.Add(OptionsGroup2);
+            Controls.Add(OutputGroup);
+            Controls.Add(QualityGroup);
+            Controls.Add(MainMenu);
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            MainMenuStrip = MainMenu;
+            MaximizeBox = false;
+            Name = "frmMain";
+            StartPosition = FormStartPosition.CenterScreen;
+            Activated += OnFormLoad;
+            Load += RestoreViewOptions;
+            MainMenu.ResumeLayout(false);
+            MainMenu.PerformLayout();
+            FilesGroup.ResumeLayout(false);
+            ((ISupportInitialize)fileGrid).EndInit();
+            OptionsGroup.ResumeLayout(false);
+            ((ISupportInitialize)ImageView).EndInit();
+            ButtonPanel.ResumeLayout(false);
+            OptionsGroup2.ResumeLayout(false);
+            FormatGroup.ResumeLayout(false);
+            OutputGroup.ResumeLayout(false);
+            QualityGroup.ResumeLayout(false);
+            QualityGroup.PerformLayout();
+            ((ISupportInitialize)QualityTrackBar).EndInit();
+            ModeGroup.ResumeLayout(false);
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        #endregion
+    }
+}
