@@ -175,6 +175,8 @@ namespace PDF_to_JPG_Converter
                 {
                     fileGrid.Rows[RowCount].Cells[CellCount].ToolTipText = MyResources.Language.frmMain_Grid_ToolTip;
                     fileGrid.Rows[RowCount].Cells[CellCount].Tag = MyResources.Language.frmMain_Grid_Tag;
+                    fileGrid.Rows[RowCount].Cells[CellCount].Style.BackColor = System.Drawing.Color.White;
+                    fileGrid.Rows[RowCount].Cells[CellCount].Style.ForeColor = System.Drawing.Color.Black;
                 }
             }
             if(FilesAdded)
@@ -207,7 +209,7 @@ namespace PDF_to_JPG_Converter
 
         private void ShowHelp(object sender, EventArgs e)
         {
-            Process.Start("https://help.example/pdf-to-jpg");
+            OpenLink("https://help.example/pdf-to-jpg");
         }
     }
 }

@@ -64,7 +64,7 @@ namespace PDF_to_JPG_Converter
 
         private void btnGetKey_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(frmMain.urlPurchase.AbsoluteUri);
+            frmMain.OpenLink(frmMain.urlPurchase.AbsoluteUri);
             Close();
         }
 

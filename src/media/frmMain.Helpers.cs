@@ -27,7 +27,6 @@ namespace PDF_to_JPG_Converter
 
         private static string GetString(int id) { return ResourceLoader.StringResolver.iOcFuLXI2Y(id); }
         private static void DebugMsg(string sCategory, string sMessage) { Debug.WriteLine(sMessage, sCategory); }
-        private static void OpenLink(string sLink) { Process.Start(sLink); }
         private void ShowForm(Form form) { form.ShowDialog(this); }
         private static void ShowMessage(string sText) { MessageBox.Show(sText); }
         private static void ClickButton(Button button) { button.PerformClick(); }
@@ -65,6 +64,16 @@ namespace PDF_to_JPG_Converter
         private static void SetItemVisible(ToolStripItem item, bool bVisible) { item.Visible = bVisible; }
         private static void SetItemEnabled(ToolStripItem item, bool bEnabled) { item.Enabled = bEnabled; }
 
+        // opens a link, folder or document with the desktop's opener; Mono on Linux does not do it itself
+        // (its shell-execute finds xdg-open, then gives up before running it), so it is handed to xdg-open
+        internal static void OpenLink(string sLink)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + sLink + "\"");
+            else
+                Process.Start(sLink);
+        }
+
         #endregion
 
         #region Licence and tools
@@ -78,7 +87,7 @@ namespace PDF_to_JPG_Converter
         private void RunTools()
         {
             // the tools are the renderer in the application data folder: open that folder
-            Process.Start(HashSeed);
+            OpenLink(HashSeed);
         }
 
         #endregion

@@ -15,7 +15,10 @@ namespace PDF_to_JPG_Converter.Tests
     internal static class Desktop
     {
         public static readonly string Root = FindRoot();
-        public static readonly string Home = Path.Combine(Path.GetTempPath(), "p2j-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+        // under the user's home, where the folder dialog can reach it
+        public static readonly string Home = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "p2j-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+        // what the program handed to the desktop's opener (a stand-in xdg-open first on the PATH)
+        public static readonly string OpenedLog = Path.Combine(Home, "opened.log");
         public static readonly string AppData = Path.Combine(Home, "config", Application.CompanyName, "PDF to JPG Converter");
         public static readonly string LicenseFile = Path.Combine(AppData, "license.xml");
         public const string BlankLicense = "<license><email/><key/></license>";
@@ -29,6 +32,11 @@ namespace PDF_to_JPG_Converter.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
             Directory.CreateDirectory(AppData);
             File.Copy(Path.Combine(Root, "stubs", "pdftopng"), Path.Combine(AppData, "pdftopng"), true);
+            Directory.CreateDirectory(Path.Combine(Home, "bin"));
+            File.WriteAllText(Path.Combine(Home, "bin", "xdg-open"), "#!/bin/sh\necho \"$@\" >> '" + OpenedLog + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x '" + Path.Combine(Home, "bin", "xdg-open") + "'").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Home, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Home, true);
             Thread ui = new Thread(() =>
             {
                 Application.EnableVisualStyles();
@@ -63,6 +71,7 @@ namespace PDF_to_JPG_Converter.Tests
                 try
                 {
                     Said.Clear();
+                    File.Delete(OpenedLog);
                     Answers.Clear();
                     guard.Start();
                     File.WriteAllText(LicenseFile, BlankLicense);
@@ -141,6 +150,92 @@ namespace PDF_to_JPG_Converter.Tests
             foreach (Form form in Application.OpenForms)
                 forms.Add(form);
             return forms;
+        }
+
+        public static string[] Opened()
+        {
+            return File.Exists(OpenedLog) ? File.ReadAllLines(OpenedLog) : new string[0];
+        }
+
+        // a person types the quoted file names into "File name" and clicks Open
+        public static Func<Form, bool> ChooseFiles(params string[] files)
+        {
+            return dialog =>
+            {
+                Label label = FindByText<Label>(dialog, "File name:");
+                if (label == null)
+                    return false;
+                foreach (Control control in dialog.Controls)
+                    if (control is ComboBox && Math.Abs(control.Top - label.Top) < 10)
+                        control.Text = "\"" + string.Join("\" \"", files) + "\"";
+                FindByText<Button>(dialog, "Open").PerformClick();
+                return true;
+            };
+        }
+
+        // a person selects the folder in the folder tree and clicks OK
+        public static Func<Form, bool> ChooseFolder(string folder)
+        {
+            return dialog =>
+            {
+                TreeView tree = null;
+                foreach (Control control in dialog.Controls)
+                    if (control is TreeView)
+                        tree = (TreeView)control;
+                if (tree == null)
+                    return false;
+                tree.GetType().GetProperty("SelectedPath").SetValue(tree, folder, null);
+                FindByText<Button>(dialog, "OK").PerformClick();
+                return true;
+            };
+        }
+
+        public static Func<Form, bool> Click(string button)
+        {
+            return dialog =>
+            {
+                Button found = FindByText<Button>(dialog, button);
+                if (found == null)
+                    return false;
+                found.PerformClick();
+                return true;
+            };
+        }
+
+        // a person reads which file the password dialog names, types the password and clicks OK
+        public static Func<Form, bool> GivePassword(string password, List<string> asked)
+        {
+            return dialog =>
+            {
+                if (!(dialog is frmPassword))
+                    return false;
+                asked.Add(Find<Label>(dialog, "lblFile").Text);
+                Find<TextBox>(dialog, "txtPassword").Text = password;
+                FindByText<Button>(dialog, "OK").PerformClick();
+                return true;
+            };
+        }
+
+        private static T FindByText<T>(Control parent, string text) where T : Control
+        {
+            foreach (Control control in parent.Controls)
+                if (control is T && control.Text == text)
+                    return (T)control;
+            return null;
+        }
+
+        // a person clicks the cell with the mouse
+        public static void ClickCell(DataGridView grid, int column, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            System.Drawing.Point point = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+            System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1").WaitForExit();
+            DateTime until = DateTime.Now.AddSeconds(1);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         public static T Find<T>(Control parent, string name) where T : Control

@@ -44,15 +44,15 @@ namespace PDF_to_JPG_Converter
 				return;
 			string sTemp = fileGrid.Columns[fileGrid.CurrentCellAddress.X].HeaderText;
 			if (sTemp == Resources.ConvertTo)
-				Process.Start(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["File"].Value));
+				OpenLink(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["colPath"].Value));
 			else if (sTemp == Resources.OutputLocation)
 			{
 				if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells[fileGrid.Columns.Count - 1].Value))
 				{
-					if (fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["Folder"].Value != null)
+					if (fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["colFolder"].Value != null)
 					{
-						if (!clsMessages.bIsNullEmptyOrBlank(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["Folder"].Value)))
-							Process.Start(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["Folder"].Value));
+						if (!clsMessages.bIsNullEmptyOrBlank(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["colFolder"].Value)))
+							OpenLink(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["colFolder"].Value));
 					}
 				}
 			}
@@ -72,9 +72,9 @@ namespace PDF_to_JPG_Converter
 			{
 				if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells[fileGrid.Columns.Count - 1].Value))
 				{
-					if (fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["Folder"].Value != null)
+					if (fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["colFolder"].Value != null)
 					{
-						if (!clsMessages.bIsNullEmptyOrBlank(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["Folder"].Value)))
+						if (!clsMessages.bIsNullEmptyOrBlank(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["colFolder"].Value)))
 						{
 							if (Cursor.Current != Cursors.Hand)
 								Cursor.Current = Cursors.Hand;
@@ -301,7 +301,7 @@ namespace PDF_to_JPG_Converter
 			{
 				if (dtNewVersion > new DateTime(new Version(clsMessages.sProductVersion).Major, new Version(clsMessages.sProductVersion).Minor, new Version(clsMessages.sProductVersion).Build).AddDays(2))
 					if (DialogResult.Yes == MessageBox.Show(Resources.NewerVersionAvailableTitle + "\r\n\r\n" + string.Format(Resources.NewerVersionAvailable, clsMessages.sProductVersion), clsMessages.sAppName + " - v" + clsMessages.sProductVersion, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1))
-						Process.Start(urlSetup.ToString());
+						OpenLink(urlSetup.ToString());
 			}
 			catch (Exception) { }
 		}

@@ -171,7 +171,7 @@ namespace PDF_to_JPG_Converter
                 added = true;
                 fileGrid.RowCount = fileGrid.RowCount + 1;
                 fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(944)].Value = GetPageCount(files[fileIndex], password);
-                fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(968)].Value = files[fileIndex].ToString();
+                fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(968)].Value = Path.GetFileName(files[fileIndex]);
                 fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(890)].Value = files[fileIndex];
                 if (!string.IsNullOrEmpty(password))
                 {
@@ -183,6 +183,8 @@ namespace PDF_to_JPG_Converter
                 {
                     fileGrid.Rows[fileGrid.RowCount - 1].Cells[columnIndex].Style.BackColor = Color.White;
                     fileGrid.Rows[fileGrid.RowCount - 1].Cells[columnIndex].Style.ForeColor = Color.Black;
+                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[columnIndex].ToolTipText = MyResources.Language.frmMain_Grid_ToolTip;
+                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[columnIndex].Tag = MyResources.Language.frmMain_Grid_Tag;
                 }
             }
 

@@ -58,7 +58,7 @@ namespace PDF_to_JPG_Converter
                 {
                     if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))
                     {
-                        Process.Start(urlPurchase.ToString());
+                        OpenLink(urlPurchase.ToString());
                         Thread.Sleep(1000);
                         break;
                     }
@@ -75,7 +75,7 @@ namespace PDF_to_JPG_Converter
 
                 string strFolder = Convert.ToString(fileGrid.Rows[intA].Cells[""].Value);
                 if (Directory.Exists(Path.Combine(strFolder, "")))
-                    Process.Start(Path.Combine(strFolder, ""));
+                    OpenLink(Path.Combine(strFolder, ""));
                 Thread.Sleep(1000);
 
                 if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked
@@ -84,13 +84,13 @@ namespace PDF_to_JPG_Converter
                     int intPage = 1;
                     string strFirstPage = Path.Combine(strFolder, intPage.ToString("") + "" + OutputExtension);
                     if (File.Exists(strFirstPage))
-                        Process.Start(strFirstPage);
+                        OpenLink(strFirstPage);
                 }
                 else if (FitWidthRadio.Checked && PngRadio.Checked)
                 {
                     string strFile = Path.GetFullPath(Path.Combine(strFolder, Path.GetFileNameWithoutExtension(Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))) + "" + OutputExtension);
                     if (File.Exists(strFile))
-                        Process.Start(strFile);
+                        OpenLink(strFile);
                 }
                 Thread.Sleep(1000);
             }
