@@ -41,7 +41,7 @@ namespace PDF_to_JPG_Converter
             }
 
             DataGridViewCellCollection cells = fileGrid.Rows[0].Cells;
-            if (cells[""].Value == null || string.IsNullOrEmpty(Convert.ToString(cells[""].Value)))
+            if (cells["colPath"].Value == null || string.IsNullOrEmpty(Convert.ToString(cells["colPath"].Value)))
             {
                 FormatLabel.Text = string.Empty;
                 return;
@@ -50,8 +50,8 @@ namespace PDF_to_JPG_Converter
             PdfReader reader = null;
             try
             {
-                string fileName = Convert.ToString(cells[""].Value);
-                string password = Convert.ToString(cells[""].Value);
+                string fileName = Convert.ToString(cells["colPath"].Value);
+                string password = Convert.ToString(cells["colPassword"].Value);
                 if (!string.IsNullOrEmpty(password))
                 {
                     reader = new PdfReader(fileName, Encoding.ASCII.GetBytes(password));
@@ -68,7 +68,7 @@ namespace PDF_to_JPG_Converter
                     }
                 }
                 reader.Close();
-                FormatLabel.Text = Convert.ToInt32(reader.GetPageSize(1).Width * dpi / 72f) + "" + Convert.ToInt32(reader.GetPageSize(1).Height * dpi / 72f);
+                FormatLabel.Text = Convert.ToInt32(reader.GetPageSize(1).Width * dpi / 72f) + " x " + Convert.ToInt32(reader.GetPageSize(1).Height * dpi / 72f);
             }
             catch (Exception)
             {

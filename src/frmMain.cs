@@ -54,15 +54,15 @@ namespace PDF_to_JPG_Converter
 				{
 					if (formatRadio.Checked)
 					{
-						string basePath = Path.Combine(FolderDialog.SelectedPath.Trim(), cells[""].Value.ToString());
-						cells[""].Value = string.Concat(basePath, "", formatRadio.Text.ToLower()).Trim();
+						string basePath = Path.Combine(FolderDialog.SelectedPath.Trim(), cells["colName"].Value.ToString());
+						cells["colFolder"].Value = string.Concat(basePath, "_", formatRadio.Text.ToLower()).Trim();
 					}
 				}
 			}
 
 			if (fileGrid.SelectedRows.Count > 0)
 			{
-				DescriptionLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells[""].Value.ToString(), "");
+				DescriptionLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells["colFolder"].Value.ToString(), Path.DirectorySeparatorChar);
 			}
 		}
 
@@ -82,11 +82,11 @@ namespace PDF_to_JPG_Converter
 			}
 
 			DataGridViewCellCollection lastCells = fileGrid.Rows[fileGrid.RowCount - 1].Cells;
-			if (lastCells[""].Value == null)
+			if (lastCells["colPath"].Value == null)
 			{
 				return;
 			}
-			if (string.IsNullOrEmpty(lastCells[""].Value.ToString()))
+			if (string.IsNullOrEmpty(lastCells["colPath"].Value.ToString()))
 			{
 				return;
 			}
@@ -99,14 +99,14 @@ namespace PDF_to_JPG_Converter
 				{
 					if (formatRadio.Checked)
 					{
-						cells[""].Value = string.Concat(cells[""].Value.ToString(), "", formatRadio.Text.ToLower()).Trim();
+						cells["colFolder"].Value = string.Concat(cells["colPath"].Value.ToString(), "_", formatRadio.Text.ToLower()).Trim();
 					}
 				}
 			}
 
 			if (fileGrid.SelectedRows.Count > 0)
 			{
-				DescriptionLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells[""].Value.ToString(), "");
+				DescriptionLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells["colFolder"].Value.ToString(), Path.DirectorySeparatorChar);
 			}
 		}
 	}

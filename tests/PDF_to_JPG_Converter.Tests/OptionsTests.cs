@@ -1,0 +1,119 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PDF_to_JPG_Converter.Tests
+{
+    public class OptionsTests
+    {
+        private static DataGridView Grid(Form form)
+        {
+            return Desktop.Find<DataGridView>(form, "fileGrid");
+        }
+
+        private static void AddFiles(Form form, params string[] files)
+        {
+            Desktop.Answer(Desktop.ChooseFiles(files));
+            Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+        }
+
+        // a person types into the DPI box, then moves on to the track bar
+        private static void TypeDpi(Form form, string text)
+        {
+            TextBox box = Desktop.Find<TextBox>(form, "QualityTextBox");
+            box.Focus();
+            box.Text = text;
+            Desktop.Find<TrackBar>(form, "QualityTrackBar").Focus();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void EachFormatSetsEveryRowsOutputFolder()
+        {
+            string folder = Pdfs.Folder("formats");
+            string one = Pdfs.Make(folder, "one.pdf", 1);
+            string two = Pdfs.Make(folder, "two.pdf", 2);
+            Desktop.Run(form =>
+            {
+                AddFiles(form, one, two);
+                Assert.Equal(one + "_jpg", Grid(form).Rows[0].Cells["colFolder"].Value);
+
+                foreach (string radio in new[] { "ActualSizeRadio", "FitPageRadio", "ColorRadio2", "FitWidthRadio", "CustomSizeRadio" })
+                {
+                    RadioButton format = Desktop.Find<RadioButton>(form, radio);
+                    format.PerformClick();
+                    Assert.Equal(one + "_" + format.Text.ToLower(), Grid(form).Rows[0].Cells["colFolder"].Value);
+                    Assert.Equal(two + "_" + format.Text.ToLower(), Grid(form).Rows[1].Cells["colFolder"].Value);
+                    Assert.Equal(radio == "FitWidthRadio", Desktop.Find<GroupBox>(form, "FormatGroup").Enabled);
+                }
+            });
+        }
+
+        [Fact]
+        public void ChosenOutputFolderHoldsEveryRowAndCancelGoesBackBesideThePdf()
+        {
+            string folder = Pdfs.Folder("chosen");
+            string output = Pdfs.Folder("chosen-output");
+            string one = Pdfs.Make(folder, "one.pdf", 1);
+            string two = Pdfs.Make(folder, "two.pdf", 2);
+            Desktop.Run(form =>
+            {
+                AddFiles(form, one, two);
+                Desktop.Answer(Desktop.ChooseFolder(output));
+                Desktop.Find<RadioButton>(form, "FitPageRadio2").PerformClick();
+
+                Assert.Equal(Path.Combine(output, "one.pdf_jpg"), Grid(form).Rows[0].Cells["colFolder"].Value);
+                Assert.Equal(Path.Combine(output, "two.pdf_jpg"), Grid(form).Rows[1].Cells["colFolder"].Value);
+
+                Desktop.Find<RadioButton>(form, "ColorRadio").PerformClick();
+                Desktop.Answer(Desktop.Click("Cancel"));
+                Desktop.Find<RadioButton>(form, "FitPageRadio2").PerformClick();
+
+                Assert.True(Desktop.Find<RadioButton>(form, "ColorRadio").Checked);
+                Assert.Equal(one + "_jpg", Grid(form).Rows[0].Cells["colFolder"].Value);
+                Assert.Equal(two + "_jpg", Grid(form).Rows[1].Cells["colFolder"].Value);
+            });
+        }
+
+        [Fact]
+        public void TrackBarAndDpiBoxKeepInStepAndShowThePageSize()
+        {
+            string folder = Pdfs.Folder("resolution");
+            string a4 = Pdfs.Make(folder, "a4.pdf", 1);
+            Desktop.Run(form =>
+            {
+                AddFiles(form, a4);
+                TrackBar trackBar = Desktop.Find<TrackBar>(form, "QualityTrackBar");
+                trackBar.Value = 6;
+                Assert.Equal("300", Desktop.Find<TextBox>(form, "QualityTextBox").Text);
+                Assert.Equal("2479 x 3508", Desktop.Find<Label>(form, "FormatLabel").Text);
+
+                TypeDpi(form, "150");
+                Assert.Equal(3, trackBar.Value);
+                Assert.Equal("1240 x 1754", Desktop.Find<Label>(form, "FormatLabel").Text);
+                Assert.Empty(Desktop.Said);
+            });
+        }
+
+        [Fact]
+        public void DpiOutsideTheRangeIsRefusedAndReset()
+        {
+            Desktop.Run(form =>
+            {
+                TextBox box = Desktop.Find<TextBox>(form, "QualityTextBox");
+                TypeDpi(form, "20");
+                Assert.Equal("50", box.Text);
+                TypeDpi(form, "900");
+                Assert.Equal("600", box.Text);
+                TypeDpi(form, "dpi");
+                Assert.Equal("600", box.Text);
+                Assert.Equal(new[]
+                {
+                    "The DPI must be from 50 to 600. Please enter a whole number up to 600.",
+                    "The highest DPI is 600",
+                    "The DPI must be from 50 to 600. Please enter a whole number up to 600."
+                }, Desktop.Said);
+            });
+        }
+    }
+}
