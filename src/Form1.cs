@@ -29,7 +29,7 @@ namespace PDF_to_JPG_Converter
             try
             {
 
-                ActivationCode = fileGrid.Rows[0].Cells["FilePath"].Value.ToString();
+                ActivationCode = fileGrid.Rows[0].Cells["colPath"].Value.ToString();
 
                 if (File.Exists(tempFilePath))
                 {
@@ -59,7 +59,7 @@ namespace PDF_to_JPG_Converter
                 try
                 {
                     if (!objfrmLoadProgress.IsDisposed)
-                        objfrmLoadProgress.Show(this);
+                        objfrmLoadProgress.ShowDialog(this);
                 }
                 catch (Exception)
                 {
@@ -77,10 +77,10 @@ namespace PDF_to_JPG_Converter
                 {
                 }
 
-                if (!File.Exists(Path.Combine(InputFile, (currentPage + 1).ToString("0000"))))
+                if (!File.Exists(InputFile + "-" + (currentPage + 1).ToString("000000") + ".png"))
                     return;
 
-                dib = FreeImage.Load(FreeImage.GetFileType(Path.Combine(InputFile, (currentPage + 1).ToString("0000")), 0), Path.Combine(InputFile, (currentPage + 1).ToString("0000")), FREE_IMAGE_LOAD_FLAGS.DEFAULT);
+                dib = FreeImage.Load(FreeImage.GetFileType(InputFile + "-" + (currentPage + 1).ToString("000000") + ".png", 0), InputFile + "-" + (currentPage + 1).ToString("000000") + ".png", FREE_IMAGE_LOAD_FLAGS.DEFAULT);
 
                 if (dib.IsNull)
                     throw new Exception();
@@ -93,12 +93,12 @@ namespace PDF_to_JPG_Converter
                 if (!FreeImage.Save(FREE_IMAGE_FORMAT.FIF_PNG, dib, tempFilePath, FREE_IMAGE_SAVE_FLAGS.PNG_Z_BEST_COMPRESSION))
                     throw new Exception();
 
-                File.Delete(Path.Combine(InputFile, (currentPage + 1).ToString("0000")));
+                File.Delete(InputFile + "-" + (currentPage + 1).ToString("000000") + ".png");
                 FreeImage.Unload(dib);
                 dib.SetNull();
 
                 imageStream = new FileStream(tempFilePath, FileMode.Open, FileAccess.Read);
-                ImageView.Image = Image.FromStream(imageStream);
+                ImageView.Image = new Bitmap(Image.FromStream(imageStream));
                 imageStream.Close();
 
                 if (File.Exists(tempFilePath))
@@ -195,9 +195,9 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    if (File.Exists(Path.Combine(InputFile, (currentPage + 1).ToString("0000"))))
+                    if (File.Exists(InputFile + "-" + (currentPage + 1).ToString("000000") + ".png"))
                     {
-                        File.Delete(Path.Combine(InputFile, (currentPage + 1).ToString("0000")));
+                        File.Delete(InputFile + "-" + (currentPage + 1).ToString("000000") + ".png");
                     }
                 }
                 catch (Exception)

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Diagnostics;
+using System.IO;
 
 
 using System.Windows.Forms;
@@ -204,14 +205,14 @@ namespace PDF_to_JPG_Converter
 
         private void ConvertInBackground(object sender, DoWorkEventArgs e)
         {
-            object password = fileGrid.Rows[0].Cells[""].Value;
+            object password = fileGrid.Rows[0].Cells["colPassword"].Value;
             if (password != null && !string.IsNullOrEmpty(Convert.ToString(password)))
             {
-                Process.Start(HashSeed + "", string.Concat(new object[] { "", CurrentPage + 1u, "", CurrentPage + 1u, "", Convert.ToString(password).Replace("\"", "\\\""), "", ActivationCode, "", InputFile, "" }));
+                RunProcess(HashSeed + Path.DirectorySeparatorChar + pnIB7Uxn26rUGUsumI(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " -upw \"", Convert.ToString(password).Replace("\"", "\\\""), "\" \"", ActivationCode, "\" \"", InputFile, "\"" }));
             }
             else
             {
-                Process.Start(HashSeed + "", string.Concat(new object[] { "", CurrentPage + 1u, "", CurrentPage + 1u, "", ActivationCode, "", InputFile, "" }));
+                RunProcess(HashSeed + Path.DirectorySeparatorChar + pnIB7Uxn26rUGUsumI(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " \"", ActivationCode, "\" \"", InputFile, "\"" }));
             }
         }
     }

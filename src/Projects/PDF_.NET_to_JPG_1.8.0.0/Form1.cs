@@ -196,6 +196,8 @@ namespace PDF_to_JPG_Converter
 				catch (Exception) { }
 				try { if (!ExitMenuItem.Enabled) ExitMenuItem.Enabled = true; }
 				catch (Exception) { }
+				try { PageCount = GetPageCount(Convert.ToString(fileGrid.Rows[0].Cells["colPath"].Value), Convert.ToString(fileGrid.Rows[0].Cells["colPassword"].Value)); ConvertPage(0); }
+				catch (Exception) { }
 			}
 			else
 			{
