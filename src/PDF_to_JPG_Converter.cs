@@ -32,7 +32,7 @@ namespace PDF_to_JPG_Converter
                     PageIndex = Convert.ToUInt32(j);
                     ActivationCode = Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(890)].Value);
                     PageCount = GetPageCount(ActivationCode,
-                        Convert.ToString(fileGrid.SelectedRows[0].Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value));
+                        Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value));
                     if (!IsFileReady(ActivationCode))
                     {
                         MarkRowError(row, (string)pnIB7Uxn26rUGUsumI(2634));
@@ -44,7 +44,7 @@ namespace PDF_to_JPG_Converter
 
                     // render the pages
 
-                    object password = fileGrid.SelectedRows[0].Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value;
+                    object password = row.Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value;
                     if (password == null)
                     {
                         RunProcess(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
@@ -110,7 +110,7 @@ namespace PDF_to_JPG_Converter
                             string markedPath = InputFile + (string)pnIB7Uxn26rUGUsumI(2040) + (k + 1).ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
                                 (string)pnIB7Uxn26rUGUsumI(2816);
                             Image img = Image.FromFile(pagePath);
-                            Bitmap bm = new Bitmap(Properties.Resources.Watermark);
+                            Bitmap bm = Properties.Resources.Watermark;
                             Rectangle rectDest = new Rectangle(0, 0,
                                 Math.Min(img.Width, img.Height) * 3 / 4,
                                 Math.Min(img.Width, img.Height) * 3 / 4);

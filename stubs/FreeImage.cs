@@ -94,7 +94,15 @@ namespace FreeImageAPI
         public static extern FIBITMAP Load(FREE_IMAGE_FORMAT fif, string filename, FREE_IMAGE_LOAD_FLAGS flags);
 
         [DllImport(sLibrary, EntryPoint = "FreeImage_Save")]
-        public static extern bool Save(FREE_IMAGE_FORMAT fif, FIBITMAP dib, string filename, FREE_IMAGE_SAVE_FLAGS flags);
+        private static extern bool FreeImage_Save(FREE_IMAGE_FORMAT fif, FIBITMAP dib, string filename, FREE_IMAGE_SAVE_FLAGS flags);
+
+        // Debian's libfreeimage cannot load the run-length encoded bitmaps it writes, so bitmaps are saved plain
+        public static bool Save(FREE_IMAGE_FORMAT fif, FIBITMAP dib, string filename, FREE_IMAGE_SAVE_FLAGS flags)
+        {
+            if (fif == FREE_IMAGE_FORMAT.FIF_BMP)
+                flags &= ~FREE_IMAGE_SAVE_FLAGS.BMP_SAVE_RLE;
+            return FreeImage_Save(fif, dib, filename, flags);
+        }
 
         [DllImport(sLibrary, EntryPoint = "FreeImage_Unload")]
         public static extern void Unload(FIBITMAP dib);

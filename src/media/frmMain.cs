@@ -46,8 +46,8 @@ namespace PDF_to_JPG_Converter
         public bool IsConnectedToInternet = false;
         public frmProgress objfrmProgressConversion;
 
-        public static readonly Uri urlPurchase;
-        public static readonly Uri urlSetup;
+        public static readonly Uri urlPurchase = new Uri(GetString(354));
+        public static readonly Uri urlSetup = new Uri(GetString(464));
 
         private IContainer components;
         private Button ActionButton;

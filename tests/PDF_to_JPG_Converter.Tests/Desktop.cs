@@ -111,6 +111,12 @@ namespace PDF_to_JPG_Converter.Tests
                 Answers.Enqueue(answer);
         }
 
+        // how many of the answers no dialog has taken yet
+        public static int Pending
+        {
+            get { return Answers.Count; }
+        }
+
         private static void AnswerDialogs(Form main)
         {
             foreach (Form open in OpenForms())

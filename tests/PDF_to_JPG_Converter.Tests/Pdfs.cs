@@ -23,18 +23,21 @@ namespace PDF_to_JPG_Converter.Tests
         public static string Make(string folder, string name, int pages, string password = null)
         {
             string file = Path.Combine(folder, name);
-            Document document = new Document(PageSize.A4);
-            PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(file, FileMode.Create));
-            if (password != null)
-                writer.SetEncryption(Encoding.ASCII.GetBytes(password), Encoding.ASCII.GetBytes("owner-" + password), PdfWriter.AllowPrinting, PdfWriter.STRENGTH128BITS);
-            document.Open();
-            for (int page = 0; page < pages; page++)
+            using (FileStream stream = new FileStream(file, FileMode.Create))
             {
-                if (page > 0)
-                    document.NewPage();
-                document.Add(new Paragraph("Page " + Numbers[page], FontFactory.GetFont(FontFactory.HELVETICA, 60)));
+                Document document = new Document(PageSize.A4);
+                PdfWriter writer = PdfWriter.GetInstance(document, stream);
+                if (password != null)
+                    writer.SetEncryption(Encoding.ASCII.GetBytes(password), Encoding.ASCII.GetBytes("owner-" + password), PdfWriter.AllowPrinting, PdfWriter.STRENGTH128BITS);
+                document.Open();
+                for (int page = 0; page < pages; page++)
+                {
+                    if (page > 0)
+                        document.NewPage();
+                    document.Add(new Paragraph("Page " + Numbers[page], FontFactory.GetFont(FontFactory.HELVETICA, 60)));
+                }
+                document.Close();
             }
-            document.Close();
             return file;
         }
 

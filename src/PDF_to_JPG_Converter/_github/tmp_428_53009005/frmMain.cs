@@ -56,7 +56,7 @@ namespace PDF_to_JPG_Converter
             {
                 for (int intA = 0; intA < fileGrid.RowCount; intA++)
                 {
-                    if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))
+                    if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[intA].Cells["colStatus"].Value))
                     {
                         OpenLink(urlPurchase.ToString());
                         Thread.Sleep(1000);
@@ -68,27 +68,27 @@ namespace PDF_to_JPG_Converter
             // Open the output of every converted PDF
             for (int intA = 0; intA < fileGrid.RowCount; intA++)
             {
-                if (clsMessages.sPDFConverted != Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))
+                if (clsMessages.sPDFConverted != Convert.ToString(fileGrid.Rows[intA].Cells["colStatus"].Value))
                     continue;
                 if (!OverwriteCheckBox.Checked)
                     continue;
 
-                string strFolder = Convert.ToString(fileGrid.Rows[intA].Cells[""].Value);
-                if (Directory.Exists(Path.Combine(strFolder, "")))
-                    OpenLink(Path.Combine(strFolder, ""));
+                string strFolder = Convert.ToString(fileGrid.Rows[intA].Cells["colFolder"].Value);
+                if (Directory.Exists(Path.Combine(strFolder, ".")))
+                    OpenLink(Path.Combine(strFolder, "."));
                 Thread.Sleep(1000);
 
                 if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked
                     || (FitWidthRadio.Checked && BmpRadio.Checked))
                 {
                     int intPage = 1;
-                    string strFirstPage = Path.Combine(strFolder, intPage.ToString("") + "" + OutputExtension);
+                    string strFirstPage = Path.Combine(strFolder, intPage.ToString("000000") + "." + OutputExtension);
                     if (File.Exists(strFirstPage))
                         OpenLink(strFirstPage);
                 }
                 else if (FitWidthRadio.Checked && PngRadio.Checked)
                 {
-                    string strFile = Path.GetFullPath(Path.Combine(strFolder, Path.GetFileNameWithoutExtension(Convert.ToString(fileGrid.Rows[intA].Cells[""].Value))) + "" + OutputExtension);
+                    string strFile = Path.GetFullPath(Path.Combine(strFolder, Path.GetFileNameWithoutExtension(Convert.ToString(fileGrid.Rows[intA].Cells["colPath"].Value))) + "." + OutputExtension);
                     if (File.Exists(strFile))
                         OpenLink(strFile);
                 }
@@ -103,20 +103,20 @@ namespace PDF_to_JPG_Converter
                 uint intConverted = 0;
                 for (int intB = 0; intB < fileGrid.RowCount; intB++)
                 {
-                    if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[intB].Cells[""].Value))
+                    if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[intB].Cells["colStatus"].Value))
                         intConverted++;
                 }
                 if (intConverted != 0)
-                    MessageBox.Show("");
+                    MessageBox.Show("The PDF files were converted.");
                 else
-                    MessageBox.Show("");
+                    MessageBox.Show("None of the PDF files could be converted.");
             }
             else
             {
-                if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[0].Cells[""].Value))
-                    MessageBox.Show("");
+                if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[0].Cells["colStatus"].Value))
+                    MessageBox.Show("The PDF file was converted.");
                 else
-                    MessageBox.Show("");
+                    MessageBox.Show("The PDF file could not be converted.");
             }
 
             SetUiState(false);

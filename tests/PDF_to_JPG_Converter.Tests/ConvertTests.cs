@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PDF_to_JPG_Converter.Tests
+{
+    public class ConvertTests
+    {
+        private static DataGridView Grid(Form form)
+        {
+            return Desktop.Find<DataGridView>(form, "fileGrid");
+        }
+
+        private static void AddFiles(Form form, params string[] files)
+        {
+            Desktop.Answer(Desktop.ChooseFiles(files));
+            Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+        }
+
+        private static void SetDpi(Form form, string dpi)
+        {
+            TextBox box = Desktop.Find<TextBox>(form, "QualityTextBox");
+            box.Focus();
+            box.Text = dpi;
+            Desktop.Find<TrackBar>(form, "QualityTrackBar").Focus();
+        }
+
+        // a person clicks Convert, then carries on with the trial in the register dialog that comes first
+        private static void Convert(Form form, params Func<Form, bool>[] whileConverting)
+        {
+            Desktop.Answer(Desktop.Click("Continue with the trial version"));
+            Desktop.Answer(whileConverting);
+            Desktop.Find<Button>(form, "ActionButton").PerformClick();
+            Assert.Equal(0, Desktop.Pending);
+        }
+
+        // the progress window's text once it shows the percent
+        private static Func<Form, bool> ReadProgress(List<string> seen)
+        {
+            return dialog =>
+            {
+                if (!(dialog is frmProgress) || !Desktop.Find<Label>(dialog, "lblText").Text.Contains("%"))
+                    return false;
+                seen.Add(Desktop.Find<Label>(dialog, "lblText").Text);
+                return true;
+            };
+        }
+
+        private static bool IsWatermarked(Bitmap page)
+        {
+            float middle = page.GetPixel(page.Width / 2, page.Height / 2).GetBrightness();
+            return middle > 0.6f && middle < 0.9f && page.GetPixel(3, page.Height - 3).GetBrightness() > 0.95f;
+        }
+
+        [Fact]
+        public void ConvertWritesEveryPageWithTheTrialWatermarkAndOpensTheOutput()
+        {
+            string folder = Pdfs.Folder("convert");
+            string two = Pdfs.Make(folder, "two.pdf", 2);
+            string locked = Pdfs.Make(folder, "locked.pdf", 3, "secret");
+            Desktop.Run(form =>
+            {
+                Desktop.Answer(Desktop.ChooseFiles(two, locked), Desktop.GivePassword("secret", new List<string>()));
+                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.ClickCell(Grid(form), Grid(form).Columns["colPages"].Index, 0);
+                Assert.False(Grid(form).Rows[1].Selected);
+                SetDpi(form, "100");
+                Desktop.Find<CheckBox>(form, "OverwriteCheckBox").Checked = true;
+                List<string> progress = new List<string>();
+
+                Convert(form, ReadProgress(progress));
+
+                Assert.Matches("^Converting to jpg:  [0-9]+%$", progress[0]);
+                Assert.Equal(new[] { "The PDF files were converted." }, Desktop.Said);
+                foreach (string pdf in new[] { two, locked })
+                {
+                    string[] pages = Directory.GetFiles(pdf + "_jpg");
+                    Array.Sort(pages);
+                    Assert.Equal(pdf == two ? 2 : 3, pages.Length);
+                    Assert.Equal(Path.Combine(pdf + "_jpg", "000001.jpg"), pages[0]);
+                    using (Bitmap page = new Bitmap(pages[0]))
+                    {
+                        Assert.Equal(ImageFormat.Jpeg, page.RawFormat);
+                        Assert.InRange(page.Width, 826, 827);
+                        Assert.InRange(page.Height, 1169, 1170);
+                        Assert.True(IsWatermarked(page));
+                    }
+                }
+                Assert.Equal(frmMain.clsMessages.sPDFConverted, Grid(form).Rows[1].Cells["colStatus"].Value);
+                Assert.Equal(new[] { frmMain.urlPurchase.ToString(), Path.Combine(two + "_jpg", "."), Path.Combine(two + "_jpg", "000001.jpg"),
+                    Path.Combine(locked + "_jpg", "."), Path.Combine(locked + "_jpg", "000001.jpg") }, Desktop.Opened());
+
+                Desktop.ClickCell(Grid(form), Grid(form).Columns["colFolder"].Index, 0);
+                Desktop.WaitFor(() => Desktop.Opened().Length == 6);
+                Assert.Equal(two + "_jpg", Desktop.Opened()[5]);
+            });
+        }
+
+        [Fact]
+        public void EachFormatIsSavedInItsOwnWay()
+        {
+            string folder = Pdfs.Folder("formats-convert");
+            string two = Pdfs.Make(folder, "two.pdf", 2);
+            Desktop.Run(form =>
+            {
+                AddFiles(form, two);
+                SetDpi(form, "50");
+                foreach (string radio in new[] { "ActualSizeRadio", "FitPageRadio", "ColorRadio2", "BmpRadio", "PngRadio" })
+                {
+                    if (radio == "BmpRadio")
+                        Desktop.Find<RadioButton>(form, "FitWidthRadio").PerformClick();
+                    Desktop.Find<RadioButton>(form, radio).PerformClick();
+                    Convert(form);
+                    Assert.Equal(radio + frmMain.clsMessages.sPDFConverted, radio + Grid(form).Rows[0].Cells["colStatus"].Value);
+                    Desktop.Find<Button>(form, "StopButton").PerformClick();
+                    AddFiles(form, two);
+                }
+
+                using (Bitmap png = new Bitmap(Path.Combine(two + "_png", "000002.png")))
+                    Assert.Equal(ImageFormat.Png, png.RawFormat);
+                using (Bitmap bmp = new Bitmap(Path.Combine(two + "_bmp", "000002.bmp")))
+                    Assert.Equal(ImageFormat.Bmp, bmp.RawFormat);
+                using (Bitmap gif = new Bitmap(Path.Combine(two + "_gif", "000002.gif")))
+                {
+                    Assert.Equal(ImageFormat.Gif, gif.RawFormat);
+                    Assert.True(IsWatermarked(gif));
+                }
+                using (Bitmap tiff = new Bitmap(Path.Combine(two + "_tiff", "000002.tiff")))
+                    Assert.Equal(1, tiff.GetFrameCount(FrameDimension.Page));
+                using (Bitmap tiff = new Bitmap(Path.Combine(two + "_tiff", "two.tiff")))
+                {
+                    Assert.Equal(ImageFormat.Tiff, tiff.RawFormat);
+                    Assert.Equal(2, tiff.GetFrameCount(FrameDimension.Page));
+                }
+            });
+        }
+
+        [Fact]
+        public void UnreadablePdfIsMarkedInRedAndTheOtherStillConverts()
+        {
+            string folder = Pdfs.Folder("error-row");
+            string one = Pdfs.Make(folder, "one.pdf", 1);
+            string broken = Pdfs.Make(folder, "broken.pdf", 1);
+            Desktop.Run(form =>
+            {
+                AddFiles(form, one, broken);
+                Pdfs.NotAPdf(folder, "broken.pdf");
+                Convert(form);
+
+                Assert.Equal(frmMain.clsMessages.sPDFConverted, Grid(form).Rows[0].Cells["colStatus"].Value);
+                DataGridViewCell status = Grid(form).Rows[1].Cells["colStatus"];
+                Assert.Equal(frmMain.clsMessages.sFileCreateFail, status.Value);
+                Assert.Equal(Color.Red, status.Style.ForeColor);
+                Assert.True(File.Exists(Path.Combine(one + "_jpg", "000001.jpg")));
+            });
+        }
+
+        [Fact]
+        public void CancelStopsTheRendererAndEmptiesTheTempFolder()
+        {
+            string folder = Pdfs.Folder("cancel");
+            string large = Pdfs.Make(folder, "large.pdf", 8);
+            Desktop.Run(form =>
+            {
+                AddFiles(form, large);
+                SetDpi(form, "600");
+                Convert(form, dialog =>
+                {
+                    if (!(dialog is frmProgress) || Process.GetProcessesByName("pdftoppm").Length == 0)
+                        return false;
+                    dialog.CancelButton.PerformClick();
+                    return true;
+                });
+
+                Desktop.WaitFor(() => !Desktop.Find<Button>(form, "ActionButton").Visible && Process.GetProcessesByName("pdftoppm").Length == 0);
+                Assert.NotEqual(frmMain.clsMessages.sPDFConverted, Grid(form).Rows[0].Cells["colStatus"].Value);
+                Assert.Empty(Directory.GetFileSystemEntries(frmMain.sTempPath));
+                Assert.DoesNotContain(frmMain.urlPurchase.ToString(), Desktop.Opened());
+            });
+        }
+    }
+}
