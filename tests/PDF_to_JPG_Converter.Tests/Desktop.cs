@@ -117,25 +117,23 @@ namespace PDF_to_JPG_Converter.Tests
             get { return Answers.Count; }
         }
 
+        // only the dialog on top, the last one opened, is answered
         private static void AnswerDialogs(Form main)
         {
+            Form top = null;
             foreach (Form open in OpenForms())
+                if (open != main && open.Visible)
+                    top = open;
+            if (top == null)
+                return;
+            FieldInfo text = top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (text != null)
             {
-                if (open == main || !open.Visible)
-                    continue;
-                if (Answers.Count > 0 && Answers.Peek()(open))
-                {
-                    Answers.Dequeue();
-                    return;
-                }
-                FieldInfo text = open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                if (text != null)
-                {
-                    Said.Add((string)text.GetValue(open));
-                    open.Close();
-                    return;
-                }
+                Said.Add((string)text.GetValue(top));
+                top.Close();
             }
+            else if (Answers.Count > 0 && Answers.Peek()(top))
+                Answers.Dequeue();
         }
 
         public static void WaitFor(Func<bool> condition, int seconds = 30)
@@ -174,7 +172,7 @@ namespace PDF_to_JPG_Converter.Tests
                 foreach (Control control in dialog.Controls)
                     if (control is ComboBox && Math.Abs(control.Top - label.Top) < 10)
                         control.Text = "\"" + string.Join("\" \"", files) + "\"";
-                FindByText<Button>(dialog, "Open").PerformClick();
+                Later(FindByText<Button>(dialog, "Open"));
                 return true;
             };
         }
@@ -191,9 +189,15 @@ namespace PDF_to_JPG_Converter.Tests
                 if (tree == null)
                     return false;
                 tree.GetType().GetProperty("SelectedPath").SetValue(tree, folder, null);
-                FindByText<Button>(dialog, "OK").PerformClick();
+                Later(FindByText<Button>(dialog, "OK"));
                 return true;
             };
+        }
+
+        // the click happens after the answer returns, so that a dialog it opens is answered too
+        public static void Later(Button button)
+        {
+            button.BeginInvoke((Action)button.PerformClick);
         }
 
         public static Func<Form, bool> Click(string button)
@@ -203,7 +207,7 @@ namespace PDF_to_JPG_Converter.Tests
                 Button found = FindByText<Button>(dialog, button);
                 if (found == null)
                     return false;
-                found.PerformClick();
+                Later(found);
                 return true;
             };
         }
@@ -217,12 +221,12 @@ namespace PDF_to_JPG_Converter.Tests
                     return false;
                 asked.Add(Find<Label>(dialog, "lblFile").Text);
                 Find<TextBox>(dialog, "txtPassword").Text = password;
-                FindByText<Button>(dialog, "OK").PerformClick();
+                Later(FindByText<Button>(dialog, "OK"));
                 return true;
             };
         }
 
-        private static T FindByText<T>(Control parent, string text) where T : Control
+        public static T FindByText<T>(Control parent, string text) where T : Control
         {
             foreach (Control control in parent.Controls)
                 if (control is T && control.Text == text)
@@ -251,7 +255,17 @@ namespace PDF_to_JPG_Converter.Tests
 
         public static ToolStripMenuItem Menu(Form form, string name)
         {
-            return (ToolStripMenuItem)form.MainMenuStrip.Items.Find(name, true)[0];
+            List<ToolStripItem> items = new List<ToolStripItem>();
+            foreach (ToolStripItem item in form.MainMenuStrip.Items)
+                items.Add(item);
+            for (int i = 0; i < items.Count; i++)
+            {
+                if (items[i].Name == name)
+                    return (ToolStripMenuItem)items[i];
+                foreach (ToolStripItem child in ((ToolStripMenuItem)items[i]).DropDownItems)
+                    items.Add(child);
+            }
+            return null;
         }
     }
 }
