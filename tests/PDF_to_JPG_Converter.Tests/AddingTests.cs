@@ -8,14 +8,9 @@ namespace PDF_to_JPG_Converter.Tests
 {
     public class AddingTests
     {
-        private static DataGridView Grid(Form form)
-        {
-            return Desktop.Find<DataGridView>(form, "fileGrid");
-        }
-
         private static object Cell(Form form, int row, string column)
         {
-            return Grid(form).Rows[row].Cells[column].Value;
+            return Desktop.Grid(form).Rows[row].Cells[column].Value;
         }
 
         [Fact]
@@ -26,22 +21,20 @@ namespace PDF_to_JPG_Converter.Tests
             string three = Pdfs.Make(folder, "three.pdf", 3);
             Desktop.Run(form =>
             {
-                Desktop.Answer(Desktop.ChooseFiles(two, three));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.AddFiles(form, two, three);
 
-                Assert.Equal(2, Grid(form).RowCount);
+                Assert.Equal(2, Desktop.Grid(form).RowCount);
                 Assert.Equal("two.pdf", Cell(form, 0, "colName"));
                 Assert.Equal(2, Convert.ToInt32(Cell(form, 0, "colPages")));
                 Assert.Equal(three, Cell(form, 1, "colPath"));
                 Assert.Equal(3, Convert.ToInt32(Cell(form, 1, "colPages")));
-                Assert.True(Grid(form).Rows[1].Selected);
+                Assert.True(Desktop.Grid(form).Rows[1].Selected);
                 Assert.True(Desktop.Find<Button>(form, "ActionButton").Visible);
                 Assert.Empty(Desktop.Said);
 
-                Desktop.Answer(Desktop.ChooseFiles(two));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.AddFiles(form, two);
 
-                Assert.Equal(2, Grid(form).RowCount);
+                Assert.Equal(2, Desktop.Grid(form).RowCount);
                 Assert.Equal(new[] { frmMain.clsMessages.sFileExists }, Desktop.Said);
             });
         }
@@ -53,10 +46,9 @@ namespace PDF_to_JPG_Converter.Tests
             string text = Pdfs.NotAPdf(folder, "text.pdf");
             Desktop.Run(form =>
             {
-                Desktop.Answer(Desktop.ChooseFiles(text));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.AddFiles(form, text);
 
-                Assert.Equal(0, Grid(form).RowCount);
+                Assert.Equal(0, Desktop.Grid(form).RowCount);
                 Assert.Equal(frmMain.clsMessages.sFileReadFail + text, Desktop.Said[0]);
             });
         }
@@ -72,13 +64,13 @@ namespace PDF_to_JPG_Converter.Tests
                 Desktop.Answer(Desktop.ChooseFiles(locked), Desktop.GivePassword("", asked));
                 Desktop.Find<Button>(form, "BrowseButton").PerformClick();
 
-                Assert.Equal(0, Grid(form).RowCount);
+                Assert.Equal(0, Desktop.Grid(form).RowCount);
 
                 Desktop.Answer(Desktop.ChooseFiles(locked), Desktop.GivePassword("secret", asked));
                 Desktop.Find<Button>(form, "BrowseButton").PerformClick();
 
                 Assert.Contains("locked.pdf", asked[1]);
-                Assert.Equal(1, Grid(form).RowCount);
+                Assert.Equal(1, Desktop.Grid(form).RowCount);
                 Assert.Equal(3, Convert.ToInt32(Cell(form, 0, "colPages")));
                 Assert.IsAssignableFrom<Image>(Cell(form, 0, "colLocked"));
                 Assert.Equal("secret", Cell(form, 0, "colPassword"));
@@ -100,7 +92,7 @@ namespace PDF_to_JPG_Converter.Tests
                 Desktop.Find<Button>(form, "CancelButton").PerformClick();
 
                 List<string> listed = new List<string>();
-                for (int row = 0; row < Grid(form).RowCount; row++)
+                for (int row = 0; row < Desktop.Grid(form).RowCount; row++)
                     listed.Add((string)Cell(form, row, "colName") + " " + Cell(form, row, "colPages"));
                 listed.Sort();
                 Assert.Equal(new[] { "locked.pdf 3", "two.pdf 2" }, listed);
@@ -116,15 +108,14 @@ namespace PDF_to_JPG_Converter.Tests
             string two = Pdfs.Make(folder, "two.pdf", 2);
             Desktop.Run(form =>
             {
-                Desktop.Answer(Desktop.ChooseFiles(one, two));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.AddFiles(form, one, two);
 
                 Desktop.Find<Button>(form, "StartButton").PerformClick();
-                Assert.Equal(1, Grid(form).RowCount);
+                Assert.Equal(1, Desktop.Grid(form).RowCount);
                 Assert.Equal("one.pdf", Cell(form, 0, "colName"));
 
                 Desktop.Find<Button>(form, "StopButton").PerformClick();
-                Assert.Equal(0, Grid(form).RowCount);
+                Assert.Equal(0, Desktop.Grid(form).RowCount);
                 Assert.False(Desktop.Find<Button>(form, "ActionButton").Visible);
                 Assert.False(Desktop.Find<GroupBox>(form, "OptionsGroup").Visible);
             });
@@ -137,13 +128,12 @@ namespace PDF_to_JPG_Converter.Tests
             string one = Pdfs.Make(folder, "one.pdf", 1);
             Desktop.Run(form =>
             {
-                Desktop.Answer(Desktop.ChooseFiles(one));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.AddFiles(form, one);
 
-                Desktop.ClickCell(Grid(form), Grid(form).Columns["colFolder"].Index, 0);
+                Desktop.ClickCell(Desktop.Grid(form), Desktop.Grid(form).Columns["colFolder"].Index, 0);
                 Assert.Empty(Desktop.Opened());
 
-                Desktop.ClickCell(Grid(form), Grid(form).Columns["colName"].Index, 0);
+                Desktop.ClickCell(Desktop.Grid(form), Desktop.Grid(form).Columns["colName"].Index, 0);
                 Desktop.WaitFor(() => Desktop.Opened().Length > 0);
                 Assert.Equal(new[] { one }, Desktop.Opened());
             });

@@ -11,25 +11,6 @@ namespace PDF_to_JPG_Converter.Tests
 {
     public class ConvertTests
     {
-        private static DataGridView Grid(Form form)
-        {
-            return Desktop.Find<DataGridView>(form, "fileGrid");
-        }
-
-        private static void AddFiles(Form form, params string[] files)
-        {
-            Desktop.Answer(Desktop.ChooseFiles(files));
-            Desktop.Find<Button>(form, "BrowseButton").PerformClick();
-        }
-
-        private static void SetDpi(Form form, string dpi)
-        {
-            TextBox box = Desktop.Find<TextBox>(form, "QualityTextBox");
-            box.Focus();
-            box.Text = dpi;
-            Desktop.Find<TrackBar>(form, "QualityTrackBar").Focus();
-        }
-
         // a person clicks Convert, then carries on with the trial in the register dialog that comes first
         private static void Convert(Form form, params Func<Form, bool>[] whileConverting)
         {
@@ -67,9 +48,9 @@ namespace PDF_to_JPG_Converter.Tests
             {
                 Desktop.Answer(Desktop.ChooseFiles(two, locked), Desktop.GivePassword("secret", new List<string>()));
                 Desktop.Find<Button>(form, "BrowseButton").PerformClick();
-                Desktop.ClickCell(Grid(form), Grid(form).Columns["colPages"].Index, 0);
-                Assert.False(Grid(form).Rows[1].Selected);
-                SetDpi(form, "100");
+                Desktop.ClickCell(Desktop.Grid(form), Desktop.Grid(form).Columns["colPages"].Index, 0);
+                Assert.False(Desktop.Grid(form).Rows[1].Selected);
+                Desktop.TypeDpi(form, "100");
                 Desktop.Find<CheckBox>(form, "OverwriteCheckBox").Checked = true;
                 List<string> progress = new List<string>();
 
@@ -91,11 +72,11 @@ namespace PDF_to_JPG_Converter.Tests
                         Assert.True(IsWatermarked(page));
                     }
                 }
-                Assert.Equal(frmMain.clsMessages.sPDFConverted, Grid(form).Rows[1].Cells["colStatus"].Value);
+                Assert.Equal(frmMain.clsMessages.sPDFConverted, Desktop.Grid(form).Rows[1].Cells["colStatus"].Value);
                 Assert.Equal(new[] { frmMain.urlPurchase.ToString(), Path.Combine(two + "_jpg", "."), Path.Combine(two + "_jpg", "000001.jpg"),
                     Path.Combine(locked + "_jpg", "."), Path.Combine(locked + "_jpg", "000001.jpg") }, Desktop.Opened());
 
-                Desktop.ClickCell(Grid(form), Grid(form).Columns["colFolder"].Index, 0);
+                Desktop.ClickCell(Desktop.Grid(form), Desktop.Grid(form).Columns["colFolder"].Index, 0);
                 Desktop.WaitFor(() => Desktop.Opened().Length == 6);
                 Assert.Equal(two + "_jpg", Desktop.Opened()[5]);
             });
@@ -108,17 +89,17 @@ namespace PDF_to_JPG_Converter.Tests
             string two = Pdfs.Make(folder, "two.pdf", 2);
             Desktop.Run(form =>
             {
-                AddFiles(form, two);
-                SetDpi(form, "50");
+                Desktop.AddFiles(form, two);
+                Desktop.TypeDpi(form, "50");
                 foreach (string radio in new[] { "ActualSizeRadio", "FitPageRadio", "ColorRadio2", "BmpRadio", "PngRadio" })
                 {
                     if (radio == "BmpRadio")
                         Desktop.Find<RadioButton>(form, "FitWidthRadio").PerformClick();
                     Desktop.Find<RadioButton>(form, radio).PerformClick();
                     Convert(form);
-                    Assert.Equal(radio + frmMain.clsMessages.sPDFConverted, radio + Grid(form).Rows[0].Cells["colStatus"].Value);
+                    Assert.Equal(radio + frmMain.clsMessages.sPDFConverted, radio + Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
                     Desktop.Find<Button>(form, "StopButton").PerformClick();
-                    AddFiles(form, two);
+                    Desktop.AddFiles(form, two);
                 }
 
                 using (Bitmap png = new Bitmap(Path.Combine(two + "_png", "000002.png")))
@@ -148,12 +129,12 @@ namespace PDF_to_JPG_Converter.Tests
             string broken = Pdfs.Make(folder, "broken.pdf", 1);
             Desktop.Run(form =>
             {
-                AddFiles(form, one, broken);
+                Desktop.AddFiles(form, one, broken);
                 Pdfs.NotAPdf(folder, "broken.pdf");
                 Convert(form);
 
-                Assert.Equal(frmMain.clsMessages.sPDFConverted, Grid(form).Rows[0].Cells["colStatus"].Value);
-                DataGridViewCell status = Grid(form).Rows[1].Cells["colStatus"];
+                Assert.Equal(frmMain.clsMessages.sPDFConverted, Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
+                DataGridViewCell status = Desktop.Grid(form).Rows[1].Cells["colStatus"];
                 Assert.Equal(frmMain.clsMessages.sFileCreateFail, status.Value);
                 Assert.Equal(Color.Red, status.Style.ForeColor);
                 Assert.True(File.Exists(Path.Combine(one + "_jpg", "000001.jpg")));
@@ -167,8 +148,8 @@ namespace PDF_to_JPG_Converter.Tests
             string large = Pdfs.Make(folder, "large.pdf", 8);
             Desktop.Run(form =>
             {
-                AddFiles(form, large);
-                SetDpi(form, "600");
+                Desktop.AddFiles(form, large);
+                Desktop.TypeDpi(form, "600");
                 Convert(form, dialog =>
                 {
                     if (!(dialog is frmProgress) || Process.GetProcessesByName("pdftoppm").Length == 0)
@@ -178,7 +159,7 @@ namespace PDF_to_JPG_Converter.Tests
                 });
 
                 Desktop.WaitFor(() => !Desktop.Find<Button>(form, "ActionButton").Visible && Process.GetProcessesByName("pdftoppm").Length == 0);
-                Assert.NotEqual(frmMain.clsMessages.sPDFConverted, Grid(form).Rows[0].Cells["colStatus"].Value);
+                Assert.NotEqual(frmMain.clsMessages.sPDFConverted, Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
                 Assert.Empty(Directory.GetFileSystemEntries(frmMain.sTempPath));
                 Assert.DoesNotContain(frmMain.urlPurchase.ToString(), Desktop.Opened());
             });

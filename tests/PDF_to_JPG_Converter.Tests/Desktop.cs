@@ -89,6 +89,7 @@ namespace PDF_to_JPG_Converter.Tests
                 }
                 finally
                 {
+                    guard.Stop();
                     guard.Dispose();
                     foreach (Form open in OpenForms())
                         if (open != form)
@@ -251,6 +252,28 @@ namespace PDF_to_JPG_Converter.Tests
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        public static DataGridView Grid(Form form)
+        {
+            return Find<DataGridView>(form, "fileGrid");
+        }
+
+        // a person clicks Add PDF Files and chooses the files
+        public static void AddFiles(Form form, params string[] files)
+        {
+            Answer(ChooseFiles(files));
+            Find<Button>(form, "BrowseButton").PerformClick();
+        }
+
+        // a person types into the DPI box, then moves on to the track bar
+        public static void TypeDpi(Form form, string text)
+        {
+            TextBox box = Find<TextBox>(form, "QualityTextBox");
+            box.Focus();
+            box.Text = text;
+            Find<TrackBar>(form, "QualityTrackBar").Focus();
+            Application.DoEvents();
         }
 
         public static ToolStripMenuItem Menu(Form form, string name)

@@ -6,27 +6,6 @@ namespace PDF_to_JPG_Converter.Tests
 {
     public class OptionsTests
     {
-        private static DataGridView Grid(Form form)
-        {
-            return Desktop.Find<DataGridView>(form, "fileGrid");
-        }
-
-        private static void AddFiles(Form form, params string[] files)
-        {
-            Desktop.Answer(Desktop.ChooseFiles(files));
-            Desktop.Find<Button>(form, "BrowseButton").PerformClick();
-        }
-
-        // a person types into the DPI box, then moves on to the track bar
-        private static void TypeDpi(Form form, string text)
-        {
-            TextBox box = Desktop.Find<TextBox>(form, "QualityTextBox");
-            box.Focus();
-            box.Text = text;
-            Desktop.Find<TrackBar>(form, "QualityTrackBar").Focus();
-            Application.DoEvents();
-        }
-
         [Fact]
         public void EachFormatSetsEveryRowsOutputFolder()
         {
@@ -35,15 +14,15 @@ namespace PDF_to_JPG_Converter.Tests
             string two = Pdfs.Make(folder, "two.pdf", 2);
             Desktop.Run(form =>
             {
-                AddFiles(form, one, two);
-                Assert.Equal(one + "_jpg", Grid(form).Rows[0].Cells["colFolder"].Value);
+                Desktop.AddFiles(form, one, two);
+                Assert.Equal(one + "_jpg", Desktop.Grid(form).Rows[0].Cells["colFolder"].Value);
 
                 foreach (string radio in new[] { "ActualSizeRadio", "FitPageRadio", "ColorRadio2", "FitWidthRadio", "CustomSizeRadio" })
                 {
                     RadioButton format = Desktop.Find<RadioButton>(form, radio);
                     format.PerformClick();
-                    Assert.Equal(one + "_" + format.Text.ToLower(), Grid(form).Rows[0].Cells["colFolder"].Value);
-                    Assert.Equal(two + "_" + format.Text.ToLower(), Grid(form).Rows[1].Cells["colFolder"].Value);
+                    Assert.Equal(one + "_" + format.Text.ToLower(), Desktop.Grid(form).Rows[0].Cells["colFolder"].Value);
+                    Assert.Equal(two + "_" + format.Text.ToLower(), Desktop.Grid(form).Rows[1].Cells["colFolder"].Value);
                     Assert.Equal(radio == "FitWidthRadio", Desktop.Find<GroupBox>(form, "FormatGroup").Enabled);
                 }
             });
@@ -58,20 +37,20 @@ namespace PDF_to_JPG_Converter.Tests
             string two = Pdfs.Make(folder, "two.pdf", 2);
             Desktop.Run(form =>
             {
-                AddFiles(form, one, two);
+                Desktop.AddFiles(form, one, two);
                 Desktop.Answer(Desktop.ChooseFolder(output));
                 Desktop.Find<RadioButton>(form, "FitPageRadio2").PerformClick();
 
-                Assert.Equal(Path.Combine(output, "one.pdf_jpg"), Grid(form).Rows[0].Cells["colFolder"].Value);
-                Assert.Equal(Path.Combine(output, "two.pdf_jpg"), Grid(form).Rows[1].Cells["colFolder"].Value);
+                Assert.Equal(Path.Combine(output, "one.pdf_jpg"), Desktop.Grid(form).Rows[0].Cells["colFolder"].Value);
+                Assert.Equal(Path.Combine(output, "two.pdf_jpg"), Desktop.Grid(form).Rows[1].Cells["colFolder"].Value);
 
                 Desktop.Find<RadioButton>(form, "ColorRadio").PerformClick();
                 Desktop.Answer(Desktop.Click("Cancel"));
                 Desktop.Find<RadioButton>(form, "FitPageRadio2").PerformClick();
 
                 Assert.True(Desktop.Find<RadioButton>(form, "ColorRadio").Checked);
-                Assert.Equal(one + "_jpg", Grid(form).Rows[0].Cells["colFolder"].Value);
-                Assert.Equal(two + "_jpg", Grid(form).Rows[1].Cells["colFolder"].Value);
+                Assert.Equal(one + "_jpg", Desktop.Grid(form).Rows[0].Cells["colFolder"].Value);
+                Assert.Equal(two + "_jpg", Desktop.Grid(form).Rows[1].Cells["colFolder"].Value);
             });
         }
 
@@ -82,13 +61,13 @@ namespace PDF_to_JPG_Converter.Tests
             string a4 = Pdfs.Make(folder, "a4.pdf", 1);
             Desktop.Run(form =>
             {
-                AddFiles(form, a4);
+                Desktop.AddFiles(form, a4);
                 TrackBar trackBar = Desktop.Find<TrackBar>(form, "QualityTrackBar");
                 trackBar.Value = 6;
                 Assert.Equal("300", Desktop.Find<TextBox>(form, "QualityTextBox").Text);
                 Assert.Equal("2479 x 3508", Desktop.Find<Label>(form, "FormatLabel").Text);
 
-                TypeDpi(form, "150");
+                Desktop.TypeDpi(form, "150");
                 Assert.Equal(3, trackBar.Value);
                 Assert.Equal("1240 x 1754", Desktop.Find<Label>(form, "FormatLabel").Text);
                 Assert.Empty(Desktop.Said);
@@ -101,11 +80,11 @@ namespace PDF_to_JPG_Converter.Tests
             Desktop.Run(form =>
             {
                 TextBox box = Desktop.Find<TextBox>(form, "QualityTextBox");
-                TypeDpi(form, "20");
+                Desktop.TypeDpi(form, "20");
                 Assert.Equal("50", box.Text);
-                TypeDpi(form, "900");
+                Desktop.TypeDpi(form, "900");
                 Assert.Equal("600", box.Text);
-                TypeDpi(form, "dpi");
+                Desktop.TypeDpi(form, "dpi");
                 Assert.Equal("600", box.Text);
                 Assert.Equal(new[]
                 {

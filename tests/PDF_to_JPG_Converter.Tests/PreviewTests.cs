@@ -36,8 +36,7 @@ namespace PDF_to_JPG_Converter.Tests
             string one = Pdfs.Make(folder, "one.pdf", 1);
             Desktop.Run(form =>
             {
-                Desktop.Answer(Desktop.ChooseFiles(three, one));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.AddFiles(form, three, one);
                 PictureBox view = Desktop.Find<PictureBox>(form, "ImageView");
                 Assert.Equal(view.Size, view.Image.Size);
                 Assert.Equal("Page:  1 - 3", Desktop.Find<Label>(form, "InfoLabel").Text);
@@ -60,8 +59,7 @@ namespace PDF_to_JPG_Converter.Tests
                 Assert.Equal(3, new HashSet<int> { first, second, third }.Count);
 
                 Desktop.Find<Button>(form, "StopButton").PerformClick();
-                Desktop.Answer(Desktop.ChooseFiles(one));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.AddFiles(form, one);
                 Assert.Equal("Page:  1 - 1", Desktop.Find<Label>(form, "InfoLabel").Text);
                 Assert.Equal("0000", Buttons(form));
             });
