@@ -231,14 +231,14 @@ namespace PDF_to_JPG_Converter
                 while (DateTime.Now < repeat_until)
                 {
                     Thread.Sleep(10);
-                    Application.DoEvents();
+                    if (!Thread.CurrentThread.IsThreadPoolThread) Application.DoEvents();
                 }
 
-                Application.DoEvents();
+                if (!Thread.CurrentThread.IsThreadPoolThread) Application.DoEvents();
                 ImageStream = new FileStream(tempPDFfile, FileMode.Open, FileAccess.Read);
                 ImageStream.Close();
 
-                Application.DoEvents();
+                if (!Thread.CurrentThread.IsThreadPoolThread) Application.DoEvents();
                 return true;
             }
             catch (Exception)
@@ -347,10 +347,10 @@ namespace PDF_to_JPG_Converter
             try
             {
                 WaitMilliseconds(100);
-                Application.DoEvents();
+                if (!Thread.CurrentThread.IsThreadPoolThread) Application.DoEvents();
                 FS = new FileStream((string)fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.Write);
                 FS.Close();
-                Application.DoEvents();
+                if (!Thread.CurrentThread.IsThreadPoolThread) Application.DoEvents();
                 return false;
             }
             catch (Exception)
@@ -362,7 +362,7 @@ namespace PDF_to_JPG_Converter
                 catch (Exception)
                 {
                 }
-                Application.DoEvents();
+                if (!Thread.CurrentThread.IsThreadPoolThread) Application.DoEvents();
                 return true;
             }
         }
@@ -417,7 +417,7 @@ namespace PDF_to_JPG_Converter
             while (DateTime.Now < repeat_until)
             {
                 Thread.Sleep(10);
-                Application.DoEvents();
+                if (!Thread.CurrentThread.IsThreadPoolThread) Application.DoEvents();
             }
         }
         #endregion
@@ -513,7 +513,7 @@ namespace PDF_to_JPG_Converter
                 while (!Process.HasExited)
                 {
                     WaitMilliseconds(100);
-                    Application.DoEvents();
+                    if (!Thread.CurrentThread.IsThreadPoolThread) Application.DoEvents();
                 }
                 Process.WaitForExit();
                 Process.Dispose();
