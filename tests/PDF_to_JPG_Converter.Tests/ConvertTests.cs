@@ -32,6 +32,23 @@ namespace PDF_to_JPG_Converter.Tests
             };
         }
 
+        // whether the renderer that this program started is running: its command line names the program's temp folder
+        private static bool Rendering()
+        {
+            foreach (Process renderer in Process.GetProcessesByName("pdftoppm"))
+            {
+                try
+                {
+                    if (File.ReadAllText("/proc/" + renderer.Id + "/cmdline").Contains(frmMain.sTempPath))
+                        return true;
+                }
+                catch (IOException)
+                {
+                }
+            }
+            return false;
+        }
+
         private static bool IsWatermarked(Bitmap page)
         {
             float middle = page.GetPixel(page.Width / 2, page.Height / 2).GetBrightness();
@@ -152,13 +169,13 @@ namespace PDF_to_JPG_Converter.Tests
                 Desktop.TypeDpi(form, "600");
                 Convert(form, dialog =>
                 {
-                    if (!(dialog is frmProgress) || Process.GetProcessesByName("pdftoppm").Length == 0)
+                    if (!(dialog is frmProgress) || !Rendering())
                         return false;
-                    dialog.CancelButton.PerformClick();
+                    Desktop.Later((Button)dialog.CancelButton);
                     return true;
                 });
 
-                Desktop.WaitFor(() => !Desktop.Find<Button>(form, "ActionButton").Visible && Process.GetProcessesByName("pdftoppm").Length == 0);
+                Desktop.WaitFor(() => !Desktop.Find<Button>(form, "ActionButton").Visible && !Rendering());
                 Assert.NotEqual(frmMain.clsMessages.sPDFConverted, Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
                 Assert.Empty(Directory.GetFileSystemEntries(frmMain.sTempPath));
                 Assert.DoesNotContain(frmMain.urlPurchase.ToString(), Desktop.Opened());

@@ -22,8 +22,19 @@ namespace PDF_to_JPG_Converter.Tests
         public static readonly string AppData = Path.Combine(Home, "config", Application.CompanyName, "PDF to JPG Converter");
         public static readonly string LicenseFile = Path.Combine(AppData, "license.xml");
         public const string BlankLicense = "<license><email/><key/></license>";
-        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+        // how long a test may take before the dialogs it left open are closed and it fails
+        private const int Seconds = 40;
+        private static BlockingCollection<Action> Work;
         private static readonly Queue<Func<Form, bool>> Answers = new Queue<Func<Form, bool>>();
+        // the dialog the first answer was given to: the answer counts as given once that dialog has gone
+        private static Form answered;
+        // the click of an answer that has not run to its end yet, and when the last one did
+        private static object clicking;
+        private static DateTime clicked;
+        private static DateTime deadline;
+        private static readonly List<Form> read = new List<Form>();
+        // Mono's own field: a dialog is on the screen once it has raised its Shown event
+        private static readonly FieldInfo Shown = typeof(Form).GetField("shown_raised", BindingFlags.Instance | BindingFlags.NonPublic);
         // the text of every message box the program showed; each is closed as soon as it is seen
         public static readonly List<string> Said = new List<string>();
 
@@ -37,11 +48,18 @@ namespace PDF_to_JPG_Converter.Tests
             System.Diagnostics.Process.Start("chmod", "+x '" + Path.Combine(Home, "bin", "xdg-open") + "'").WaitForExit();
             Environment.SetEnvironmentVariable("PATH", Path.Combine(Home, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Home, true);
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            StartUiThread();
+        }
+
+        // the thread the program runs on; a new one takes over from one that is stuck
+        private static void StartUiThread()
+        {
+            BlockingCollection<Action> work = Work = new BlockingCollection<Action>();
             Thread ui = new Thread(() =>
             {
-                Application.EnableVisualStyles();
-                Application.SetCompatibleTextRenderingDefault(false);
-                foreach (Action action in Work.GetConsumingEnumerable())
+                foreach (Action action in work.GetConsumingEnumerable())
                     action();
             });
             ui.IsBackground = true;
@@ -57,7 +75,8 @@ namespace PDF_to_JPG_Converter.Tests
             return dir;
         }
 
-        // starts frmMain as a new run of the program would, waits for its load, runs the body, then closes it
+        // starts frmMain as a new run of the program would, waits for its load, runs the body, then closes it;
+        // a test still running after its time closes what it left open and fails, so the next one runs
         public static void Run(Action<frmMain> body)
         {
             Exception error = null;
@@ -67,12 +86,21 @@ namespace PDF_to_JPG_Converter.Tests
                 frmMain form = null;
                 System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer();
                 guard.Interval = 100;
-                guard.Tick += (sender, e) => AnswerDialogs(form);
+                guard.Tick += (sender, e) =>
+                {
+                    string left = AnswerDialogs(form);
+                    if (left != null && error == null)
+                        error = new TimeoutException("the test ran out of time with this dialog open: " + left + "; the program said: " + string.Join(" | ", Said));
+                };
                 try
                 {
                     Said.Clear();
                     File.Delete(OpenedLog);
                     Answers.Clear();
+                    answered = null;
+                    clicking = null;
+                    read.Clear();
+                    deadline = DateTime.Now.AddSeconds(Seconds);
                     guard.Start();
                     File.WriteAllText(LicenseFile, BlankLicense);
                     frmMain.frmActivated = false;
@@ -85,7 +113,8 @@ namespace PDF_to_JPG_Converter.Tests
                 }
                 catch (Exception e)
                 {
-                    error = e;
+                    if (error == null)
+                        error = e;
                 }
                 finally
                 {
@@ -99,8 +128,12 @@ namespace PDF_to_JPG_Converter.Tests
                     done.Set();
                 }
             });
-            if (!done.Wait(TimeSpan.FromMinutes(5)))
-                throw new TimeoutException("the program did not finish the test in time");
+            if (!done.Wait(TimeSpan.FromSeconds(Seconds + 20)))
+            {
+                Work.CompleteAdding();
+                StartUiThread();
+                throw new TimeoutException("the program's thread is stuck; the program said: " + string.Join(" | ", Said));
+            }
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
@@ -115,26 +148,53 @@ namespace PDF_to_JPG_Converter.Tests
         // how many of the answers no dialog has taken yet
         public static int Pending
         {
-            get { return Answers.Count; }
+            get { return Answers.Count - (answered == null ? 0 : 1); }
         }
 
-        // only the dialog on top, the last one opened, is answered
-        private static void AnswerDialogs(Form main)
+        // only the dialog on top, the last one opened, is answered, and only once it is on the screen;
+        // after the test's time it is closed instead, and what it was is returned
+        private static string AnswerDialogs(Form main)
         {
             Form top = null;
             foreach (Form open in OpenForms())
                 if (open != main && open.Visible)
                     top = open;
-            if (top == null)
-                return;
+            if (answered != null && top != answered)
+                Given(answered, EventArgs.Empty);
+            if (top == null || !(bool)Shown.GetValue(top))
+                return null;
+            if (DateTime.Now > deadline)
+            {
+                top.Close();
+                return top.GetType().Name + " \"" + top.Text + "\"";
+            }
             FieldInfo text = top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             if (text != null)
             {
-                Said.Add((string)text.GetValue(top));
+                if (!read.Contains(top))
+                {
+                    read.Add(top);
+                    Said.Add((string)text.GetValue(top));
+                }
                 top.Close();
             }
-            else if (Answers.Count > 0 && Answers.Peek()(top))
-                Answers.Dequeue();
+            // an answer whose click ran to its end without its dialog going is given again
+            else if (Answers.Count > 0 && (answered == null || clicking == null && DateTime.Now > clicked.AddSeconds(2)) && Answers.Peek()(top) && answered == null)
+            {
+                answered = top;
+                top.FormClosed += Given;
+            }
+            return null;
+        }
+
+        // the first answer has been given: its dialog has closed, or a dialog that its click opened stands on it
+        private static void Given(object sender, EventArgs e)
+        {
+            ((Form)sender).FormClosed -= Given;
+            if (sender != answered)
+                return;
+            answered = null;
+            Answers.Dequeue();
         }
 
         public static void WaitFor(Func<bool> condition, int seconds = 30)
@@ -142,7 +202,7 @@ namespace PDF_to_JPG_Converter.Tests
             DateTime until = DateTime.Now.AddSeconds(seconds);
             while (!condition())
             {
-                if (DateTime.Now > until)
+                if (DateTime.Now > until || DateTime.Now > deadline)
                     throw new TimeoutException("gave up waiting for the program; it said: " + string.Join(" | ", Said));
                 Application.DoEvents();
                 Thread.Sleep(20);
@@ -198,7 +258,20 @@ namespace PDF_to_JPG_Converter.Tests
         // the click happens after the answer returns, so that a dialog it opens is answered too
         public static void Later(Button button)
         {
-            button.BeginInvoke((Action)button.PerformClick);
+            object click = clicking = new object();
+            button.BeginInvoke((Action)(() =>
+            {
+                try
+                {
+                    button.PerformClick();
+                }
+                finally
+                {
+                    if (clicking == click)
+                        clicking = null;
+                    clicked = DateTime.Now;
+                }
+            }));
         }
 
         public static Func<Form, bool> Click(string button)
