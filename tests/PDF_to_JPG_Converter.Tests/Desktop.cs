@@ -77,7 +77,7 @@ namespace PDF_to_JPG_Converter.Tests
 
         // starts frmMain as a new run of the program would, waits for its load, runs the body, then closes it;
         // a test still running after its time closes what it left open and fails, so the next one runs
-        public static void Run(Action<frmMain> body)
+        public static void Run(Action<frmMain> body, string license = BlankLicense)
         {
             Exception error = null;
             ManualResetEventSlim done = new ManualResetEventSlim();
@@ -102,7 +102,7 @@ namespace PDF_to_JPG_Converter.Tests
                     read.Clear();
                     deadline = DateTime.Now.AddSeconds(Seconds);
                     guard.Start();
-                    File.WriteAllText(LicenseFile, BlankLicense);
+                    File.WriteAllText(LicenseFile, license);
                     frmMain.frmActivated = false;
                     frmMain.Registered = false;
                     frmMain.CheckedService = false;

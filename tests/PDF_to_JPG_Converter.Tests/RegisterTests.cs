@@ -101,6 +101,17 @@ namespace PDF_to_JPG_Converter.Tests
         }
 
         [Fact]
+        public void MadeUpLicenceIsRefusedByTheLicenceServer()
+        {
+            Desktop.Run(form =>
+            {
+                Desktop.WaitFor(() => frmMain.CheckedService && Desktop.Menu(form, "BuyMenuItem").Visible);
+                Assert.False(frmMain.Registered);
+                Assert.True(Desktop.Menu(form, "ServiceMenuItem").Visible);
+            }, "<license><email>anyone@example.com</email><key>MADE-UP-KEY</key></license>");
+        }
+
+        [Fact]
         public void StatusTimerChecksTheLicenceServerAndKeepsTheTrial()
         {
             Desktop.Run(form =>
