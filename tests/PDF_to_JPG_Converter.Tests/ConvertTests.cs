@@ -61,12 +61,17 @@ namespace PDF_to_JPG_Converter.Tests
             string folder = Pdfs.Folder("convert");
             string two = Pdfs.Make(folder, "two.pdf", 2);
             string locked = Pdfs.Make(folder, "locked.pdf", 3, "secret");
+            string plain = Pdfs.Make(folder, "plain.pdf", 1);
             Desktop.Run(form =>
             {
                 Desktop.Answer(Desktop.ChooseFiles(two, locked), Desktop.GivePassword("secret", new List<string>()));
                 Desktop.Find<Button>(form, "BrowseButton").PerformClick();
                 Desktop.ClickCell(Desktop.Grid(form), Desktop.Grid(form).Columns["colPages"].Index, 0);
                 Assert.False(Desktop.Grid(form).Rows[1].Selected);
+                // the PDF added last is selected and removed: no row is selected afterwards
+                Desktop.AddFiles(form, plain);
+                Desktop.Find<Button>(form, "StartButton").PerformClick();
+                Assert.Equal(0, Desktop.Grid(form).SelectedRows.Count);
                 Desktop.TypeDpi(form, "100");
                 Desktop.Find<CheckBox>(form, "OverwriteCheckBox").Checked = true;
                 List<string> progress = new List<string>();
@@ -90,6 +95,7 @@ namespace PDF_to_JPG_Converter.Tests
                     }
                 }
                 Assert.Equal(frmMain.clsMessages.sPDFConverted, Desktop.Grid(form).Rows[1].Cells["colStatus"].Value);
+                Assert.False(Directory.Exists(plain + "_jpg"));
                 Assert.Equal(new[] { frmMain.urlPurchase.ToString(), Path.Combine(two + "_jpg", "."), Path.Combine(two + "_jpg", "000001.jpg"),
                     Path.Combine(locked + "_jpg", "."), Path.Combine(locked + "_jpg", "000001.jpg") }, Desktop.Opened());
 

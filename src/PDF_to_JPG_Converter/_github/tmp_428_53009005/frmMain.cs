@@ -120,6 +120,8 @@ namespace PDF_to_JPG_Converter
             }
 
             SetUiState(false);
+            if (fileGrid.SelectedRows.Count == 0)
+                return;
             int intSelected = fileGrid.SelectedRows[0].Index;
             fileGrid.SelectedRows[0].Selected = false;
             fileGrid.Rows[intSelected].Selected = true;
