@@ -95,7 +95,7 @@ namespace PDF_to_JPG_Converter.Tests
 
                 string about = Desktop.Said[0];
                 Assert.StartsWith("PDF to JPG Converter converts every page", about);
-                Assert.Contains("Version 1.8.0.0", about);
+                Assert.Contains("Version 1.8.0.0" + Environment.NewLine, about);
                 Assert.EndsWith("Copyright © PDF to JPG Converter", about);
             });
         }
