@@ -42,6 +42,9 @@ namespace PDF_to_JPG_Converter.Tests
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
             Directory.CreateDirectory(AppData);
+            // Mono's file dialog falls back to the desktop folder once the folder it last showed is gone, and
+            // refuses every answer where that is missing
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             File.Copy(Path.Combine(Root, "stubs", "pdftopng"), Path.Combine(AppData, "pdftopng"), true);
             Directory.CreateDirectory(Path.Combine(Home, "bin"));
             File.WriteAllText(Path.Combine(Home, "bin", "xdg-open"), "#!/bin/sh\necho \"$@\" >> '" + OpenedLog + "'\n");
