@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Windows.Forms;
 using Xunit;
 
@@ -21,6 +22,8 @@ namespace PDF_to_JPG_Converter.Tests
                 Assert.Equal(new Form[] { form }, Desktop.OpenForms());
                 Assert.True(Desktop.Menu(form, "BuyMenuItem").Visible);
                 Assert.False(frmMain.Registered);
+                // the licence server is asked over TLS 1.2 only, never over SSL 3.0 or the older TLS versions
+                Assert.Equal(SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol);
             });
         }
     }

@@ -45,7 +45,7 @@ namespace PDF_to_JPG_Converter
 
                 try
                 {
-                    aW1jsoVqQge2x1XlNe7(SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12);
+                    aW1jsoVqQge2x1XlNe7(SecurityProtocolType.Tls12);
                 }
                 catch (Exception)
                 {
