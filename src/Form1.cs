@@ -88,7 +88,9 @@ namespace PDF_to_JPG_Converter
                 FreeImage.SetResolutionX(dib, Convert.ToUInt32(3937.5));
                 FreeImage.SetResolutionY(dib, Convert.ToUInt32(3937.5));
 
-                dib = FreeImage.Rescale(dib, ImageView.Width, ImageView.Height, FREE_IMAGE_FILTER.FILTER_LANCZOS3);
+                FIBITMAP dibRescaled = FreeImage.Rescale(dib, ImageView.Width, ImageView.Height, FREE_IMAGE_FILTER.FILTER_LANCZOS3);
+                FreeImage.Unload(dib);
+                dib = dibRescaled;
 
                 if (!FreeImage.Save(FREE_IMAGE_FORMAT.FIF_PNG, dib, tempFilePath, FREE_IMAGE_SAVE_FLAGS.PNG_Z_BEST_COMPRESSION))
                     throw new Exception();
@@ -98,7 +100,11 @@ namespace PDF_to_JPG_Converter
                 dib.SetNull();
 
                 imageStream = new FileStream(tempFilePath, FileMode.Open, FileAccess.Read);
-                ImageView.Image = new Bitmap(Image.FromStream(imageStream));
+                Image oldImage = ImageView.Image;
+                using (Image pageImage = Image.FromStream(imageStream))
+                    ImageView.Image = new Bitmap(pageImage);
+                if (oldImage != null)
+                    oldImage.Dispose();
                 imageStream.Close();
 
                 if (File.Exists(tempFilePath))

@@ -184,7 +184,9 @@ namespace PDF_to_JPG_Converter
                             }
                             if (ColorRadio2.Checked == true)
                             {
-                                dib = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
+                                FIBITMAP dibQuantized = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
+                                FreeImage.Unload(dib);
+                                dib = dibQuantized;
                                 throw new Exception();
                             }
                             List<int> Colors = new List<int>();
@@ -211,7 +213,9 @@ namespace PDF_to_JPG_Converter
                                 }
                             }
                             bmPtr.Dispose();
-                            dib = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
+                            FIBITMAP dibReduced = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
+                            FreeImage.Unload(dib);
+                            dib = dibReduced;
                         }
                         catch (Exception)
                         {

@@ -113,13 +113,16 @@ namespace PDF_to_JPG_Converter.Tests
             Desktop.Run(form =>
             {
                 Desktop.AddFiles(form, two);
-                Desktop.TypeDpi(form, "50");
+                Desktop.TypeDpi(form, "150");
                 foreach (string radio in new[] { "ActualSizeRadio", "FitPageRadio", "ColorRadio2", "BmpRadio", "PngRadio" })
                 {
                     if (radio == "BmpRadio")
                         Desktop.Find<RadioButton>(form, "FitWidthRadio").PerformClick();
                     Desktop.Find<RadioButton>(form, radio).PerformClick();
+                    long memory = Desktop.NativeMemory();
                     Convert(form);
+                    // no page bitmap (over 6 MB each), not even the one reduced to a palette, is still held
+                    Assert.InRange(Desktop.NativeMemory() - memory, long.MinValue, 3000000);
                     Assert.Equal(radio + frmMain.clsMessages.sPDFConverted, radio + Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
                     Desktop.Find<Button>(form, "StopButton").PerformClick();
                     Desktop.AddFiles(form, two);

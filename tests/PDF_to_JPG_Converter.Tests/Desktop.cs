@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using PDF_to_JPG_Converter;
@@ -218,6 +219,22 @@ namespace PDF_to_JPG_Converter.Tests
             foreach (Form form in Application.OpenForms)
                 forms.Add(form);
             return forms;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct MallInfo2
+        {
+            public UIntPtr arena, ordblks, smblks, hblks, hblkhd, usmblks, fsmblks, uordblks, fordblks, keepcost;
+        }
+
+        [DllImport("libc.so.6")]
+        private static extern MallInfo2 mallinfo2();
+
+        // the bytes of native memory the process holds now, the page bitmaps of the image library among them
+        public static long NativeMemory()
+        {
+            MallInfo2 info = mallinfo2();
+            return (long)info.uordblks + (long)info.hblkhd;
         }
 
         public static string[] Opened()

@@ -42,6 +42,7 @@ namespace PDF_to_JPG_Converter.Tests
                 Assert.Equal("Page:  1 - 3", Desktop.Find<Label>(form, "InfoLabel").Text);
                 Assert.Equal("0011", Buttons(form));
                 int first = Ink(form);
+                long memory = Desktop.NativeMemory();
 
                 Desktop.Find<Button>(form, "PrevButton").PerformClick();
                 Assert.Equal("Page:  2 - 3", Desktop.Find<Label>(form, "InfoLabel").Text);
@@ -56,6 +57,8 @@ namespace PDF_to_JPG_Converter.Tests
                 Desktop.Find<Button>(form, "AddButton").PerformClick();
                 Assert.Equal("Page:  1 - 3", Desktop.Find<Label>(form, "InfoLabel").Text);
                 Assert.Equal(first, Ink(form));
+                // three pages were shown: none of their rendered bitmaps (over 6 MB each) is still held
+                Assert.InRange(Desktop.NativeMemory() - memory, long.MinValue, 3000000);
                 Assert.Equal(3, new HashSet<int> { first, second, third }.Count);
 
                 Desktop.Find<Button>(form, "StopButton").PerformClick();
