@@ -377,7 +377,8 @@ namespace PDF_to_JPG_Converter
                         continue;
                     }
 
-                    row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value = clsMessages.sPDFConverted;
+                    if (row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value == null)
+                        row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value = clsMessages.sPDFConverted;
                 }
                 catch (Exception)
                 {

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -188,6 +190,23 @@ namespace PDF_to_JPG_Converter.Tests
                 Assert.NotEqual(frmMain.clsMessages.sPDFConverted, Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
                 Assert.Empty(Directory.GetFileSystemEntries(frmMain.sTempPath));
                 Assert.DoesNotContain(frmMain.urlPurchase.ToString(), Desktop.Opened());
+
+                // cancelled once the first page is saved: the pages after it are missing, so the PDF is not converted
+                Desktop.AddFiles(form, large);
+                Desktop.TypeDpi(form, "300");
+                Convert(form, dialog =>
+                {
+                    if (!(dialog is frmProgress) || !File.Exists(Path.Combine(large + "_jpg", "000001.jpg")))
+                        return false;
+                    Desktop.Later((Button)dialog.CancelButton);
+                    return true;
+                });
+
+                // the conversion goes on after the progress window has gone: it ends with the PDF's status
+                BackgroundWorker worker = (BackgroundWorker)typeof(frmMain).GetField("ConvertWorker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Desktop.WaitFor(() => !worker.IsBusy);
+                Assert.True(Directory.GetFiles(large + "_jpg").Length < 8);
+                Assert.Equal(frmMain.clsMessages.sFileCreateFail, Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
             });
         }
     }
