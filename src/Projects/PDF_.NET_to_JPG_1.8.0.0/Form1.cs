@@ -70,11 +70,11 @@ namespace PDF_to_JPG_Converter
 			}
 			else if (sTemp == Resources.OutputLocation)
 			{
-				if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells[fileGrid.Columns.Count - 1].Value))
+				if (clsMessages.sPDFConverted == Convert.ToString(fileGrid.Rows[e.RowIndex].Cells[fileGrid.Columns.Count - 1].Value))
 				{
-					if (fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["colFolder"].Value != null)
+					if (fileGrid.Rows[e.RowIndex].Cells["colFolder"].Value != null)
 					{
-						if (!clsMessages.bIsNullEmptyOrBlank(Convert.ToString(fileGrid.Rows[fileGrid.CurrentCellAddress.Y].Cells["colFolder"].Value)))
+						if (!clsMessages.bIsNullEmptyOrBlank(Convert.ToString(fileGrid.Rows[e.RowIndex].Cells["colFolder"].Value)))
 						{
 							if (Cursor.Current != Cursors.Hand)
 								Cursor.Current = Cursors.Hand;
@@ -301,7 +301,7 @@ namespace PDF_to_JPG_Converter
 
 			try
 			{
-				if (dtNewVersion > new DateTime(new Version(clsMessages.sProductVersion).Major, new Version(clsMessages.sProductVersion).Minor, new Version(clsMessages.sProductVersion).Build).AddDays(2))
+				if (dtNewVersion > new DateTime(new Version(clsMessages.sProductVersion).Major, new Version(clsMessages.sProductVersion).Minor, Math.Max(1, new Version(clsMessages.sProductVersion).Build)).AddDays(2))
 					if (DialogResult.Yes == MessageBox.Show(Resources.NewerVersionAvailableTitle + "\r\n\r\n" + string.Format(Resources.NewerVersionAvailable, clsMessages.sProductVersion), clsMessages.sAppName + " - v" + clsMessages.sProductVersion, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1))
 						OpenLink(urlSetup.ToString());
 			}
