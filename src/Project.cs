@@ -55,7 +55,7 @@ namespace PDF_to_JPG_Converter
                 string password = Convert.ToString(cells["colPassword"].Value);
                 if (!string.IsNullOrEmpty(password))
                 {
-                    reader = new PdfReader(fileName, Encoding.ASCII.GetBytes(password));
+                    reader = new PdfReader(fileName, Encoding.UTF8.GetBytes(password));
                 }
                 else
                 {
@@ -65,7 +65,7 @@ namespace PDF_to_JPG_Converter
                     }
                     catch
                     {
-                        reader = new PdfReader(fileName, Encoding.ASCII.GetBytes(password));
+                        reader = new PdfReader(fileName, Encoding.UTF8.GetBytes(password));
                     }
                 }
                 reader.Close();

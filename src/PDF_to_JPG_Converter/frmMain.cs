@@ -120,14 +120,16 @@ namespace PDF_to_JPG_Converter
                     {
                         //Ignore
                     }
-                    frmPassword MyForm = new frmPassword();
-                    MyForm.sFile = FileList[FileCount];
-                    MyForm.ShowDialog(this);
-                    if(string.IsNullOrEmpty(MyForm.txtPassword.Text))
+                    using(frmPassword MyForm = new frmPassword())
                     {
-                        continue;
+                        MyForm.sFile = FileList[FileCount];
+                        MyForm.ShowDialog(this);
+                        if(string.IsNullOrEmpty(MyForm.txtPassword.Text))
+                        {
+                            continue;
+                        }
+                        ReaderPassword = (string)MyForm.txtPassword.Text;
                     }
-                    ReaderPassword = (string)MyForm.txtPassword.Text;
                 }
                 catch(Exception)
                 {

@@ -130,14 +130,16 @@ namespace PDF_to_JPG_Converter
                     catch
                     {
                     }
-                    frmPassword passwordForm = new frmPassword();
-                    passwordForm.sFile = files[fileIndex];
-                    passwordForm.ShowDialog(this);
-                    if (string.IsNullOrEmpty(passwordForm.txtPassword.Text))
+                    using (frmPassword passwordForm = new frmPassword())
                     {
-                        continue;
+                        passwordForm.sFile = files[fileIndex];
+                        passwordForm.ShowDialog(this);
+                        if (string.IsNullOrEmpty(passwordForm.txtPassword.Text))
+                        {
+                            continue;
+                        }
+                        password = passwordForm.txtPassword.Text;
                     }
-                    password = passwordForm.txtPassword.Text;
                 }
                 catch (Exception)
                 {
