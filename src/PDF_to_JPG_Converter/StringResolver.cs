@@ -126,7 +126,7 @@ namespace ResourceLoader
             { 10378, "frmRegister" }
         };
 
-        internal static string iOcFuLXI2Y(int id)
+        internal static string GetString(int id)
         {
             return Strings[id];
         }

@@ -54,10 +54,10 @@ namespace PDF_to_JPG_Converter
                 return;
             }
 
-            files = new List<string>(Directory.GetFiles(OutputFolderDialog.SelectedPath.Trim(), pnIB7Uxn26rUGUsumI(2112)));
+            files = new List<string>(Directory.GetFiles(OutputFolderDialog.SelectedPath.Trim(), GetString(2112)));
             if (0 >= files.Count)
             {
-                MessageBox.Show(pnIB7Uxn26rUGUsumI(674));
+                MessageBox.Show(GetString(674));
                 return;
             }
 
@@ -73,7 +73,7 @@ namespace PDF_to_JPG_Converter
                 }
                 if (File.Exists(this.tempFilePath))
                 {
-                    MessageBox.Show(string.Concat(new string[] { clsMessages.sFolderCreateFail, sTempPath, pnIB7Uxn26rUGUsumI(122), Environment.NewLine, pnIB7Uxn26rUGUsumI(720) }));
+                    MessageBox.Show(string.Concat(new string[] { clsMessages.sFolderCreateFail, sTempPath, GetString(122), Environment.NewLine, GetString(720) }));
                     return;
                 }
             }
@@ -89,7 +89,7 @@ namespace PDF_to_JPG_Converter
                 {
                     continue;
                 }
-                if (pnIB7Uxn26rUGUsumI(878) != Path.GetExtension(files[fileIndex]).ToLower())
+                if (GetString(878) != Path.GetExtension(files[fileIndex]).ToLower())
                 {
                     continue;
                 }
@@ -101,9 +101,9 @@ namespace PDF_to_JPG_Converter
                 alreadyListed = false;
                 for (rowIndex = 0; rowIndex < fileGrid.RowCount; rowIndex++)
                 {
-                    if (Convert.ToString(fileGrid.Rows[rowIndex].Cells[pnIB7Uxn26rUGUsumI(890)].Value) == files[fileIndex]
-                        && fileGrid.Rows[rowIndex].Cells[pnIB7Uxn26rUGUsumI(908)].Value == null
-                        && string.IsNullOrEmpty(Convert.ToString(fileGrid.Rows[rowIndex].Cells[pnIB7Uxn26rUGUsumI(908)].Value)))
+                    if (Convert.ToString(fileGrid.Rows[rowIndex].Cells[GetString(890)].Value) == files[fileIndex]
+                        && fileGrid.Rows[rowIndex].Cells[GetString(908)].Value == null
+                        && string.IsNullOrEmpty(Convert.ToString(fileGrid.Rows[rowIndex].Cells[GetString(908)].Value)))
                     {
                         alreadyListed = true;
                         break;
@@ -162,8 +162,8 @@ namespace PDF_to_JPG_Converter
 
                 for (checkRow = 0; checkRow < fileGrid.RowCount; checkRow++)
                 {
-                    if (fileGrid.Rows[checkRow].Cells[pnIB7Uxn26rUGUsumI(908)].Value != null
-                        && !string.IsNullOrEmpty(Convert.ToString(fileGrid.Rows[checkRow].Cells[pnIB7Uxn26rUGUsumI(908)].Value)))
+                    if (fileGrid.Rows[checkRow].Cells[GetString(908)].Value != null
+                        && !string.IsNullOrEmpty(Convert.ToString(fileGrid.Rows[checkRow].Cells[GetString(908)].Value)))
                     {
                         fileGrid.Rows.Clear();
                         break;
@@ -172,13 +172,13 @@ namespace PDF_to_JPG_Converter
 
                 added = true;
                 fileGrid.RowCount = fileGrid.RowCount + 1;
-                fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(944)].Value = GetPageCount(files[fileIndex], password);
-                fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(968)].Value = Path.GetFileName(files[fileIndex]);
-                fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(890)].Value = files[fileIndex];
+                fileGrid.Rows[fileGrid.RowCount - 1].Cells[GetString(944)].Value = GetPageCount(files[fileIndex], password);
+                fileGrid.Rows[fileGrid.RowCount - 1].Cells[GetString(968)].Value = Path.GetFileName(files[fileIndex]);
+                fileGrid.Rows[fileGrid.RowCount - 1].Cells[GetString(890)].Value = files[fileIndex];
                 if (!string.IsNullOrEmpty(password))
                 {
-                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(988)].Value = Properties.Resources.Lock;
-                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[pnIB7Uxn26rUGUsumI(1004)].Value = password.ToString();
+                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[GetString(988)].Value = Properties.Resources.Lock;
+                    fileGrid.Rows[fileGrid.RowCount - 1].Cells[GetString(1004)].Value = password.ToString();
                 }
                 fileGrid.Rows[fileGrid.RowCount - 1].Height = 24;
                 for (columnIndex = 0; columnIndex < fileGrid.ColumnCount; columnIndex++)
@@ -207,15 +207,15 @@ namespace PDF_to_JPG_Converter
                 {
                     for (searchRow = 0; searchRow < fileGrid.RowCount; searchRow++)
                     {
-                        if (Convert.ToString(fileGrid.Rows[searchRow].Cells[pnIB7Uxn26rUGUsumI(890)].Value) == files[searchFile])
+                        if (Convert.ToString(fileGrid.Rows[searchRow].Cells[GetString(890)].Value) == files[searchFile])
                         {
-                            MessageBox.Show(pnIB7Uxn26rUGUsumI(1024));
+                            MessageBox.Show(GetString(1024));
                             return;
                         }
                     }
                 }
             }
-            MessageBox.Show(pnIB7Uxn26rUGUsumI(1064));
+            MessageBox.Show(GetString(1064));
         }
 
         private void OnConversionFinished(object e, EventArgs o)
@@ -240,13 +240,13 @@ namespace PDF_to_JPG_Converter
             }
             for (pageNo = 0u; pageNo < this.PageCount; pageNo++)
             {
-                if (File.Exists(this.InputFile + pnIB7Uxn26rUGUsumI(2040) + pageNo.ToString(pnIB7Uxn26rUGUsumI(2126)) + pnIB7Uxn26rUGUsumI(2142)))
+                if (File.Exists(this.InputFile + GetString(2040) + pageNo.ToString(GetString(2126)) + GetString(2142)))
                 {
                     lastPage = pageNo;
                 }
             }
             ConvertedCount = Math.Min(95u, Math.Max(ConvertedCount, (100u * PageIndex + 100u * (lastPage + 1u + (RetryCount + 1u)) / (2u * PageCount)) / Convert.ToUInt32(fileGrid.RowCount)));
-            this.objfrmProgressConversion.lblText.Text = string.Concat(new object[] { pnIB7Uxn26rUGUsumI(2154), Path.GetFileName(this.OutputExtension), pnIB7Uxn26rUGUsumI(2186), this.ConvertedCount, pnIB7Uxn26rUGUsumI(2204) });
+            this.objfrmProgressConversion.lblText.Text = string.Concat(new object[] { GetString(2154), Path.GetFileName(this.OutputExtension), GetString(2186), this.ConvertedCount, GetString(2204) });
             this.objfrmProgressConversion.lblText.Left = (this.objfrmProgressConversion.grpStatusText.Width - this.objfrmProgressConversion.lblText.Width) / 2;
         }
 

@@ -30,43 +30,43 @@ namespace PDF_to_JPG_Converter
 
                     ConvertedCount = 0;
                     PageIndex = Convert.ToUInt32(j);
-                    ActivationCode = Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(890)].Value);
+                    ActivationCode = Convert.ToString(row.Cells[GetString(890)].Value);
                     PageCount = GetPageCount(ActivationCode,
-                        Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value));
+                        Convert.ToString(row.Cells[GetString(1004)].Value));
                     if (!IsFileReady(ActivationCode))
                     {
-                        MarkRowError(row, (string)pnIB7Uxn26rUGUsumI(2634));
+                        MarkRowError(row, GetString(2634));
                         continue;
                     }
                     string strRapid = string.Empty;
                     if (SinglePageRadio.Checked)
-                        strRapid = (string)pnIB7Uxn26rUGUsumI(2680);
+                        strRapid = GetString(2680);
 
                     // render the pages
 
-                    object password = row.Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value;
+                    object password = row.Cells[GetString(1004)].Value;
                     if (password == null)
                     {
-                        RunProcess(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
-                            (string)pnIB7Uxn26rUGUsumI(2706) + QualityTextBox.Text + (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) +
-                            InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
+                        RunProcess(Path.Combine(HashSeed, GetString(1948)), GetString(2696) + strRapid +
+                            GetString(2706) + QualityTextBox.Text + GetString(2718) + ActivationCode + GetString(2284) +
+                            InputFile + GetString(2294));
                     }
                     else if (string.IsNullOrEmpty(Convert.ToString(password)))
                     {
-                        RunProcess(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
-                            (string)pnIB7Uxn26rUGUsumI(2706) + QualityTextBox.Text + (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) +
-                            InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
+                        RunProcess(Path.Combine(HashSeed, GetString(1948)), GetString(2696) + strRapid +
+                            GetString(2706) + QualityTextBox.Text + GetString(2718) + ActivationCode + GetString(2284) +
+                            InputFile + GetString(2294));
                     }
                     else
                     {
-                        RunProcess(Path.Combine(HashSeed, (string)pnIB7Uxn26rUGUsumI(1948)), (string)pnIB7Uxn26rUGUsumI(2696) + strRapid +
-                            (string)pnIB7Uxn26rUGUsumI(2726) + Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(1004)].Value) +
-                            (string)pnIB7Uxn26rUGUsumI(2744) + QualityTextBox.Text +
-                            (string)pnIB7Uxn26rUGUsumI(2718) + ActivationCode + (string)pnIB7Uxn26rUGUsumI(2284) + InputFile + (string)pnIB7Uxn26rUGUsumI(2294));
+                        RunProcess(Path.Combine(HashSeed, GetString(1948)), GetString(2696) + strRapid +
+                            GetString(2726) + Convert.ToString(row.Cells[GetString(1004)].Value) +
+                            GetString(2744) + QualityTextBox.Text +
+                            GetString(2718) + ActivationCode + GetString(2284) + InputFile + GetString(2294));
                     }
 
-                    if (File.Exists(InputFile + (string)pnIB7Uxn26rUGUsumI(2040) + 1.ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
-                        (string)pnIB7Uxn26rUGUsumI(2142)) == false)
+                    if (File.Exists(InputFile + GetString(2040) + 1.ToString(GetString(2126)) +
+                        GetString(2142)) == false)
                     {
                         MarkRowError(row, clsMessages.sFileCreateFail);
                         continue;
@@ -74,7 +74,7 @@ namespace PDF_to_JPG_Converter
 
                     // Get ready to process
 
-                    string outFolder = Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(2332)].Value);
+                    string outFolder = Convert.ToString(row.Cells[GetString(2332)].Value);
                     if (Directory.Exists(outFolder) == false)
                     {
                         try
@@ -88,15 +88,15 @@ namespace PDF_to_JPG_Converter
 
                     if (Directory.Exists(outFolder) == false)
                     {
-                        MarkRowError(row, (string)pnIB7Uxn26rUGUsumI(2758));
+                        MarkRowError(row, GetString(2758));
                         continue;
                     }
 
                     for (uint k = 0; k < PageCount; k++)
                     {
                         RetryCount = k;
-                        string pagePath = InputFile + (string)pnIB7Uxn26rUGUsumI(2040) + (k + 1).ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
-                            (string)pnIB7Uxn26rUGUsumI(2142);
+                        string pagePath = InputFile + GetString(2040) + (k + 1).ToString(GetString(2126)) +
+                            GetString(2142);
                         if (File.Exists(pagePath) == false)
                         {
                             MarkRowError(row, clsMessages.sFileCreateFail);
@@ -107,8 +107,8 @@ namespace PDF_to_JPG_Converter
                         {
                             // stamp the watermark in the middle of the page
 
-                            string markedPath = InputFile + (string)pnIB7Uxn26rUGUsumI(2040) + (k + 1).ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
-                                (string)pnIB7Uxn26rUGUsumI(2816);
+                            string markedPath = InputFile + GetString(2040) + (k + 1).ToString(GetString(2126)) +
+                                GetString(2816);
                             Image img = Image.FromFile(pagePath);
                             Bitmap bm = Properties.Resources.Watermark;
                             Rectangle rectDest = new Rectangle(0, 0,
@@ -230,8 +230,8 @@ namespace PDF_to_JPG_Converter
 
                         // remove an older output file
 
-                        string pageOutPath = Path.Combine(outFolder, (k + 1).ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
-                            (string)pnIB7Uxn26rUGUsumI(122) + OutputExtension);
+                        string pageOutPath = Path.Combine(outFolder, (k + 1).ToString(GetString(2126)) +
+                            GetString(122) + OutputExtension);
                         if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
                             FitWidthRadio.Checked && BmpRadio.Checked)
                         {
@@ -363,8 +363,8 @@ namespace PDF_to_JPG_Converter
                     if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
                         FitWidthRadio.Checked && BmpRadio.Checked)
                     {
-                        if (IsValidImage(Path.Combine(outFolder, 1.ToString((string)pnIB7Uxn26rUGUsumI(2126)) +
-                            (string)pnIB7Uxn26rUGUsumI(122) + OutputExtension)) == false)
+                        if (IsValidImage(Path.Combine(outFolder, 1.ToString(GetString(2126)) +
+                            GetString(122) + OutputExtension)) == false)
                         {
                             MarkRowError(row, clsMessages.sFileCreateFail);
                             continue;
@@ -377,8 +377,8 @@ namespace PDF_to_JPG_Converter
                         continue;
                     }
 
-                    if (row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value == null)
-                        row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value = clsMessages.sPDFConverted;
+                    if (row.Cells[GetString(908)].Value == null)
+                        row.Cells[GetString(908)].Value = clsMessages.sPDFConverted;
                 }
                 catch (Exception)
                 {
@@ -423,11 +423,11 @@ namespace PDF_to_JPG_Converter
                         {
                         }
                     }
-                    if (row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value != null)
+                    if (row.Cells[GetString(908)].Value != null)
                     {
                         return;
                     }
-                    if (!string.IsNullOrEmpty(Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(908)].Value)))
+                    if (!string.IsNullOrEmpty(Convert.ToString(row.Cells[GetString(908)].Value)))
                     {
                         return;
                     }
@@ -438,7 +438,7 @@ namespace PDF_to_JPG_Converter
 
         private void MarkRowError(DataGridViewRow row, string message)
         {
-            DataGridViewCell cell = row.Cells[(string)pnIB7Uxn26rUGUsumI(908)];
+            DataGridViewCell cell = row.Cells[GetString(908)];
             cell.Value = message;
             cell.Style.ForeColor = Color.Red;
             cell.Style.SelectionForeColor = Color.Red;
@@ -446,9 +446,9 @@ namespace PDF_to_JPG_Converter
 
         private string GetMultiPagePath(DataGridViewRow row)
         {
-            string outFolder = Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(2332)].Value);
-            string fileName = Path.GetFileNameWithoutExtension(Convert.ToString(row.Cells[(string)pnIB7Uxn26rUGUsumI(890)].Value));
-            return Path.GetFullPath(Path.Combine(outFolder, fileName) + (string)pnIB7Uxn26rUGUsumI(122) + FitWidthRadio.Text.ToLower());
+            string outFolder = Convert.ToString(row.Cells[GetString(2332)].Value);
+            string fileName = Path.GetFileNameWithoutExtension(Convert.ToString(row.Cells[GetString(890)].Value));
+            return Path.GetFullPath(Path.Combine(outFolder, fileName) + GetString(122) + FitWidthRadio.Text.ToLower());
         }
 
         #endregion

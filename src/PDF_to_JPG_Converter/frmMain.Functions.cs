@@ -77,10 +77,10 @@ namespace PDF_to_JPG_Converter
                 {
                 }
 
-                if (!File.Exists(InputFile + pnIB7Uxn26rUGUsumI(2040) + (currentPage + 1).ToString(pnIB7Uxn26rUGUsumI(2126)) + pnIB7Uxn26rUGUsumI(2142)))
+                if (!File.Exists(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142)))
                     return;
 
-                dib = FreeImage.Load(FreeImage.GetFileType(InputFile + pnIB7Uxn26rUGUsumI(2040) + (currentPage + 1).ToString(pnIB7Uxn26rUGUsumI(2126)) + pnIB7Uxn26rUGUsumI(2142), 0), InputFile + pnIB7Uxn26rUGUsumI(2040) + (currentPage + 1).ToString(pnIB7Uxn26rUGUsumI(2126)) + pnIB7Uxn26rUGUsumI(2142), FREE_IMAGE_LOAD_FLAGS.DEFAULT);
+                dib = FreeImage.Load(FreeImage.GetFileType(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142), 0), InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142), FREE_IMAGE_LOAD_FLAGS.DEFAULT);
 
                 if (dib.IsNull)
                     throw new Exception();
@@ -95,7 +95,7 @@ namespace PDF_to_JPG_Converter
                 if (!FreeImage.Save(FREE_IMAGE_FORMAT.FIF_PNG, dib, tempFilePath, FREE_IMAGE_SAVE_FLAGS.PNG_Z_BEST_COMPRESSION))
                     throw new Exception();
 
-                File.Delete(InputFile + pnIB7Uxn26rUGUsumI(2040) + (currentPage + 1).ToString(pnIB7Uxn26rUGUsumI(2126)) + pnIB7Uxn26rUGUsumI(2142));
+                File.Delete(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142));
                 FreeImage.Unload(dib);
                 dib.SetNull();
 
@@ -201,9 +201,9 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    if (File.Exists(InputFile + pnIB7Uxn26rUGUsumI(2040) + (currentPage + 1).ToString(pnIB7Uxn26rUGUsumI(2126)) + pnIB7Uxn26rUGUsumI(2142)))
+                    if (File.Exists(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142)))
                     {
-                        File.Delete(InputFile + pnIB7Uxn26rUGUsumI(2040) + (currentPage + 1).ToString(pnIB7Uxn26rUGUsumI(2126)) + pnIB7Uxn26rUGUsumI(2142));
+                        File.Delete(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142));
                     }
                 }
                 catch (Exception)

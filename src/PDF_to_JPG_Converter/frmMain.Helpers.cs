@@ -25,7 +25,7 @@ namespace PDF_to_JPG_Converter
 
         #region Helpers
 
-        private static string GetString(int id) { return ResourceLoader.StringResolver.iOcFuLXI2Y(id); }
+        private static string GetString(int id) { return ResourceLoader.StringResolver.GetString(id); }
         private static void DebugMsg(string sCategory, string sMessage) { Debug.WriteLine(sMessage, sCategory); }
         private void ShowForm(Form form) { form.ShowDialog(this); }
         private static void ShowMessage(string sText) { MessageBox.Show(sText); }

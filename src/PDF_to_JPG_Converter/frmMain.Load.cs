@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using System.IO;
+using System.Reflection;
 using System.Runtime;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
@@ -9,8 +11,6 @@ using System.Management;
 using System.Threading;
 using System.Xml;
 using System.Net.Sockets;
-
-using PDF_to_JPG_Converter;
 
 namespace PDF_to_JPG_Converter
 {
@@ -37,7 +37,7 @@ namespace PDF_to_JPG_Converter
 
                 try
                 {
-                    OwNFoHVWqkeFrXum56Z(false);
+                    Control.CheckForIllegalCrossThreadCalls = false;
                 }
                 catch (Exception)
                 {
@@ -45,7 +45,7 @@ namespace PDF_to_JPG_Converter
 
                 try
                 {
-                    aW1jsoVqQge2x1XlNe7(SecurityProtocolType.Tls12);
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 }
                 catch (Exception)
                 {
@@ -54,42 +54,42 @@ namespace PDF_to_JPG_Converter
                 {
                     string settingsFile = string.Empty;
 
-                    if (BwBPmHNft8aj9nJDD7(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(cKBL6yVgQ45tfcOmL2b(mdT7JCVEvq6LYhOhS4U()))), pnIB7Uxn26rUGUsumI(1094))))
+                    if (File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1094))))
                     {
-                        settingsFile = (string)(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(cKBL6yVgQ45tfcOmL2b(mdT7JCVEvq6LYhOhS4U()))), pnIB7Uxn26rUGUsumI(1094)));
+                        settingsFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1094));
                     }
-                    else if (BwBPmHNft8aj9nJDD7(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(fh3AdbVrpk72MIWwoGX())), pnIB7Uxn26rUGUsumI(1094))))
+                    else if (File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Application.ExecutablePath)), GetString(1094))))
                     {
-                        settingsFile = (string)(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(fh3AdbVrpk72MIWwoGX())), pnIB7Uxn26rUGUsumI(1094)));
+                        settingsFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Application.ExecutablePath)), GetString(1094));
                     }
 
-                    if (!bjn2yMpVMV4kIFGrca(settingsFile))
+                    if (!string.IsNullOrEmpty(settingsFile))
                     {
-                        settingsLines = (string[])JBkUS8VsfgldoIr3sVU(settingsFile);
+                        settingsLines = File.ReadAllLines(settingsFile);
                         if (settingsLines.Length == 0)
                         {
-                            Ug0I3mwBHhXr5UAcAJ(pnIB7Uxn26rUGUsumI(1156));
+                            MessageBox.Show(GetString(1156));
                         }
                         else
                         {
                             for (lineIndex = 0; lineIndex < settingsLines.Length; lineIndex++)
                             {
-                                if (15 >= fRGpXBVZbd1fhdBVvKT(settingsLines[lineIndex]))
+                                if (15 >= settingsLines[lineIndex].Length)
                                 {
                                     continue;
                                 }
-                                if (mYYY7CVDxM6mBHAFcDV(y4rooXV1YKi27Q0CCxZ(settingsLines[lineIndex], 0, 10), pnIB7Uxn26rUGUsumI(1228)))
+                                if (settingsLines[lineIndex].Substring(0, 10).Contains(GetString(1228)))
                                 {
                                     continue;
                                 }
-                                if (!mYYY7CVDxM6mBHAFcDV(settingsLines[lineIndex], pnIB7Uxn26rUGUsumI(1236)))
+                                if (!settingsLines[lineIndex].Contains(GetString(1236)))
                                 {
                                     continue;
                                 }
-                                if (!mYYY7CVDxM6mBHAFcDV(settingsLines[lineIndex], qqOlL3LJDtaVugfrW2(new string[] { (string)(pnIB7Uxn26rUGUsumI(1302)), (string)(Rn4mA4VmF34U3wAwNfD(xM8WRjVYLaTJ8iMdLFX().Year)), (string)(pnIB7Uxn26rUGUsumI(122)), (string)(Rn4mA4VmF34U3wAwNfD(xM8WRjVYLaTJ8iMdLFX().Month)), (string)(pnIB7Uxn26rUGUsumI(122)), (string)(Rn4mA4VmF34U3wAwNfD(xM8WRjVYLaTJ8iMdLFX().Day)), (string)(pnIB7Uxn26rUGUsumI(1370)) })))
+                                if (!settingsLines[lineIndex].Contains(string.Concat(new string[] { GetString(1302), Convert.ToString(DateTime.Now.Year), GetString(122), Convert.ToString(DateTime.Now.Month), GetString(122), Convert.ToString(DateTime.Now.Day), GetString(1370) })))
                                 {
-                                    settingsLines[lineIndex] = (string)(qqOlL3LJDtaVugfrW2(new string[] { (string)(pnIB7Uxn26rUGUsumI(1302)), (string)(Rn4mA4VmF34U3wAwNfD(xM8WRjVYLaTJ8iMdLFX().Year)), (string)(pnIB7Uxn26rUGUsumI(122)), (string)(Rn4mA4VmF34U3wAwNfD(xM8WRjVYLaTJ8iMdLFX().Month)), (string)(pnIB7Uxn26rUGUsumI(122)), (string)(Rn4mA4VmF34U3wAwNfD(xM8WRjVYLaTJ8iMdLFX().Day)), (string)(pnIB7Uxn26rUGUsumI(1370)) }));
-                                    wxhL1GVa1wep5yL4hmC(settingsFile, settingsLines);
+                                    settingsLines[lineIndex] = string.Concat(new string[] { GetString(1302), Convert.ToString(DateTime.Now.Year), GetString(122), Convert.ToString(DateTime.Now.Month), GetString(122), Convert.ToString(DateTime.Now.Day), GetString(1370) });
+                                    File.WriteAllLines(settingsFile, settingsLines);
                                 }
                                 break;
                             }
@@ -103,45 +103,45 @@ namespace PDF_to_JPG_Converter
                 try
                 {
                     string configFile = "";
-                    string folderName = (string)(pnIB7Uxn26rUGUsumI(1380));
+                    string folderName = GetString(1380);
 
-                    if (BwBPmHNft8aj9nJDD7(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(cKBL6yVgQ45tfcOmL2b(mdT7JCVEvq6LYhOhS4U()))), pnIB7Uxn26rUGUsumI(1094))))
+                    if (File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1094))))
                     {
-                        configFile = (string)(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(cKBL6yVgQ45tfcOmL2b(mdT7JCVEvq6LYhOhS4U()))), pnIB7Uxn26rUGUsumI(1094)));
+                        configFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1094));
                     }
-                    else if (BwBPmHNft8aj9nJDD7(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(fh3AdbVrpk72MIWwoGX())), pnIB7Uxn26rUGUsumI(1094))))
+                    else if (File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Application.ExecutablePath)), GetString(1094))))
                     {
-                        configFile = (string)(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(fh3AdbVrpk72MIWwoGX())), pnIB7Uxn26rUGUsumI(1094)));
+                        configFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Application.ExecutablePath)), GetString(1094));
                     }
 
-                    if (!bjn2yMpVMV4kIFGrca(configFile))
+                    if (!string.IsNullOrEmpty(configFile))
                     {
-                        configLines = (string[])JBkUS8VsfgldoIr3sVU(configFile);
+                        configLines = File.ReadAllLines(configFile);
                         if (configLines.Length == 0)
                         {
-                            Ug0I3mwBHhXr5UAcAJ(pnIB7Uxn26rUGUsumI(1786));
+                            MessageBox.Show(GetString(1786));
                             return;
                         }
                         for (configIndex = 0; configIndex < configLines.Length; configIndex++)
                         {
-                            if (15 >= fRGpXBVZbd1fhdBVvKT(configLines[configIndex]))
+                            if (15 >= configLines[configIndex].Length)
                             {
                                 continue;
                             }
-                            if (!mYYY7CVDxM6mBHAFcDV(y4rooXV1YKi27Q0CCxZ(configLines[configIndex], 0, 10), pnIB7Uxn26rUGUsumI(1228)) && mYYY7CVDxM6mBHAFcDV(configLines[configIndex], pnIB7Uxn26rUGUsumI(1424)) && !mYYY7CVDxM6mBHAFcDV(configLines[configIndex], awxRRGVOcXminuH4o7c(pnIB7Uxn26rUGUsumI(1478), folderName, pnIB7Uxn26rUGUsumI(1370))))
+                            if (!configLines[configIndex].Substring(0, 10).Contains(GetString(1228)) && configLines[configIndex].Contains(GetString(1424)) && !configLines[configIndex].Contains(string.Concat(GetString(1478), folderName, GetString(1370))))
                             {
-                                configLines[configIndex] = (string)(awxRRGVOcXminuH4o7c(pnIB7Uxn26rUGUsumI(1478), folderName, pnIB7Uxn26rUGUsumI(1370)));
-                                wxhL1GVa1wep5yL4hmC(configFile, configLines);
+                                configLines[configIndex] = string.Concat(GetString(1478), folderName, GetString(1370));
+                                File.WriteAllLines(configFile, configLines);
                             }
-                            if (!mYYY7CVDxM6mBHAFcDV(y4rooXV1YKi27Q0CCxZ(configLines[configIndex], 0, 10), pnIB7Uxn26rUGUsumI(1228)) && mYYY7CVDxM6mBHAFcDV(configLines[configIndex], pnIB7Uxn26rUGUsumI(1534)) && !mYYY7CVDxM6mBHAFcDV(configLines[configIndex], awxRRGVOcXminuH4o7c(pnIB7Uxn26rUGUsumI(1600), folderName, pnIB7Uxn26rUGUsumI(1370))))
+                            if (!configLines[configIndex].Substring(0, 10).Contains(GetString(1228)) && configLines[configIndex].Contains(GetString(1534)) && !configLines[configIndex].Contains(string.Concat(GetString(1600), folderName, GetString(1370))))
                             {
-                                configLines[configIndex] = (string)(awxRRGVOcXminuH4o7c(pnIB7Uxn26rUGUsumI(1600), folderName, pnIB7Uxn26rUGUsumI(1370)));
-                                wxhL1GVa1wep5yL4hmC(configFile, configLines);
+                                configLines[configIndex] = string.Concat(GetString(1600), folderName, GetString(1370));
+                                File.WriteAllLines(configFile, configLines);
                             }
-                            if (!mYYY7CVDxM6mBHAFcDV(y4rooXV1YKi27Q0CCxZ(configLines[configIndex], 0, 10), pnIB7Uxn26rUGUsumI(1228)) && mYYY7CVDxM6mBHAFcDV(configLines[configIndex], pnIB7Uxn26rUGUsumI(1668)) && !mYYY7CVDxM6mBHAFcDV(configLines[configIndex], awxRRGVOcXminuH4o7c(pnIB7Uxn26rUGUsumI(1726), folderName, pnIB7Uxn26rUGUsumI(1370))))
+                            if (!configLines[configIndex].Substring(0, 10).Contains(GetString(1228)) && configLines[configIndex].Contains(GetString(1668)) && !configLines[configIndex].Contains(string.Concat(GetString(1726), folderName, GetString(1370))))
                             {
-                                configLines[configIndex] = (string)(awxRRGVOcXminuH4o7c(pnIB7Uxn26rUGUsumI(1726), folderName, pnIB7Uxn26rUGUsumI(1370)));
-                                wxhL1GVa1wep5yL4hmC(configFile, configLines);
+                                configLines[configIndex] = string.Concat(GetString(1726), folderName, GetString(1370));
+                                File.WriteAllLines(configFile, configLines);
                             }
                         }
                     }
@@ -158,10 +158,10 @@ namespace PDF_to_JPG_Converter
                     }
                     if (Registered)
                     {
-                        aE3wqr7Qfwbe6b8tF4(BuyMenuItem, false);
-                        p80QkuXXRGdXK1OqlC(BuyMenuItem, false);
-                        aE3wqr7Qfwbe6b8tF4(ServiceMenuItem, false);
-                        p80QkuXXRGdXK1OqlC(ServiceMenuItem, false);
+                        BuyMenuItem.Visible = false;
+                        BuyMenuItem.Enabled = false;
+                        ServiceMenuItem.Visible = false;
+                        ServiceMenuItem.Enabled = false;
                     }
                 }
                 catch (Exception)
@@ -171,64 +171,64 @@ namespace PDF_to_JPG_Converter
 
                 try
                 {
-                    if (!DU6wauVfO4TqoWPnHvI(Pim6QKVwr2UGLqNlZGO(Pim6QKVwr2UGLqNlZGO(F9ungaVuVfHUWkuluUY(Environment.SpecialFolder.ApplicationData), ReZhtqmw1cxeIsUHMl()), pnIB7Uxn26rUGUsumI(1380))))
+                    if (!Directory.Exists(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), GetString(1380))))
                     {
-                        Ug0I3mwBHhXr5UAcAJ(clsMessages.sFilesMissing);
+                        MessageBox.Show(clsMessages.sFilesMissing);
                         return;
                     }
-                    HashSeed = (string)(Pim6QKVwr2UGLqNlZGO(Pim6QKVwr2UGLqNlZGO(F9ungaVuVfHUWkuluUY(Environment.SpecialFolder.ApplicationData), ReZhtqmw1cxeIsUHMl()), pnIB7Uxn26rUGUsumI(1380)));
+                    HashSeed = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), GetString(1380));
                 }
                 catch (Exception)
                 {
-                    Ug0I3mwBHhXr5UAcAJ(clsMessages.sFilesMissing);
+                    MessageBox.Show(clsMessages.sFilesMissing);
                     return;
                 }
-                Ikwe3sVGaZxlbNGIXmv();
-                if (!BwBPmHNft8aj9nJDD7(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(cKBL6yVgQ45tfcOmL2b(mdT7JCVEvq6LYhOhS4U()))), pnIB7Uxn26rUGUsumI(1850))) || !BwBPmHNft8aj9nJDD7(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(cKBL6yVgQ45tfcOmL2b(mdT7JCVEvq6LYhOhS4U()))), pnIB7Uxn26rUGUsumI(1880))) || !BwBPmHNft8aj9nJDD7(Pim6QKVwr2UGLqNlZGO(XtFiJGVLVtZFSkfnEfU(NyatjxV309PFCbIJO6T(cKBL6yVgQ45tfcOmL2b(mdT7JCVEvq6LYhOhS4U()))), pnIB7Uxn26rUGUsumI(1916))) || !BwBPmHNft8aj9nJDD7(Pim6QKVwr2UGLqNlZGO(HashSeed, pnIB7Uxn26rUGUsumI(1948))))
+                Application.DoEvents();
+                if (!File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1850))) || !File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1880))) || !File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1916))) || !File.Exists(Path.Combine(HashSeed, GetString(1948))))
                 {
-                    Ug0I3mwBHhXr5UAcAJ(clsMessages.sFilesMissing);
+                    MessageBox.Show(clsMessages.sFilesMissing);
                     return;
                 }
-                sLicenseFile = (string)(Pim6QKVwr2UGLqNlZGO(HashSeed, pnIB7Uxn26rUGUsumI(1976)));
+                sLicenseFile = Path.Combine(HashSeed, GetString(1976));
                 XmlData = new XmlDocument();
-                if (!BwBPmHNft8aj9nJDD7(sLicenseFile))
+                if (!File.Exists(sLicenseFile))
                 {
-                    Ug0I3mwBHhXr5UAcAJ(clsMessages.sFilesMissing);
+                    MessageBox.Show(clsMessages.sFilesMissing);
                     return;
                 }
-                Ikwe3sVGaZxlbNGIXmv();
+                Application.DoEvents();
                 try
                 {
-                    Dfir6eVlEmD0mYL1BRx(XmlData, sLicenseFile);
-                    PGk1lYVeVS7ZBsV1rG9(XmlData, sLicenseFile);
+                    XmlData.Load(sLicenseFile);
+                    XmlData.Save(sLicenseFile);
                 }
                 catch (UnauthorizedAccessException)
                 {
-                    Ug0I3mwBHhXr5UAcAJ(clsMessages.sPermissionDenied);
+                    MessageBox.Show(clsMessages.sPermissionDenied);
                     return;
                 }
-                Ikwe3sVGaZxlbNGIXmv();
-                sEMail = (string)(J6jxdkVQoTtEj2w9wbq(KPy8qVVtu8yVGUtr7FL(RolPTwV6Ci6TPDyFbkE(XmlData), pnIB7Uxn26rUGUsumI(2002))));
-                sKey = (string)(J6jxdkVQoTtEj2w9wbq(KPy8qVVtu8yVGUtr7FL(RolPTwV6Ci6TPDyFbkE(XmlData), pnIB7Uxn26rUGUsumI(2018))));
-                if (!bjn2yMpVMV4kIFGrca(sEMail))
+                Application.DoEvents();
+                sEMail = XmlData.DocumentElement.SelectSingleNode(GetString(2002)).InnerText;
+                sKey = XmlData.DocumentElement.SelectSingleNode(GetString(2018)).InnerText;
+                if (!string.IsNullOrEmpty(sEMail))
                 {
-                    sEMail = (string)(bHlgLtWn1yBwF2lR7c(sEMail));
+                    sEMail = sEMail.Trim();
                 }
-                if (!bjn2yMpVMV4kIFGrca(sKey))
+                if (!string.IsNullOrEmpty(sKey))
                 {
-                    sKey = (string)(bHlgLtWn1yBwF2lR7c(sKey));
+                    sKey = sKey.Trim();
                 }
                 try
                 {
                     if (!IsConnectedToInternet || !CheckedService)
                     {
-                        if (!bjn2yMpVMV4kIFGrca(sEMail) && !bjn2yMpVMV4kIFGrca(sKey) && !Registered)
+                        if (!string.IsNullOrEmpty(sEMail) && !string.IsNullOrEmpty(sKey) && !Registered)
                         {
                             Registered = true;
-                            aE3wqr7Qfwbe6b8tF4(BuyMenuItem, false);
-                            p80QkuXXRGdXK1OqlC(BuyMenuItem, false);
-                            aE3wqr7Qfwbe6b8tF4(ServiceMenuItem, false);
-                            p80QkuXXRGdXK1OqlC(ServiceMenuItem, false);
+                            BuyMenuItem.Visible = false;
+                            BuyMenuItem.Enabled = false;
+                            ServiceMenuItem.Visible = false;
+                            ServiceMenuItem.Enabled = false;
                         }
                     }
                 }
@@ -241,31 +241,31 @@ namespace PDF_to_JPG_Converter
                     if ((IsConnectedToInternet) && (!CheckedService))
                     {
                         Thread thread = new Thread(new ThreadStart(WebService));
-                        RlqvZKVnu4aCq3GlvLy(thread);
+                        thread.Start();
                     }
                 }
                 catch (Exception)
                 {
                 }
-                IvGLoCVKGCq5pwuFd5o(StatusTimer);
+                StatusTimer.Start();
                 try
                 {
-                    if (!DU6wauVfO4TqoWPnHvI(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028))))
+                    if (!Directory.Exists(Path.Combine(Path.GetTempPath(), GetString(2028))))
                     {
-                        ldc6foVJN1HQmCeBvwI(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028)));
+                        Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), GetString(2028)));
                     }
 
-                    if (!DU6wauVfO4TqoWPnHvI(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028))))
+                    if (!Directory.Exists(Path.Combine(Path.GetTempPath(), GetString(2028))))
                     {
-                        Ug0I3mwBHhXr5UAcAJ(qqOlL3LJDtaVugfrW2(new string[] { clsMessages.sFolderCreateFail, (string)(Jk2MLdVH7X93wQR4MDD()), (string)(pnIB7Uxn26rUGUsumI(122)), (string)(hRFv11Yr9GJKs6sYgD()), (string)(hRFv11Yr9GJKs6sYgD()), (string)(pnIB7Uxn26rUGUsumI(720)) }));
+                        MessageBox.Show(string.Concat(new string[] { clsMessages.sFolderCreateFail, Path.GetTempPath(), GetString(122), Environment.NewLine, Environment.NewLine, GetString(720) }));
                         return;
                     }
 
                     try
                     {
-                        if (10 < ((Array)XcXVNVV4GCGtqyH4UZm(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028)))).Length)
+                        if (10 < Directory.GetDirectories(Path.Combine(Path.GetTempPath(), GetString(2028))).Length)
                         {
-                            XoEHi3j3H0IAeUoiaN(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028)));
+                            Directory.Delete(Path.Combine(Path.GetTempPath(), GetString(2028)), true);
                         }
                     }
                     catch (Exception)
@@ -275,56 +275,56 @@ namespace PDF_to_JPG_Converter
                     string tempFolderName = string.Empty;
                     for (int i = 0; i < 10; i++)
                     {
-                        tempFolderName = (string)(A8bNsMVyvgUQWF9SH4J());
-                        if (!DU6wauVfO4TqoWPnHvI(Pim6QKVwr2UGLqNlZGO(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028)), tempFolderName)))
+                        tempFolderName = Path.GetRandomFileName();
+                        if (!Directory.Exists(Path.Combine(Path.Combine(Path.GetTempPath(), GetString(2028)), tempFolderName)))
                         {
-                            ldc6foVJN1HQmCeBvwI(Pim6QKVwr2UGLqNlZGO(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028)), tempFolderName));
-                            if (DU6wauVfO4TqoWPnHvI(Pim6QKVwr2UGLqNlZGO(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028)), tempFolderName)))
+                            Directory.CreateDirectory(Path.Combine(Path.Combine(Path.GetTempPath(), GetString(2028)), tempFolderName));
+                            if (Directory.Exists(Path.Combine(Path.Combine(Path.GetTempPath(), GetString(2028)), tempFolderName)))
                             {
                                 break;
                             }
                         }
                     }
 
-                    if (!DU6wauVfO4TqoWPnHvI(Pim6QKVwr2UGLqNlZGO(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028)), tempFolderName)))
+                    if (!Directory.Exists(Path.Combine(Path.Combine(Path.GetTempPath(), GetString(2028)), tempFolderName)))
                     {
-                        Ug0I3mwBHhXr5UAcAJ(qqOlL3LJDtaVugfrW2(new string[] { clsMessages.sFolderCreateFail, (string)(Jk2MLdVH7X93wQR4MDD()), (string)(pnIB7Uxn26rUGUsumI(122)), (string)(hRFv11Yr9GJKs6sYgD()), (string)(pnIB7Uxn26rUGUsumI(720)) }));
+                        MessageBox.Show(string.Concat(new string[] { clsMessages.sFolderCreateFail, Path.GetTempPath(), GetString(122), Environment.NewLine, GetString(720) }));
                         return;
                     }
-                    sTempPath = (string)(Pim6QKVwr2UGLqNlZGO(Pim6QKVwr2UGLqNlZGO(Jk2MLdVH7X93wQR4MDD(), pnIB7Uxn26rUGUsumI(2028)), tempFolderName));
+                    sTempPath = Path.Combine(Path.Combine(Path.GetTempPath(), GetString(2028)), tempFolderName);
 
-                    InputFile = (string)(Pim6QKVwr2UGLqNlZGO(sTempPath, pnIB7Uxn26rUGUsumI(2040)));
+                    InputFile = Path.Combine(sTempPath, GetString(2040));
                 }
                 catch (Exception)
                 {
-                    Ug0I3mwBHhXr5UAcAJ(qqOlL3LJDtaVugfrW2(new string[] { clsMessages.sFolderCreateFail, (string)(Jk2MLdVH7X93wQR4MDD()), (string)(pnIB7Uxn26rUGUsumI(122)), (string)(hRFv11Yr9GJKs6sYgD()), (string)(pnIB7Uxn26rUGUsumI(720)) }));
+                    MessageBox.Show(string.Concat(new string[] { clsMessages.sFolderCreateFail, Path.GetTempPath(), GetString(122), Environment.NewLine, GetString(720) }));
                     return;
                 }
-                tempFilePath = (string)(Pim6QKVwr2UGLqNlZGO(sTempPath, pnIB7Uxn26rUGUsumI(2046)));
-                if (BwBPmHNft8aj9nJDD7(tempFilePath))
+                tempFilePath = Path.Combine(sTempPath, GetString(2046));
+                if (File.Exists(tempFilePath))
                 {
                     try
                     {
-                        vMg1FCCwWKZoO8DO19(tempFilePath);
+                        File.Delete(tempFilePath);
                     }
                     catch (Exception)
                     {
                     }
-                    if (BwBPmHNft8aj9nJDD7(tempFilePath))
+                    if (File.Exists(tempFilePath))
                     {
-                        Ug0I3mwBHhXr5UAcAJ(qqOlL3LJDtaVugfrW2(new string[] { clsMessages.sFolderCreateFail, sTempPath, (string)(pnIB7Uxn26rUGUsumI(122)), (string)(hRFv11Yr9GJKs6sYgD()), (string)(hRFv11Yr9GJKs6sYgD()), (string)(pnIB7Uxn26rUGUsumI(720)) }));
+                        MessageBox.Show(string.Concat(new string[] { clsMessages.sFolderCreateFail, sTempPath, GetString(122), Environment.NewLine, Environment.NewLine, GetString(720) }));
                         return;
                     }
                 }
-                pwoCHHVdoCwXtdyHVxe(BrowseButton, true);
-                pwoCHHVdoCwXtdyHVxe(CancelButton, true);
-                p80QkuXXRGdXK1OqlC(ToolsMenuItem, true);
-                p80QkuXXRGdXK1OqlC(HelpMenuItem, true);
-                B8fSDaV0efMqpmiTuCS(fileGrid, DataGridViewAutoSizeRowsMode.None);
-                d8L2cLVh8HA3rD1ih3a(fileGrid, DataGridViewRowHeadersWidthSizeMode.DisableResizing);
-                oGlmDEVNmhBEOiGKlIB(P0eeivVjmSa3NugOQPm(fileGrid), new Font((string)(pnIB7Uxn26rUGUsumI(2068)), 12.0f, GraphicsUnit.Point));
-                currentText = QpJhOxVCftg1kTovoOc(IpLg4JZ7CHQyFnKEha(QualityTrackBar));
-                O2wWfFV9TSnOpj5L8B5(this);
+                BrowseButton.Enabled = true;
+                CancelButton.Enabled = true;
+                ToolsMenuItem.Enabled = true;
+                HelpMenuItem.Enabled = true;
+                fileGrid.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.None;
+                fileGrid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
+                fileGrid.DefaultCellStyle.Font = new Font(GetString(2068), 12.0f, GraphicsUnit.Point);
+                currentText = Convert.ToString(QualityTrackBar.Value);
+                Refresh();
             }
             catch (Exception)
             {
@@ -332,7 +332,7 @@ namespace PDF_to_JPG_Converter
                 {
                     if ((IsConnectedToInternet) && (!CheckedService))
                     {
-                        RlqvZKVnu4aCq3GlvLy(new Thread(new ThreadStart(WebService)));
+                        new Thread(new ThreadStart(WebService)).Start();
                     }
                 }
                 catch (Exception)
@@ -340,16 +340,16 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    IvGLoCVKGCq5pwuFd5o(StatusTimer);
+                    StatusTimer.Start();
                 }
                 catch (Exception)
                 {
                 }
                 try
                 {
-                    if (wEgl73VSoLVJnUy1doW(BrowseButton))
+                    if (BrowseButton.Enabled)
                     {
-                        pwoCHHVdoCwXtdyHVxe(BrowseButton, false);
+                        BrowseButton.Enabled = false;
                     }
                 }
                 catch (Exception)
@@ -357,9 +357,9 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    if (wEgl73VSoLVJnUy1doW(CancelButton))
+                    if (CancelButton.Enabled)
                     {
-                        pwoCHHVdoCwXtdyHVxe(CancelButton, false);
+                        CancelButton.Enabled = false;
                     }
                 }
                 catch (Exception)
@@ -367,9 +367,9 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    if (eajh9HVzegsrxUsWVJY(ToolsMenuItem))
+                    if (ToolsMenuItem.Enabled)
                     {
-                        p80QkuXXRGdXK1OqlC(ToolsMenuItem, false);
+                        ToolsMenuItem.Enabled = false;
                     }
                 }
                 catch (Exception)
@@ -377,15 +377,15 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    if (eajh9HVzegsrxUsWVJY(HelpMenuItem))
+                    if (HelpMenuItem.Enabled)
                     {
-                        p80QkuXXRGdXK1OqlC(HelpMenuItem, false);
+                        HelpMenuItem.Enabled = false;
                     }
                 }
                 catch (Exception)
                 {
                 }
-                Ug0I3mwBHhXr5UAcAJ(clsMessages.sFatalErr);
+                MessageBox.Show(clsMessages.sFatalErr);
             }
         }
     }

@@ -208,11 +208,11 @@ namespace PDF_to_JPG_Converter
             object password = fileGrid.Rows[0].Cells["colPassword"].Value;
             if (password != null && !string.IsNullOrEmpty(Convert.ToString(password)))
             {
-                RunProcess(HashSeed + Path.DirectorySeparatorChar + pnIB7Uxn26rUGUsumI(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " -upw \"", Convert.ToString(password).Replace("\"", "\\\""), "\" \"", ActivationCode, "\" \"", InputFile, "\"" }));
+                RunProcess(HashSeed + Path.DirectorySeparatorChar + GetString(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " -upw \"", Convert.ToString(password).Replace("\"", "\\\""), "\" \"", ActivationCode, "\" \"", InputFile, "\"" }));
             }
             else
             {
-                RunProcess(HashSeed + Path.DirectorySeparatorChar + pnIB7Uxn26rUGUsumI(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " \"", ActivationCode, "\" \"", InputFile, "\"" }));
+                RunProcess(HashSeed + Path.DirectorySeparatorChar + GetString(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " \"", ActivationCode, "\" \"", InputFile, "\"" }));
             }
         }
     }

@@ -6,8 +6,6 @@ namespace PDF_to_JPG_Converter
 	{
 		public frmProgress()
 		{
-			StartupHelper.StartupGuard.DhRUpu8zV2sx7();
-			el3idjT2P4bZLTMKsxb(this);
 			this.InitializeComponent();
 		}
 

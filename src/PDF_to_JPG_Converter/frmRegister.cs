@@ -31,7 +31,7 @@ namespace PDF_to_JPG_Converter
 
         private static string LookupString(int id)
         {
-            return (string)ResourceLoader.StringResolver.iOcFuLXI2Y(id);
+            return ResourceLoader.StringResolver.GetString(id);
         }
 
         private void btnHelpKey_Click(object sender, EventArgs e)
