@@ -16,7 +16,7 @@ namespace PDF_to_JPG_Converter
     {
         private void ConvertButtonClicked(object e, EventArgs o)
         {
-            this.CancelButton.PerformClick();
+            this.AddFolderButton.PerformClick();
         }
 
         private void ConvertAllFiles(object e, EventArgs o)
@@ -33,28 +33,28 @@ namespace PDF_to_JPG_Converter
             int searchFile;
             int searchRow;
 
-            OutputFolderDialog = new FolderBrowserDialog();
-            if (DialogResult.OK != OutputFolderDialog.ShowDialog())
+            PdfFolderDialog = new FolderBrowserDialog();
+            if (DialogResult.OK != PdfFolderDialog.ShowDialog())
             {
                 return;
             }
-            if (string.IsNullOrEmpty(OutputFolderDialog.SelectedPath))
+            if (string.IsNullOrEmpty(PdfFolderDialog.SelectedPath))
             {
-                MessageBox.Show(clsMessages.sFolderLocateFail + OutputFolderDialog.SelectedPath);
+                MessageBox.Show(clsMessages.sFolderLocateFail + PdfFolderDialog.SelectedPath);
                 return;
             }
-            if (string.IsNullOrEmpty(OutputFolderDialog.SelectedPath.Trim()))
+            if (string.IsNullOrEmpty(PdfFolderDialog.SelectedPath.Trim()))
             {
-                MessageBox.Show(clsMessages.sFolderLocateFail + OutputFolderDialog.SelectedPath.Trim());
+                MessageBox.Show(clsMessages.sFolderLocateFail + PdfFolderDialog.SelectedPath.Trim());
                 return;
             }
-            if (!Directory.Exists(OutputFolderDialog.SelectedPath.Trim()))
+            if (!Directory.Exists(PdfFolderDialog.SelectedPath.Trim()))
             {
-                MessageBox.Show(clsMessages.sFolderLocateFail + OutputFolderDialog.SelectedPath.Trim());
+                MessageBox.Show(clsMessages.sFolderLocateFail + PdfFolderDialog.SelectedPath.Trim());
                 return;
             }
 
-            files = new List<string>(Directory.GetFiles(OutputFolderDialog.SelectedPath.Trim(), GetString(2112)));
+            files = new List<string>(Directory.GetFiles(PdfFolderDialog.SelectedPath.Trim(), GetString(2112)));
             if (0 >= files.Count)
             {
                 MessageBox.Show(GetString(674));

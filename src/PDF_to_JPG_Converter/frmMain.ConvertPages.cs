@@ -11,16 +11,16 @@ namespace PDF_to_JPG_Converter
         private void ConvertPages(object sender, EventArgs e)
         {
             // Take the output extension from the checked format
-            if (CustomSizeRadio.Checked)
-                OutputExtension = CustomSizeRadio.Text.ToLower();
-            if (ActualSizeRadio.Checked)
-                OutputExtension = ActualSizeRadio.Text.ToLower();
-            if (FitPageRadio.Checked)
-                OutputExtension = FitPageRadio.Text.ToLower();
-            if (FitWidthRadio.Checked)
-                OutputExtension = FitWidthRadio.Text.ToLower();
-            if (ColorRadio2.Checked)
-                OutputExtension = ColorRadio2.Text.ToLower();
+            if (JpgRadio.Checked)
+                OutputExtension = JpgRadio.Text.ToLower();
+            if (PngRadio.Checked)
+                OutputExtension = PngRadio.Text.ToLower();
+            if (BmpRadio.Checked)
+                OutputExtension = BmpRadio.Text.ToLower();
+            if (TiffRadio.Checked)
+                OutputExtension = TiffRadio.Text.ToLower();
+            if (GifRadio.Checked)
+                OutputExtension = GifRadio.Text.ToLower();
 
             if (!Registered)
             {
@@ -70,7 +70,7 @@ namespace PDF_to_JPG_Converter
             {
                 if (clsMessages.sPDFConverted != Convert.ToString(fileGrid.Rows[intA].Cells["colStatus"].Value))
                     continue;
-                if (!OverwriteCheckBox.Checked)
+                if (!OpenOutputCheckBox.Checked)
                     continue;
 
                 string strFolder = Convert.ToString(fileGrid.Rows[intA].Cells["colFolder"].Value);
@@ -78,15 +78,15 @@ namespace PDF_to_JPG_Converter
                     OpenLink(Path.Combine(strFolder, "."));
                 Thread.Sleep(1000);
 
-                if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked
-                    || (FitWidthRadio.Checked && BmpRadio.Checked))
+                if (JpgRadio.Checked || PngRadio.Checked || BmpRadio.Checked || GifRadio.Checked
+                    || (TiffRadio.Checked && SinglePageTiffRadio.Checked))
                 {
                     int intPage = 1;
                     string strFirstPage = Path.Combine(strFolder, intPage.ToString("000000") + "." + OutputExtension);
                     if (File.Exists(strFirstPage))
                         OpenLink(strFirstPage);
                 }
-                else if (FitWidthRadio.Checked && PngRadio.Checked)
+                else if (TiffRadio.Checked && MultiPageTiffRadio.Checked)
                 {
                     string strFile = Path.GetFullPath(Path.Combine(strFolder, Path.GetFileNameWithoutExtension(Convert.ToString(fileGrid.Rows[intA].Cells["colPath"].Value))) + "." + OutputExtension);
                     if (File.Exists(strFile))

@@ -39,7 +39,7 @@ namespace PDF_to_JPG_Converter
                         continue;
                     }
                     string strRapid = string.Empty;
-                    if (SinglePageRadio.Checked)
+                    if (FastRadio.Checked)
                         strRapid = GetString(2680);
 
                     // render the pages
@@ -182,7 +182,7 @@ namespace PDF_to_JPG_Converter
                             {
                                 throw new Exception();
                             }
-                            if (ColorRadio2.Checked == true)
+                            if (GifRadio.Checked == true)
                             {
                                 FIBITMAP dibQuantized = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
                                 FreeImage.Unload(dib);
@@ -232,8 +232,8 @@ namespace PDF_to_JPG_Converter
 
                         string pageOutPath = Path.Combine(outFolder, (k + 1).ToString(GetString(2126)) +
                             GetString(122) + OutputExtension);
-                        if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
-                            FitWidthRadio.Checked && BmpRadio.Checked)
+                        if (JpgRadio.Checked || PngRadio.Checked || BmpRadio.Checked || GifRadio.Checked ||
+                            TiffRadio.Checked && SinglePageTiffRadio.Checked)
                         {
                             if (File.Exists(pageOutPath) == true)
                             {
@@ -250,7 +250,7 @@ namespace PDF_to_JPG_Converter
                                 }
                             }
                         }
-                        else if (k == 0 && FitWidthRadio.Checked && PngRadio.Checked && File.Exists(GetMultiPagePath(row)))
+                        else if (k == 0 && TiffRadio.Checked && MultiPageTiffRadio.Checked && File.Exists(GetMultiPagePath(row)))
                         {
                             try
                             {
@@ -265,7 +265,7 @@ namespace PDF_to_JPG_Converter
                             }
                         }
 
-                        if (CustomSizeRadio.Checked == true)
+                        if (JpgRadio.Checked == true)
                         {
                             // Save our JPG
 
@@ -275,7 +275,7 @@ namespace PDF_to_JPG_Converter
                                 throw new Exception();
                             }
                         }
-                        if (ActualSizeRadio.Checked == true)
+                        if (PngRadio.Checked == true)
                         {
                             // Save our PNG
 
@@ -284,7 +284,7 @@ namespace PDF_to_JPG_Converter
                                 throw new Exception();
                             }
                         }
-                        if (FitPageRadio.Checked == true)
+                        if (BmpRadio.Checked == true)
                         {
                             // Save our BMP
 
@@ -293,7 +293,7 @@ namespace PDF_to_JPG_Converter
                                 throw new Exception();
                             }
                         }
-                        if (ColorRadio2.Checked == true)
+                        if (GifRadio.Checked == true)
                         {
                             // Save our GIF
 
@@ -302,9 +302,9 @@ namespace PDF_to_JPG_Converter
                                 throw new Exception();
                             }
                         }
-                        if (FitWidthRadio.Checked == true)
+                        if (TiffRadio.Checked == true)
                         {
-                            if (BmpRadio.Checked == true)
+                            if (SinglePageTiffRadio.Checked == true)
                             {
                                 // Save our TIFF
 
@@ -313,7 +313,7 @@ namespace PDF_to_JPG_Converter
                                     throw new Exception();
                                 }
                             }
-                            if (PngRadio.Checked == true)
+                            if (MultiPageTiffRadio.Checked == true)
                             {
                                 if (k == 0 && FreeImage.Save(FREE_IMAGE_FORMAT.FIF_TIFF, dib, GetMultiPagePath(row), FREE_IMAGE_SAVE_FLAGS.TIFF_DEFLATE) == false)
                                 {
@@ -360,8 +360,8 @@ namespace PDF_to_JPG_Converter
 
                     EmptyDir(sTempPath);
 
-                    if (CustomSizeRadio.Checked || ActualSizeRadio.Checked || FitPageRadio.Checked || ColorRadio2.Checked ||
-                        FitWidthRadio.Checked && BmpRadio.Checked)
+                    if (JpgRadio.Checked || PngRadio.Checked || BmpRadio.Checked || GifRadio.Checked ||
+                        TiffRadio.Checked && SinglePageTiffRadio.Checked)
                     {
                         if (IsValidImage(Path.Combine(outFolder, 1.ToString(GetString(2126)) +
                             GetString(122) + OutputExtension)) == false)
@@ -371,7 +371,7 @@ namespace PDF_to_JPG_Converter
                         }
                     }
 
-                    if (FitWidthRadio.Checked && PngRadio.Checked && IsValidImage(GetMultiPagePath(row)) == false)
+                    if (TiffRadio.Checked && MultiPageTiffRadio.Checked && IsValidImage(GetMultiPagePath(row)) == false)
                     {
                         MarkRowError(row, clsMessages.sFileCreateFail);
                         continue;
@@ -413,7 +413,7 @@ namespace PDF_to_JPG_Converter
                     {
                     }
                     EmptyDir(sTempPath);
-                    if (FitWidthRadio.Checked && PngRadio.Checked && File.Exists(GetMultiPagePath(row)) == true)
+                    if (TiffRadio.Checked && MultiPageTiffRadio.Checked && File.Exists(GetMultiPagePath(row)) == true)
                     {
                         try
                         {
@@ -448,7 +448,7 @@ namespace PDF_to_JPG_Converter
         {
             string outFolder = Convert.ToString(row.Cells[GetString(2332)].Value);
             string fileName = Path.GetFileNameWithoutExtension(Convert.ToString(row.Cells[GetString(890)].Value));
-            return Path.GetFullPath(Path.Combine(outFolder, fileName) + GetString(122) + FitWidthRadio.Text.ToLower());
+            return Path.GetFullPath(Path.Combine(outFolder, fileName) + GetString(122) + TiffRadio.Text.ToLower());
         }
 
         #endregion

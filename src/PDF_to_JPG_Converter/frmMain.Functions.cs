@@ -44,8 +44,8 @@ namespace PDF_to_JPG_Converter
                         return;
                 }
 
-                if (!OptionsGroup.Visible)
-                    OptionsGroup.Visible = true;
+                if (!PreviewGroup.Visible)
+                    PreviewGroup.Visible = true;
                 if (!ButtonPanel.Visible)
                     ButtonPanel.Visible = true;
 
@@ -124,36 +124,36 @@ namespace PDF_to_JPG_Converter
                 {
                     if (PageCount == CurrentPage + 1)
                     {
-                        AddButton.Visible = true;
-                        BrowseButton2.Visible = true;
-                        PrevButton.Visible = false;
-                        HelpButton.Visible = false;
+                        FirstPageButton.Visible = true;
+                        PreviousPageButton.Visible = true;
+                        NextPageButton.Visible = false;
+                        LastPageButton.Visible = false;
                     }
                     else if (CurrentPage == 0)
                     {
-                        AddButton.Visible = false;
-                        BrowseButton2.Visible = false;
-                        PrevButton.Visible = true;
-                        HelpButton.Visible = true;
+                        FirstPageButton.Visible = false;
+                        PreviousPageButton.Visible = false;
+                        NextPageButton.Visible = true;
+                        LastPageButton.Visible = true;
                     }
                     else
                     {
-                        AddButton.Visible = true;
-                        BrowseButton2.Visible = true;
-                        PrevButton.Visible = true;
-                        HelpButton.Visible = true;
+                        FirstPageButton.Visible = true;
+                        PreviousPageButton.Visible = true;
+                        NextPageButton.Visible = true;
+                        LastPageButton.Visible = true;
                     }
                 }
                 else
                 {
-                    AddButton.Visible = false;
-                    BrowseButton2.Visible = false;
-                    PrevButton.Visible = false;
-                    HelpButton.Visible = false;
+                    FirstPageButton.Visible = false;
+                    PreviousPageButton.Visible = false;
+                    NextPageButton.Visible = false;
+                    LastPageButton.Visible = false;
                 }
 
-                InfoLabel.Text = string.Format("Page:  {0} - {1}", CurrentPage + 1, PageCount);
-                InfoLabel.Refresh();
+                PageLabel.Text = string.Format("Page:  {0} - {1}", CurrentPage + 1, PageCount);
+                PageLabel.Refresh();
             }
             catch (Exception)
             {

@@ -316,8 +316,8 @@ namespace PDF_to_JPG_Converter
                         return;
                     }
                 }
-                BrowseButton.Enabled = true;
-                CancelButton.Enabled = true;
+                AddFilesButton.Enabled = true;
+                AddFolderButton.Enabled = true;
                 ToolsMenuItem.Enabled = true;
                 HelpMenuItem.Enabled = true;
                 fileGrid.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.None;
@@ -347,9 +347,9 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    if (BrowseButton.Enabled)
+                    if (AddFilesButton.Enabled)
                     {
-                        BrowseButton.Enabled = false;
+                        AddFilesButton.Enabled = false;
                     }
                 }
                 catch (Exception)
@@ -357,9 +357,9 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    if (CancelButton.Enabled)
+                    if (AddFolderButton.Enabled)
                     {
-                        CancelButton.Enabled = false;
+                        AddFolderButton.Enabled = false;
                     }
                 }
                 catch (Exception)

@@ -32,19 +32,19 @@ namespace PDF_to_JPG_Converter
             if ((long)BaseDpi * QualityTrackBar.Maximum < dpi)
                 return;
 
-            if (QualityTextBox.Text != OutputPathLabel.Text)
-                OutputPathLabel.Text = QualityTextBox.Text;
+            if (QualityTextBox.Text != LastDpiLabel.Text)
+                LastDpiLabel.Text = QualityTextBox.Text;
 
             if (fileGrid.Rows.Count <= 0)
             {
-                FormatLabel.Text = string.Empty;
+                PixelSizeLabel.Text = string.Empty;
                 return;
             }
 
             DataGridViewCellCollection cells = fileGrid.Rows[0].Cells;
             if (cells["colPath"].Value == null || string.IsNullOrEmpty(Convert.ToString(cells["colPath"].Value)))
             {
-                FormatLabel.Text = string.Empty;
+                PixelSizeLabel.Text = string.Empty;
                 return;
             }
 
@@ -69,7 +69,7 @@ namespace PDF_to_JPG_Converter
                     }
                 }
                 reader.Close();
-                FormatLabel.Text = Convert.ToInt32(reader.GetPageSize(1).Width * dpi / 72f) + " x " + Convert.ToInt32(reader.GetPageSize(1).Height * dpi / 72f);
+                PixelSizeLabel.Text = Convert.ToInt32(reader.GetPageSize(1).Width * dpi / 72f) + " x " + Convert.ToInt32(reader.GetPageSize(1).Height * dpi / 72f);
             }
             catch (Exception)
             {
@@ -82,7 +82,7 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    FormatLabel.Text = string.Empty;
+                    PixelSizeLabel.Text = string.Empty;
                 }
                 catch
                 {
@@ -104,85 +104,85 @@ namespace PDF_to_JPG_Converter
 
         private void SyncFormatOptions(object sender, EventArgs e)
         {
-            if (!FitPageRadio.Checked)
+            if (!BmpRadio.Checked)
                 return;
-            if (ColorRadio.Checked)
+            if (BesidePdfRadio.Checked)
             {
-                ColorRadio.Checked = false;
-                ColorRadio.Checked = true;
+                BesidePdfRadio.Checked = false;
+                BesidePdfRadio.Checked = true;
             }
-            if (FitPageRadio2.Checked)
+            if (ChosenFolderRadio.Checked)
             {
-                FitPageRadio2.Checked = false;
-                FitPageRadio2.Checked = true;
+                ChosenFolderRadio.Checked = false;
+                ChosenFolderRadio.Checked = true;
             }
         }
 
         private void SyncScaleOptions(object sender, EventArgs e)
         {
-            if (!ColorRadio2.Checked)
+            if (!GifRadio.Checked)
                 return;
-            if (ColorRadio.Checked)
+            if (BesidePdfRadio.Checked)
             {
-                ColorRadio.Checked = false;
-                ColorRadio.Checked = true;
+                BesidePdfRadio.Checked = false;
+                BesidePdfRadio.Checked = true;
             }
-            if (FitPageRadio2.Checked)
+            if (ChosenFolderRadio.Checked)
             {
-                FitPageRadio2.Checked = false;
-                FitPageRadio2.Checked = true;
+                ChosenFolderRadio.Checked = false;
+                ChosenFolderRadio.Checked = true;
             }
         }
 
         private void SyncRotationOptions(object sender, EventArgs e)
         {
-            if (!CustomSizeRadio.Checked)
+            if (!JpgRadio.Checked)
                 return;
-            if (ColorRadio.Checked)
+            if (BesidePdfRadio.Checked)
             {
-                ColorRadio.Checked = false;
-                ColorRadio.Checked = true;
+                BesidePdfRadio.Checked = false;
+                BesidePdfRadio.Checked = true;
             }
-            if (FitPageRadio2.Checked)
+            if (ChosenFolderRadio.Checked)
             {
-                FitPageRadio2.Checked = false;
-                FitPageRadio2.Checked = true;
+                ChosenFolderRadio.Checked = false;
+                ChosenFolderRadio.Checked = true;
             }
         }
 
         private void SyncModeOptions(object sender, EventArgs e)
         {
-            if (!ActualSizeRadio.Checked)
+            if (!PngRadio.Checked)
                 return;
-            if (ColorRadio.Checked)
+            if (BesidePdfRadio.Checked)
             {
-                ColorRadio.Checked = false;
-                ColorRadio.Checked = true;
+                BesidePdfRadio.Checked = false;
+                BesidePdfRadio.Checked = true;
             }
-            if (FitPageRadio2.Checked)
+            if (ChosenFolderRadio.Checked)
             {
-                FitPageRadio2.Checked = false;
-                FitPageRadio2.Checked = true;
+                ChosenFolderRadio.Checked = false;
+                ChosenFolderRadio.Checked = true;
             }
         }
 
         private void SyncOptionsGroup(object sender, EventArgs e)
         {
-            if (!FitWidthRadio.Checked)
+            if (!TiffRadio.Checked)
             {
-                FormatGroup.Enabled = false;
+                TiffGroup.Enabled = false;
                 return;
             }
-            FormatGroup.Enabled = true;
-            if (ColorRadio.Checked)
+            TiffGroup.Enabled = true;
+            if (BesidePdfRadio.Checked)
             {
-                ColorRadio.Checked = false;
-                ColorRadio.Checked = true;
+                BesidePdfRadio.Checked = false;
+                BesidePdfRadio.Checked = true;
             }
-            if (FitPageRadio2.Checked)
+            if (ChosenFolderRadio.Checked)
             {
-                FitPageRadio2.Checked = false;
-                FitPageRadio2.Checked = true;
+                ChosenFolderRadio.Checked = false;
+                ChosenFolderRadio.Checked = true;
             }
         }
 
@@ -200,7 +200,7 @@ namespace PDF_to_JPG_Converter
 
         private void ActionButtonClick(object sender, EventArgs e)
         {
-            ActionButton.PerformClick();
+            ConvertButton.PerformClick();
         }
 
         private void ConvertInBackground(object sender, DoWorkEventArgs e)

@@ -12,41 +12,41 @@ namespace PDF_to_JPG_Converter
 	{
 		private void OnConvertClick(object sender, EventArgs e)
 		{
-			if (!FitPageRadio2.Checked)
+			if (!ChosenFolderRadio.Checked)
 			{
 				return;
 			}
 
-			if (string.IsNullOrEmpty(FolderDialog.SelectedPath))
+			if (string.IsNullOrEmpty(OutputFolderDialog.SelectedPath))
 			{
-				if (FolderDialog.ShowDialog() != DialogResult.OK)
+				if (OutputFolderDialog.ShowDialog() != DialogResult.OK)
 				{
-					ColorRadio.Checked = true;
+					BesidePdfRadio.Checked = true;
 					return;
 				}
-				if (string.IsNullOrEmpty(FolderDialog.SelectedPath))
+				if (string.IsNullOrEmpty(OutputFolderDialog.SelectedPath))
 				{
-					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, FolderDialog.SelectedPath));
-					ColorRadio.Checked = true;
+					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, OutputFolderDialog.SelectedPath));
+					BesidePdfRadio.Checked = true;
 					return;
 				}
-				if (string.IsNullOrEmpty(FolderDialog.SelectedPath.Trim()))
+				if (string.IsNullOrEmpty(OutputFolderDialog.SelectedPath.Trim()))
 				{
-					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, FolderDialog.SelectedPath.Trim()));
-					ColorRadio.Checked = true;
+					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, OutputFolderDialog.SelectedPath.Trim()));
+					BesidePdfRadio.Checked = true;
 					return;
 				}
-				if (!Directory.Exists(FolderDialog.SelectedPath.Trim()))
+				if (!Directory.Exists(OutputFolderDialog.SelectedPath.Trim()))
 				{
-					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, FolderDialog.SelectedPath.Trim()));
-					ColorRadio.Checked = true;
+					MessageBox.Show(string.Concat(clsMessages.sFolderLocateFail, OutputFolderDialog.SelectedPath.Trim()));
+					BesidePdfRadio.Checked = true;
 					return;
 				}
 			}
 
-			DescriptionLabel.Text = FolderDialog.SelectedPath.Trim();
+			OutputFolderLabel.Text = OutputFolderDialog.SelectedPath.Trim();
 
-			RadioButton[] formatRadios = new RadioButton[] { CustomSizeRadio, ActualSizeRadio, FitPageRadio, ColorRadio2, FitWidthRadio };
+			RadioButton[] formatRadios = new RadioButton[] { JpgRadio, PngRadio, BmpRadio, GifRadio, TiffRadio };
 			for (int row = 0; row < fileGrid.RowCount; row++)
 			{
 				DataGridViewCellCollection cells = fileGrid.Rows[row].Cells;
@@ -54,7 +54,7 @@ namespace PDF_to_JPG_Converter
 				{
 					if (formatRadio.Checked)
 					{
-						string basePath = Path.Combine(FolderDialog.SelectedPath.Trim(), cells["colName"].Value.ToString());
+						string basePath = Path.Combine(OutputFolderDialog.SelectedPath.Trim(), cells["colName"].Value.ToString());
 						cells["colFolder"].Value = string.Concat(basePath, "_", formatRadio.Text.ToLower()).Trim();
 					}
 				}
@@ -62,22 +62,22 @@ namespace PDF_to_JPG_Converter
 
 			if (fileGrid.SelectedRows.Count > 0)
 			{
-				DescriptionLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells["colFolder"].Value.ToString(), Path.DirectorySeparatorChar);
+				OutputFolderLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells["colFolder"].Value.ToString(), Path.DirectorySeparatorChar);
 			}
 		}
 
 		private void OnFormatChanged(object sender, EventArgs e)
 		{
-			if (!ColorRadio.Checked)
+			if (!BesidePdfRadio.Checked)
 			{
 				return;
 			}
 
-			FolderDialog.SelectedPath = string.Empty;
+			OutputFolderDialog.SelectedPath = string.Empty;
 
 			if (fileGrid.RowCount <= 0)
 			{
-				DescriptionLabel.Text = "";
+				OutputFolderLabel.Text = "";
 				return;
 			}
 
@@ -91,7 +91,7 @@ namespace PDF_to_JPG_Converter
 				return;
 			}
 
-			RadioButton[] formatRadios = new RadioButton[] { CustomSizeRadio, ActualSizeRadio, FitPageRadio, ColorRadio2, FitWidthRadio };
+			RadioButton[] formatRadios = new RadioButton[] { JpgRadio, PngRadio, BmpRadio, GifRadio, TiffRadio };
 			for (int row = 0; row < fileGrid.RowCount; row++)
 			{
 				DataGridViewCellCollection cells = fileGrid.Rows[row].Cells;
@@ -106,7 +106,7 @@ namespace PDF_to_JPG_Converter
 
 			if (fileGrid.SelectedRows.Count > 0)
 			{
-				DescriptionLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells["colFolder"].Value.ToString(), Path.DirectorySeparatorChar);
+				OutputFolderLabel.Text = string.Concat(fileGrid.SelectedRows[0].Cells["colFolder"].Value.ToString(), Path.DirectorySeparatorChar);
 			}
 		}
 	}

@@ -26,15 +26,15 @@ namespace PDF_to_JPG_Converter
 
 		private void RadioCheckedChanged(object sender, EventArgs e)
 		{
-			if (ColorRadio.Checked)
+			if (BesidePdfRadio.Checked)
 			{
-				ColorRadio.Checked = false;
-				ColorRadio.Checked = true;
+				BesidePdfRadio.Checked = false;
+				BesidePdfRadio.Checked = true;
 			}
-			if (FitPageRadio2.Checked)
+			if (ChosenFolderRadio.Checked)
 			{
-				FitPageRadio2.Checked = false;
-				FitPageRadio2.Checked = true;
+				ChosenFolderRadio.Checked = false;
+				ChosenFolderRadio.Checked = true;
 			}
 		}
 
@@ -172,19 +172,19 @@ namespace PDF_to_JPG_Converter
 
 		private void SetUiState(bool bShowWelcome)
 		{
-			if (ColorRadio.Checked)
+			if (BesidePdfRadio.Checked)
 			{
-				try { ColorRadio.Checked = false; }
+				try { BesidePdfRadio.Checked = false; }
 				catch (Exception) { }
-				try { ColorRadio.Checked = true; }
+				try { BesidePdfRadio.Checked = true; }
 				catch (Exception) { }
 			}
 
-			if (FitPageRadio2.Checked)
+			if (ChosenFolderRadio.Checked)
 			{
-				try { FitPageRadio2.Checked = false; }
+				try { ChosenFolderRadio.Checked = false; }
 				catch (Exception) { }
-				try { FitPageRadio2.Checked = true; }
+				try { ChosenFolderRadio.Checked = true; }
 				catch (Exception) { }
 			}
 
@@ -192,36 +192,36 @@ namespace PDF_to_JPG_Converter
 			catch (Exception) { }
 			if (bShowWelcome)
 			{
-				try { if (!ActionButton.Visible) ActionButton.Visible = true; }
+				try { if (!ConvertButton.Visible) ConvertButton.Visible = true; }
 				catch (Exception) { }
-				try { if (!ExitMenuItem.Enabled) ExitMenuItem.Enabled = true; }
+				try { if (!ConvertMenuItem.Enabled) ConvertMenuItem.Enabled = true; }
 				catch (Exception) { }
 				try { PageCount = GetPageCount(Convert.ToString(fileGrid.Rows[0].Cells["colPath"].Value), Convert.ToString(fileGrid.Rows[0].Cells["colPassword"].Value)); ConvertPage(0); }
 				catch (Exception) { }
 			}
 			else
 			{
-				try { if (ExitMenuItem.Enabled) ExitMenuItem.Enabled = false; }
+				try { if (ConvertMenuItem.Enabled) ConvertMenuItem.Enabled = false; }
 				catch (Exception) { }
-				try { if (ActionButton.Visible) ActionButton.Visible = false; }
+				try { if (ConvertButton.Visible) ConvertButton.Visible = false; }
 				catch (Exception) { }
 				try { if (ImageView.Image != null) ImageView.Image = null; }
 				catch (Exception) { }
-				try { InfoLabel.Text = string.Empty; }
+				try { PageLabel.Text = string.Empty; }
 				catch (Exception) { }
-				try { if (InfoLabel.Visible) HelpButton.Visible = false; }
+				try { if (PageLabel.Visible) LastPageButton.Visible = false; }
 				catch (Exception) { }
-				try { if (AddButton.Visible) AddButton.Visible = false; }
+				try { if (FirstPageButton.Visible) FirstPageButton.Visible = false; }
 				catch (Exception) { }
-				try { if (BrowseButton2.Visible) BrowseButton2.Visible = false; }
+				try { if (PreviousPageButton.Visible) PreviousPageButton.Visible = false; }
 				catch (Exception) { }
-				try { if (PrevButton.Visible) PrevButton.Visible = false; }
+				try { if (NextPageButton.Visible) NextPageButton.Visible = false; }
 				catch (Exception) { }
-				try { if (HelpButton.Visible) HelpButton.Visible = false; }
+				try { if (LastPageButton.Visible) LastPageButton.Visible = false; }
 				catch (Exception) { }
 				try { if (ButtonPanel.Visible) ButtonPanel.Visible = false; }
 				catch (Exception) { }
-				try { if (OptionsGroup.Visible) OptionsGroup.Visible = false; }
+				try { if (PreviewGroup.Visible) PreviewGroup.Visible = false; }
 				catch (Exception) { }
 			}
 		}

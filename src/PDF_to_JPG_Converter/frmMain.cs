@@ -50,32 +50,32 @@ namespace PDF_to_JPG_Converter
         public static readonly Uri urlSetup = new Uri(GetString(464));
 
         private IContainer components;
-        private Button ActionButton;
+        private Button ConvertButton;
         private GroupBox QualityGroup;
         private TrackBar QualityTrackBar;
         private Label MinLabel;
         private Label MaxLabel;
         private TextBox QualityTextBox;
-        private Label TitleLabel;
-        private Label OutputPathLabel;
-        private GroupBox OptionsGroup2;
+        private Label DpiLabel;
+        private Label LastDpiLabel;
+        private GroupBox FormatGroup;
         private GroupBox OutputGroup;
-        private Button BrowseButton;
-        private GroupBox OptionsGroup;
+        private Button AddFilesButton;
+        private GroupBox PreviewGroup;
         public PictureBox ImageView;
         private MenuStrip MainMenu;
         private ToolStripMenuItem FileMenuItem;
         private ToolStripMenuItem HelpMenuItem;
-        private ToolStripMenuItem ExitMenuItem;
-        private ToolStripMenuItem OptionsMenuItem;
+        private ToolStripMenuItem ConvertMenuItem;
+        private ToolStripMenuItem AddFilesMenuItem;
         private ToolStripMenuItem AboutMenuItem;
         private ToolStripMenuItem RegisterMenuItem;
         private ToolStripMenuItem ServiceMenuItem;
-        private ToolStripMenuItem LanguageMenuItem;
+        private ToolStripMenuItem AddFolderMenuItem;
         private ToolStripMenuItem UpdateMenuItem;
-        private Button StartButton;
-        private Button StopButton;
-        private new Button CancelButton;
+        private Button RemoveButton;
+        private Button ClearButton;
+        private Button AddFolderButton;
         private GroupBox FilesGroup;
         private DataGridView fileGrid;
         private GroupBox ListGroup;
@@ -83,52 +83,52 @@ namespace PDF_to_JPG_Converter
         private GroupBox ServiceGroup;
         private ToolStripMenuItem ToolsMenuItem;
         private GroupBox ProgressGroup;
-        private CheckBox OverwriteCheckBox;
+        private CheckBox OpenOutputCheckBox;
         private ToolStripMenuItem BuyMenuItem;
         private OpenFileDialog OpenPdfDialog;
         private Timer StatusTimer;
         private GroupBox PagesGroup;
-        private Button ConvertButton;
+        private Button WelcomeButton;
         private Panel ButtonPanel;
-        private Label InfoLabel;
-        private Button BrowseButton2;
-        private Button PrevButton;
-        private Button AddButton;
-        private new Button HelpButton;
-        private FolderBrowserDialog OutputFolderDialog;
-        private RadioButton FitWidthRadio;
-        private RadioButton FitPageRadio;
-        private RadioButton ActualSizeRadio;
-        private RadioButton CustomSizeRadio;
-        private RadioButton ColorRadio;
-        private RadioButton FitPageRadio2;
-        private GroupBox FormatGroup;
-        private RadioButton PngRadio;
+        private Label PageLabel;
+        private Button PreviousPageButton;
+        private Button NextPageButton;
+        private Button FirstPageButton;
+        private Button LastPageButton;
+        private FolderBrowserDialog PdfFolderDialog;
+        private RadioButton TiffRadio;
         private RadioButton BmpRadio;
+        private RadioButton PngRadio;
+        private RadioButton JpgRadio;
+        private RadioButton BesidePdfRadio;
+        private RadioButton ChosenFolderRadio;
+        private GroupBox TiffGroup;
+        private RadioButton MultiPageTiffRadio;
+        private RadioButton SinglePageTiffRadio;
         private Label SizeLabel;
-        private Label FormatLabel;
+        private Label PixelSizeLabel;
         private Label ProgressLabel;
         private GroupBox ModeGroup;
-        private RadioButton SinglePageRadio;
-        private RadioButton AllPagesRadio;
+        private RadioButton FastRadio;
+        private RadioButton SmoothRadio;
         private DataGridViewImageColumn ThumbnailColumn;
         private DataGridViewImageColumn PreviewColumn;
         private DataGridViewImageColumn StatusIconColumn;
-        private RadioButton ColorRadio2;
+        private RadioButton GifRadio;
         private BackgroundWorker ConvertWorker;
         private Timer ProgressTimer;
-        private FolderBrowserDialog FolderDialog;
+        private FolderBrowserDialog OutputFolderDialog;
         private DataGridViewImageColumn IconColumn;
-        private DataGridViewImageColumn FileIconColumn;
+        private DataGridViewImageColumn LockedColumn;
         private DataGridViewTextBoxColumn FileNameColumn;
         private DataGridViewTextBoxColumn FilePathColumn;
         private DataGridViewImageColumn ThumbColumn;
-        private DataGridViewTextBoxColumn PageNumberColumn;
-        private DataGridViewTextBoxColumn SizeColumn;
+        private DataGridViewTextBoxColumn PagesColumn;
+        private DataGridViewTextBoxColumn FolderColumn;
         private DataGridViewTextBoxColumn StatusColumn;
-        private DataGridViewTextBoxColumn DateColumn;
+        private DataGridViewTextBoxColumn PasswordColumn;
         private BackgroundWorker ScanWorker;
-        private Label DescriptionLabel;
+        private Label OutputFolderLabel;
         #endregion
 
         #region Events
@@ -176,7 +176,7 @@ namespace PDF_to_JPG_Converter
 
         private void OnBrowseClick(object e, EventArgs o)
         {
-            ClickButton(BrowseButton);
+            ClickButton(AddFilesButton);
         }
 
         private void OnBuyClick(object e, EventArgs o)
@@ -207,7 +207,7 @@ namespace PDF_to_JPG_Converter
             if (!int.TryParse(GetText(QualityTextBox), out c))
             {
                 SetText(QualityTextBox, LongToString(BaseDpi * GetTrackMaximum(QualityTrackBar)));
-                RefreshControl(OutputPathLabel);
+                RefreshControl(LastDpiLabel);
                 ShowMessage(
                     ConcatAll(new[]
                                   {
@@ -225,7 +225,7 @@ namespace PDF_to_JPG_Converter
             if ((long) (ulong) BaseDpi > ParseLong(GetText(QualityTextBox)))
             {
                 SetText(QualityTextBox, UIntToString(BaseDpi));
-                RefreshControl(OutputPathLabel);
+                RefreshControl(LastDpiLabel);
                 ShowMessage(
                     ConcatAll(new[]
                                   {
@@ -244,7 +244,7 @@ namespace PDF_to_JPG_Converter
                     ParseLong(GetText(QualityTextBox)))
                 {
                     SetText(QualityTextBox, LongToString(BaseDpi * GetTrackMaximum(QualityTrackBar)));
-                    RefreshControl(OutputPathLabel);
+                    RefreshControl(LastDpiLabel);
                     ShowMessage(ConcatStrings(GetString(128),
                                               LongToString(BaseDpi * GetTrackMaximum(QualityTrackBar))));
                 }
@@ -259,9 +259,9 @@ namespace PDF_to_JPG_Converter
                 }
             }
 
-            if (TextDiffers(GetText(QualityTextBox), GetText(OutputPathLabel)))
+            if (TextDiffers(GetText(QualityTextBox), GetText(LastDpiLabel)))
             {
-                SetText(OutputPathLabel, GetText(QualityTextBox));
+                SetText(LastDpiLabel, GetText(QualityTextBox));
             }
         }
 
@@ -280,9 +280,9 @@ namespace PDF_to_JPG_Converter
         private void RestoreViewOptions(object e, EventArgs o)
         {
             SetText(this, GetAppTitle());
-            SetText(ConvertButton, ConcatStrings(GetString(0), GetAppTitle()));
-            SetChecked(FitWidthRadio, true);
-            SetChecked(CustomSizeRadio, true);
+            SetText(WelcomeButton, ConcatStrings(GetString(0), GetAppTitle()));
+            SetChecked(TiffRadio, true);
+            SetChecked(JpgRadio, true);
         }
 
         private void RefreshLicenseState(object e, EventArgs o)

@@ -29,7 +29,7 @@ namespace PDF_to_JPG_Converter.Tests
                 Assert.Equal(three, Cell(form, 1, "colPath"));
                 Assert.Equal(3, Convert.ToInt32(Cell(form, 1, "colPages")));
                 Assert.True(Desktop.Grid(form).Rows[1].Selected);
-                Assert.True(Desktop.Find<Button>(form, "ActionButton").Visible);
+                Assert.True(Desktop.Find<Button>(form, "ConvertButton").Visible);
                 Assert.Empty(Desktop.Said);
 
                 Desktop.AddFiles(form, two);
@@ -62,12 +62,12 @@ namespace PDF_to_JPG_Converter.Tests
             Desktop.Run(form =>
             {
                 Desktop.Answer(Desktop.ChooseFiles(locked), Desktop.GivePassword("", asked));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.Find<Button>(form, "AddFilesButton").PerformClick();
 
                 Assert.Equal(0, Desktop.Grid(form).RowCount);
 
                 Desktop.Answer(Desktop.ChooseFiles(locked), Desktop.GivePassword("secret", asked));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.Find<Button>(form, "AddFilesButton").PerformClick();
 
                 Assert.Contains("locked.pdf", asked[1]);
                 Assert.Equal(1, Desktop.Grid(form).RowCount);
@@ -89,7 +89,7 @@ namespace PDF_to_JPG_Converter.Tests
             Desktop.Run(form =>
             {
                 Desktop.Answer(Desktop.ChooseFolder(folder), Desktop.GivePassword("secret", asked));
-                Desktop.Find<Button>(form, "CancelButton").PerformClick();
+                Desktop.Find<Button>(form, "AddFolderButton").PerformClick();
 
                 List<string> listed = new List<string>();
                 for (int row = 0; row < Desktop.Grid(form).RowCount; row++)
@@ -110,14 +110,14 @@ namespace PDF_to_JPG_Converter.Tests
             {
                 Desktop.AddFiles(form, one, two);
 
-                Desktop.Find<Button>(form, "StartButton").PerformClick();
+                Desktop.Find<Button>(form, "RemoveButton").PerformClick();
                 Assert.Equal(1, Desktop.Grid(form).RowCount);
                 Assert.Equal("one.pdf", Cell(form, 0, "colName"));
 
-                Desktop.Find<Button>(form, "StopButton").PerformClick();
+                Desktop.Find<Button>(form, "ClearButton").PerformClick();
                 Assert.Equal(0, Desktop.Grid(form).RowCount);
-                Assert.False(Desktop.Find<Button>(form, "ActionButton").Visible);
-                Assert.False(Desktop.Find<GroupBox>(form, "OptionsGroup").Visible);
+                Assert.False(Desktop.Find<Button>(form, "ConvertButton").Visible);
+                Assert.False(Desktop.Find<GroupBox>(form, "PreviewGroup").Visible);
             });
         }
 

@@ -18,7 +18,7 @@ namespace PDF_to_JPG_Converter.Tests
         {
             Desktop.Answer(Desktop.Click("Continue with the trial version"));
             Desktop.Answer(whileConverting);
-            Desktop.Find<Button>(form, "ActionButton").PerformClick();
+            Desktop.Find<Button>(form, "ConvertButton").PerformClick();
             Assert.Equal(0, Desktop.Pending);
         }
 
@@ -67,15 +67,15 @@ namespace PDF_to_JPG_Converter.Tests
             Desktop.Run(form =>
             {
                 Desktop.Answer(Desktop.ChooseFiles(two, locked), Desktop.GivePassword("secret", new List<string>()));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
+                Desktop.Find<Button>(form, "AddFilesButton").PerformClick();
                 Desktop.ClickCell(Desktop.Grid(form), Desktop.Grid(form).Columns["colPages"].Index, 0);
                 Assert.False(Desktop.Grid(form).Rows[1].Selected);
                 // the PDF added last is selected and removed: no row is selected afterwards
                 Desktop.AddFiles(form, plain);
-                Desktop.Find<Button>(form, "StartButton").PerformClick();
+                Desktop.Find<Button>(form, "RemoveButton").PerformClick();
                 Assert.Equal(0, Desktop.Grid(form).SelectedRows.Count);
                 Desktop.TypeDpi(form, "100");
-                Desktop.Find<CheckBox>(form, "OverwriteCheckBox").Checked = true;
+                Desktop.Find<CheckBox>(form, "OpenOutputCheckBox").Checked = true;
                 List<string> progress = new List<string>();
 
                 Convert(form, ReadProgress(progress));
@@ -116,17 +116,17 @@ namespace PDF_to_JPG_Converter.Tests
             {
                 Desktop.AddFiles(form, two);
                 Desktop.TypeDpi(form, "150");
-                foreach (string radio in new[] { "ActualSizeRadio", "FitPageRadio", "ColorRadio2", "BmpRadio", "PngRadio" })
+                foreach (string radio in new[] { "PngRadio", "BmpRadio", "GifRadio", "SinglePageTiffRadio", "MultiPageTiffRadio" })
                 {
-                    if (radio == "BmpRadio")
-                        Desktop.Find<RadioButton>(form, "FitWidthRadio").PerformClick();
+                    if (radio == "SinglePageTiffRadio")
+                        Desktop.Find<RadioButton>(form, "TiffRadio").PerformClick();
                     Desktop.Find<RadioButton>(form, radio).PerformClick();
                     long memory = Desktop.NativeMemory();
                     Convert(form);
                     // no page bitmap (over 6 MB each), not even the one reduced to a palette, is still held
                     Assert.InRange(Desktop.NativeMemory() - memory, long.MinValue, 3000000);
                     Assert.Equal(radio + frmMain.clsMessages.sPDFConverted, radio + Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
-                    Desktop.Find<Button>(form, "StopButton").PerformClick();
+                    Desktop.Find<Button>(form, "ClearButton").PerformClick();
                     Desktop.AddFiles(form, two);
                 }
 
@@ -186,7 +186,7 @@ namespace PDF_to_JPG_Converter.Tests
                     return true;
                 });
 
-                Desktop.WaitFor(() => !Desktop.Find<Button>(form, "ActionButton").Visible && !Rendering());
+                Desktop.WaitFor(() => !Desktop.Find<Button>(form, "ConvertButton").Visible && !Rendering());
                 Assert.NotEqual(frmMain.clsMessages.sPDFConverted, Desktop.Grid(form).Rows[0].Cells["colStatus"].Value);
                 Assert.Empty(Directory.GetFileSystemEntries(frmMain.sTempPath));
                 Assert.DoesNotContain(frmMain.urlPurchase.ToString(), Desktop.Opened());

@@ -112,7 +112,7 @@ namespace PDF_to_JPG_Converter.Tests
                     frmMain.CheckedService = false;
                     form = new frmMain();
                     form.Show();
-                    WaitFor(() => Find<Button>(form, "BrowseButton").Enabled);
+                    WaitFor(() => Find<Button>(form, "AddFilesButton").Enabled);
                     body(form);
                 }
                 catch (Exception e)
@@ -356,7 +356,7 @@ namespace PDF_to_JPG_Converter.Tests
         public static void AddFiles(Form form, params string[] files)
         {
             Answer(ChooseFiles(files));
-            Find<Button>(form, "BrowseButton").PerformClick();
+            Find<Button>(form, "AddFilesButton").PerformClick();
         }
 
         // a person types into the DPI box, then moves on to the track bar

@@ -17,13 +17,13 @@ namespace PDF_to_JPG_Converter.Tests
                 Desktop.AddFiles(form, one, two);
                 Assert.Equal(one + "_jpg", Desktop.Grid(form).Rows[0].Cells["colFolder"].Value);
 
-                foreach (string radio in new[] { "ActualSizeRadio", "FitPageRadio", "ColorRadio2", "FitWidthRadio", "CustomSizeRadio" })
+                foreach (string radio in new[] { "PngRadio", "BmpRadio", "GifRadio", "TiffRadio", "JpgRadio" })
                 {
                     RadioButton format = Desktop.Find<RadioButton>(form, radio);
                     format.PerformClick();
                     Assert.Equal(one + "_" + format.Text.ToLower(), Desktop.Grid(form).Rows[0].Cells["colFolder"].Value);
                     Assert.Equal(two + "_" + format.Text.ToLower(), Desktop.Grid(form).Rows[1].Cells["colFolder"].Value);
-                    Assert.Equal(radio == "FitWidthRadio", Desktop.Find<GroupBox>(form, "FormatGroup").Enabled);
+                    Assert.Equal(radio == "TiffRadio", Desktop.Find<GroupBox>(form, "TiffGroup").Enabled);
                 }
             });
         }
@@ -39,16 +39,16 @@ namespace PDF_to_JPG_Converter.Tests
             {
                 Desktop.AddFiles(form, one, two);
                 Desktop.Answer(Desktop.ChooseFolder(output));
-                Desktop.Find<RadioButton>(form, "FitPageRadio2").PerformClick();
+                Desktop.Find<RadioButton>(form, "ChosenFolderRadio").PerformClick();
 
                 Assert.Equal(Path.Combine(output, "one.pdf_jpg"), Desktop.Grid(form).Rows[0].Cells["colFolder"].Value);
                 Assert.Equal(Path.Combine(output, "two.pdf_jpg"), Desktop.Grid(form).Rows[1].Cells["colFolder"].Value);
 
-                Desktop.Find<RadioButton>(form, "ColorRadio").PerformClick();
+                Desktop.Find<RadioButton>(form, "BesidePdfRadio").PerformClick();
                 Desktop.Answer(Desktop.Click("Cancel"));
-                Desktop.Find<RadioButton>(form, "FitPageRadio2").PerformClick();
+                Desktop.Find<RadioButton>(form, "ChosenFolderRadio").PerformClick();
 
-                Assert.True(Desktop.Find<RadioButton>(form, "ColorRadio").Checked);
+                Assert.True(Desktop.Find<RadioButton>(form, "BesidePdfRadio").Checked);
                 Assert.Equal(one + "_jpg", Desktop.Grid(form).Rows[0].Cells["colFolder"].Value);
                 Assert.Equal(two + "_jpg", Desktop.Grid(form).Rows[1].Cells["colFolder"].Value);
             });
@@ -65,11 +65,11 @@ namespace PDF_to_JPG_Converter.Tests
                 TrackBar trackBar = Desktop.Find<TrackBar>(form, "QualityTrackBar");
                 trackBar.Value = 6;
                 Assert.Equal("300", Desktop.Find<TextBox>(form, "QualityTextBox").Text);
-                Assert.Equal("2479 x 3508", Desktop.Find<Label>(form, "FormatLabel").Text);
+                Assert.Equal("2479 x 3508", Desktop.Find<Label>(form, "PixelSizeLabel").Text);
 
                 Desktop.TypeDpi(form, "150");
                 Assert.Equal(3, trackBar.Value);
-                Assert.Equal("1240 x 1754", Desktop.Find<Label>(form, "FormatLabel").Text);
+                Assert.Equal("1240 x 1754", Desktop.Find<Label>(form, "PixelSizeLabel").Text);
                 Assert.Empty(Desktop.Said);
             });
         }

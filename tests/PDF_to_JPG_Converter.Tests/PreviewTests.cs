@@ -23,7 +23,7 @@ namespace PDF_to_JPG_Converter.Tests
         private static string Buttons(Form form)
         {
             string shown = string.Empty;
-            foreach (string name in new[] { "AddButton", "BrowseButton2", "PrevButton", "HelpButton" })
+            foreach (string name in new[] { "FirstPageButton", "PreviousPageButton", "NextPageButton", "LastPageButton" })
                 shown += Desktop.Find<Button>(form, name).Visible ? "1" : "0";
             return shown;
         }
@@ -39,31 +39,31 @@ namespace PDF_to_JPG_Converter.Tests
                 Desktop.AddFiles(form, three, one);
                 PictureBox view = Desktop.Find<PictureBox>(form, "ImageView");
                 Assert.Equal(view.Size, view.Image.Size);
-                Assert.Equal("Page:  1 - 3", Desktop.Find<Label>(form, "InfoLabel").Text);
+                Assert.Equal("Page:  1 - 3", Desktop.Find<Label>(form, "PageLabel").Text);
                 Assert.Equal("0011", Buttons(form));
                 int first = Ink(form);
                 long memory = Desktop.NativeMemory();
 
-                Desktop.Find<Button>(form, "PrevButton").PerformClick();
-                Assert.Equal("Page:  2 - 3", Desktop.Find<Label>(form, "InfoLabel").Text);
+                Desktop.Find<Button>(form, "NextPageButton").PerformClick();
+                Assert.Equal("Page:  2 - 3", Desktop.Find<Label>(form, "PageLabel").Text);
                 Assert.Equal("1111", Buttons(form));
                 int second = Ink(form);
 
-                Desktop.Find<Button>(form, "HelpButton").PerformClick();
-                Assert.Equal("Page:  3 - 3", Desktop.Find<Label>(form, "InfoLabel").Text);
+                Desktop.Find<Button>(form, "LastPageButton").PerformClick();
+                Assert.Equal("Page:  3 - 3", Desktop.Find<Label>(form, "PageLabel").Text);
                 Assert.Equal("1100", Buttons(form));
                 int third = Ink(form);
 
-                Desktop.Find<Button>(form, "AddButton").PerformClick();
-                Assert.Equal("Page:  1 - 3", Desktop.Find<Label>(form, "InfoLabel").Text);
+                Desktop.Find<Button>(form, "FirstPageButton").PerformClick();
+                Assert.Equal("Page:  1 - 3", Desktop.Find<Label>(form, "PageLabel").Text);
                 Assert.Equal(first, Ink(form));
                 // three pages were shown: none of their rendered bitmaps (over 6 MB each) is still held
                 Assert.InRange(Desktop.NativeMemory() - memory, long.MinValue, 3000000);
                 Assert.Equal(3, new HashSet<int> { first, second, third }.Count);
 
-                Desktop.Find<Button>(form, "StopButton").PerformClick();
+                Desktop.Find<Button>(form, "ClearButton").PerformClick();
                 Desktop.AddFiles(form, one);
-                Assert.Equal("Page:  1 - 1", Desktop.Find<Label>(form, "InfoLabel").Text);
+                Assert.Equal("Page:  1 - 1", Desktop.Find<Label>(form, "PageLabel").Text);
                 Assert.Equal("0000", Buttons(form));
             });
         }
@@ -76,8 +76,8 @@ namespace PDF_to_JPG_Converter.Tests
             Desktop.Run(form =>
             {
                 Desktop.Answer(Desktop.ChooseFiles(locked), Desktop.GivePassword("secret", new List<string>()));
-                Desktop.Find<Button>(form, "BrowseButton").PerformClick();
-                Assert.Equal("Page:  1 - 2", Desktop.Find<Label>(form, "InfoLabel").Text);
+                Desktop.Find<Button>(form, "AddFilesButton").PerformClick();
+                Assert.Equal("Page:  1 - 2", Desktop.Find<Label>(form, "PageLabel").Text);
                 Assert.NotEqual(0, Ink(form));
             });
         }

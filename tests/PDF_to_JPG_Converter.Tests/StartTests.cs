@@ -13,7 +13,7 @@ namespace PDF_to_JPG_Converter.Tests
         {
             Desktop.Run(form =>
             {
-                Assert.True(Desktop.Find<Button>(form, "CancelButton").Enabled);
+                Assert.True(Desktop.Find<Button>(form, "AddFolderButton").Enabled);
                 Assert.True(Directory.Exists(frmMain.sTempPath));
                 Assert.StartsWith(Path.Combine(Path.GetTempPath(), "PDF2JPG"), frmMain.sTempPath);
                 string config = File.ReadAllText(typeof(frmMain).Assembly.Location + ".config");
