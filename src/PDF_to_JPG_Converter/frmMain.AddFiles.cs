@@ -11,7 +11,7 @@ namespace PDF_to_JPG_Converter
 {
     public partial class frmMain : Form
     {
-        private void ConvertButtonClick2(object sender, EventArgs e)
+        private void AddFiles(object sender, EventArgs e)
         {
             int FileCount;
             int ImageCount;

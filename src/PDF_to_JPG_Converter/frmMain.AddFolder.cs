@@ -14,12 +14,12 @@ namespace PDF_to_JPG_Converter
 
     public partial class frmMain : Form
     {
-        private void ConvertButtonClicked(object e, EventArgs o)
+        private void OnAddFolderClick(object e, EventArgs o)
         {
             this.AddFolderButton.PerformClick();
         }
 
-        private void ConvertAllFiles(object e, EventArgs o)
+        private void AddFolder(object e, EventArgs o)
         {
             List<string> files;
             bool added;
@@ -218,13 +218,13 @@ namespace PDF_to_JPG_Converter
             MessageBox.Show(GetString(1064));
         }
 
-        private void OnConversionFinished(object e, EventArgs o)
+        private void ClearFiles(object e, EventArgs o)
         {
             this.fileGrid.Rows.Clear();
             this.SetUiState(false);
         }
 
-        private void RunProgressLoop(object e, EventArgs o)
+        private void UpdateProgress(object e, EventArgs o)
         {
             uint lastPage;
             uint pageNo;
@@ -240,17 +240,17 @@ namespace PDF_to_JPG_Converter
             }
             for (pageNo = 0u; pageNo < this.PageCount; pageNo++)
             {
-                if (File.Exists(this.InputFile + GetString(2040) + pageNo.ToString(GetString(2126)) + GetString(2142)))
+                if (File.Exists(this.RenderRoot + GetString(2040) + pageNo.ToString(GetString(2126)) + GetString(2142)))
                 {
                     lastPage = pageNo;
                 }
             }
-            ConvertedCount = Math.Min(95u, Math.Max(ConvertedCount, (100u * PageIndex + 100u * (lastPage + 1u + (RetryCount + 1u)) / (2u * PageCount)) / Convert.ToUInt32(fileGrid.RowCount)));
-            this.objfrmProgressConversion.lblText.Text = string.Concat(new object[] { GetString(2154), Path.GetFileName(this.OutputExtension), GetString(2186), this.ConvertedCount, GetString(2204) });
+            ProgressPercent = Math.Min(95u, Math.Max(ProgressPercent, (100u * ConvertingRow + 100u * (lastPage + 1u + (ConvertingPage + 1u)) / (2u * PageCount)) / Convert.ToUInt32(fileGrid.RowCount)));
+            this.objfrmProgressConversion.lblText.Text = string.Concat(new object[] { GetString(2154), Path.GetFileName(this.OutputExtension), GetString(2186), this.ProgressPercent, GetString(2204) });
             this.objfrmProgressConversion.lblText.Left = (this.objfrmProgressConversion.grpStatusText.Width - this.objfrmProgressConversion.lblText.Width) / 2;
         }
 
-        private void RaiseCompletedEvent(object e, EventArgs o)
+        private void OnTrackBarValueChanged(object e, EventArgs o)
         {
             this.UpdateScaleText(this, EventArgs.Empty);
         }

@@ -28,12 +28,12 @@ namespace PDF_to_JPG_Converter
                 {
                     EmptyDir(sTempPath);
 
-                    ConvertedCount = 0;
-                    PageIndex = Convert.ToUInt32(j);
-                    ActivationCode = Convert.ToString(row.Cells[GetString(890)].Value);
-                    PageCount = GetPageCount(ActivationCode,
+                    ProgressPercent = 0;
+                    ConvertingRow = Convert.ToUInt32(j);
+                    PdfFile = Convert.ToString(row.Cells[GetString(890)].Value);
+                    PageCount = GetPageCount(PdfFile,
                         Convert.ToString(row.Cells[GetString(1004)].Value));
-                    if (!IsFileReady(ActivationCode))
+                    if (!IsFileReady(PdfFile))
                     {
                         MarkRowError(row, GetString(2634));
                         continue;
@@ -47,25 +47,25 @@ namespace PDF_to_JPG_Converter
                     object password = row.Cells[GetString(1004)].Value;
                     if (password == null)
                     {
-                        RunProcess(Path.Combine(HashSeed, GetString(1948)), GetString(2696) + strRapid +
-                            GetString(2706) + QualityTextBox.Text + GetString(2718) + ActivationCode + GetString(2284) +
-                            InputFile + GetString(2294));
+                        RunProcess(Path.Combine(AppDataFolder, GetString(1948)), GetString(2696) + strRapid +
+                            GetString(2706) + QualityTextBox.Text + GetString(2718) + PdfFile + GetString(2284) +
+                            RenderRoot + GetString(2294));
                     }
                     else if (string.IsNullOrEmpty(Convert.ToString(password)))
                     {
-                        RunProcess(Path.Combine(HashSeed, GetString(1948)), GetString(2696) + strRapid +
-                            GetString(2706) + QualityTextBox.Text + GetString(2718) + ActivationCode + GetString(2284) +
-                            InputFile + GetString(2294));
+                        RunProcess(Path.Combine(AppDataFolder, GetString(1948)), GetString(2696) + strRapid +
+                            GetString(2706) + QualityTextBox.Text + GetString(2718) + PdfFile + GetString(2284) +
+                            RenderRoot + GetString(2294));
                     }
                     else
                     {
-                        RunProcess(Path.Combine(HashSeed, GetString(1948)), GetString(2696) + strRapid +
+                        RunProcess(Path.Combine(AppDataFolder, GetString(1948)), GetString(2696) + strRapid +
                             GetString(2726) + Convert.ToString(row.Cells[GetString(1004)].Value) +
                             GetString(2744) + QualityTextBox.Text +
-                            GetString(2718) + ActivationCode + GetString(2284) + InputFile + GetString(2294));
+                            GetString(2718) + PdfFile + GetString(2284) + RenderRoot + GetString(2294));
                     }
 
-                    if (File.Exists(InputFile + GetString(2040) + 1.ToString(GetString(2126)) +
+                    if (File.Exists(RenderRoot + GetString(2040) + 1.ToString(GetString(2126)) +
                         GetString(2142)) == false)
                     {
                         MarkRowError(row, clsMessages.sFileCreateFail);
@@ -94,8 +94,8 @@ namespace PDF_to_JPG_Converter
 
                     for (uint k = 0; k < PageCount; k++)
                     {
-                        RetryCount = k;
-                        string pagePath = InputFile + GetString(2040) + (k + 1).ToString(GetString(2126)) +
+                        ConvertingPage = k;
+                        string pagePath = RenderRoot + GetString(2040) + (k + 1).ToString(GetString(2126)) +
                             GetString(2142);
                         if (File.Exists(pagePath) == false)
                         {
@@ -107,7 +107,7 @@ namespace PDF_to_JPG_Converter
                         {
                             // stamp the watermark in the middle of the page
 
-                            string markedPath = InputFile + GetString(2040) + (k + 1).ToString(GetString(2126)) +
+                            string markedPath = RenderRoot + GetString(2040) + (k + 1).ToString(GetString(2126)) +
                                 GetString(2816);
                             Image img = Image.FromFile(pagePath);
                             Bitmap bm = Properties.Resources.Watermark;

@@ -78,7 +78,7 @@ namespace PDF_to_JPG_Converter
             StatusTimer = new Timer(components);
             ProgressTimer = new Timer(components);
             ConvertWorker = new BackgroundWorker();
-            ScanWorker = new BackgroundWorker();
+            PreviewWorker = new BackgroundWorker();
             MainMenu.SuspendLayout();
             FilesGroup.SuspendLayout();
             ((ISupportInitialize)fileGrid).BeginInit();
@@ -104,14 +104,14 @@ namespace PDF_to_JPG_Converter
             FileMenuItem.Text = "&File";
             AddFilesMenuItem.Name = "AddFilesMenuItem";
             AddFilesMenuItem.Text = "&Add PDF Files...";
-            AddFilesMenuItem.Click += OnBrowseClick;
+            AddFilesMenuItem.Click += OnAddFilesClick;
             AddFolderMenuItem.Name = "AddFolderMenuItem";
             AddFolderMenuItem.Text = "Add &Folder...";
-            AddFolderMenuItem.Click += ConvertButtonClicked;
+            AddFolderMenuItem.Click += OnAddFolderClick;
             ConvertMenuItem.Enabled = false;
             ConvertMenuItem.Name = "ConvertMenuItem";
             ConvertMenuItem.Text = "&Convert";
-            ConvertMenuItem.Click += ActionButtonClick;
+            ConvertMenuItem.Click += OnConvertMenuClick;
             RegisterMenuItem.Name = "RegisterMenuItem";
             RegisterMenuItem.Text = "&Register...";
             RegisterMenuItem.Click += ShowRegisterForm;
@@ -162,13 +162,13 @@ namespace PDF_to_JPG_Converter
             AddFilesButton.Name = "AddFilesButton";
             AddFilesButton.Size = new Size(130, 30);
             AddFilesButton.Text = "Add PDF Files";
-            AddFilesButton.Click += ConvertButtonClick2;
+            AddFilesButton.Click += AddFiles;
             AddFolderButton.Enabled = false;
             AddFolderButton.Location = new Point(142, 19);
             AddFolderButton.Name = "AddFolderButton";
             AddFolderButton.Size = new Size(130, 30);
             AddFolderButton.Text = "Add Folder";
-            AddFolderButton.Click += ConvertAllFiles;
+            AddFolderButton.Click += AddFolder;
             RemoveButton.Location = new Point(368, 19);
             RemoveButton.Name = "RemoveButton";
             RemoveButton.Size = new Size(90, 30);
@@ -178,7 +178,7 @@ namespace PDF_to_JPG_Converter
             ClearButton.Name = "ClearButton";
             ClearButton.Size = new Size(90, 30);
             ClearButton.Text = "Clear";
-            ClearButton.Click += OnConversionFinished;
+            ClearButton.Click += ClearFiles;
             //
             // fileGrid
             //
@@ -194,8 +194,8 @@ namespace PDF_to_JPG_Converter
             fileGrid.RowHeadersVisible = false;
             fileGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             fileGrid.Size = new Size(548, 298);
-            fileGrid.CellClick += PageGridCellClick;
-            fileGrid.CellMouseDown += PageGridCellMouseDown;
+            fileGrid.CellClick += FileGridCellClick;
+            fileGrid.CellMouseDown += FileGridCellMouseDown;
             PagesColumn.HeaderText = "Pages";
             PagesColumn.Name = "colPages";
             PagesColumn.Width = 50;
@@ -291,27 +291,27 @@ namespace PDF_to_JPG_Converter
             JpgRadio.Name = "JpgRadio";
             JpgRadio.Size = new Size(55, 24);
             JpgRadio.Text = "JPG";
-            JpgRadio.CheckedChanged += SyncRotationOptions;
+            JpgRadio.CheckedChanged += SyncJpgOptions;
             PngRadio.Location = new Point(70, 20);
             PngRadio.Name = "PngRadio";
             PngRadio.Size = new Size(55, 24);
             PngRadio.Text = "PNG";
-            PngRadio.CheckedChanged += SyncModeOptions;
+            PngRadio.CheckedChanged += SyncPngOptions;
             BmpRadio.Location = new Point(130, 20);
             BmpRadio.Name = "BmpRadio";
             BmpRadio.Size = new Size(55, 24);
             BmpRadio.Text = "BMP";
-            BmpRadio.CheckedChanged += SyncFormatOptions;
+            BmpRadio.CheckedChanged += SyncBmpOptions;
             GifRadio.Location = new Point(190, 20);
             GifRadio.Name = "GifRadio";
             GifRadio.Size = new Size(55, 24);
             GifRadio.Text = "GIF";
-            GifRadio.CheckedChanged += SyncScaleOptions;
+            GifRadio.CheckedChanged += SyncGifOptions;
             TiffRadio.Location = new Point(10, 50);
             TiffRadio.Name = "TiffRadio";
             TiffRadio.Size = new Size(55, 24);
             TiffRadio.Text = "TIFF";
-            TiffRadio.CheckedChanged += SyncOptionsGroup;
+            TiffRadio.CheckedChanged += SyncTiffOptions;
             TiffGroup.Controls.Add(SinglePageTiffRadio);
             TiffGroup.Controls.Add(MultiPageTiffRadio);
             TiffGroup.Enabled = false;
@@ -345,12 +345,12 @@ namespace PDF_to_JPG_Converter
             BesidePdfRadio.Name = "BesidePdfRadio";
             BesidePdfRadio.Size = new Size(280, 24);
             BesidePdfRadio.Text = "Beside each PDF";
-            BesidePdfRadio.CheckedChanged += OnFormatChanged;
+            BesidePdfRadio.CheckedChanged += OnBesidePdfChanged;
             ChosenFolderRadio.Location = new Point(10, 44);
             ChosenFolderRadio.Name = "ChosenFolderRadio";
             ChosenFolderRadio.Size = new Size(280, 24);
             ChosenFolderRadio.Text = "In a folder I choose";
-            ChosenFolderRadio.CheckedChanged += OnConvertClick;
+            ChosenFolderRadio.CheckedChanged += OnChosenFolderChanged;
             OutputFolderLabel.Location = new Point(10, 70);
             OutputFolderLabel.Name = "OutputFolderLabel";
             OutputFolderLabel.Size = new Size(280, 44);
@@ -381,7 +381,7 @@ namespace PDF_to_JPG_Converter
             QualityTrackBar.Size = new Size(272, 45);
             QualityTrackBar.Value = 3;
             QualityTrackBar.Scroll += UpdateScaleText;
-            QualityTrackBar.ValueChanged += RaiseCompletedEvent;
+            QualityTrackBar.ValueChanged += OnTrackBarValueChanged;
             QualityTrackBar.Layout += OnLayoutChanged;
             MinLabel.Location = new Point(6, 56);
             MinLabel.Name = "MinLabel";
@@ -401,7 +401,7 @@ namespace PDF_to_JPG_Converter
             QualityTextBox.Size = new Size(50, 20);
             QualityTextBox.Text = "150";
             QualityTextBox.Leave += UpdateQualityDisplay;
-            QualityTextBox.TextChanged += ConvertButtonClick;
+            QualityTextBox.TextChanged += UpdatePageSize;
             LastDpiLabel.Name = "LastDpiLabel";
             LastDpiLabel.Text = "150";
             LastDpiLabel.Visible = false;
@@ -433,11 +433,11 @@ namespace PDF_to_JPG_Converter
             StatusTimer.Interval = 5000;
             StatusTimer.Tick += RefreshLicenseState;
             ProgressTimer.Interval = 500;
-            ProgressTimer.Tick += RunProgressLoop;
+            ProgressTimer.Tick += UpdateProgress;
             ConvertWorker.DoWork += ConvertPdfPages;
             ConvertWorker.RunWorkerCompleted += ConversionProgressCompleted;
-            ScanWorker.DoWork += ConvertInBackground;
-            ScanWorker.RunWorkerCompleted += LoadProgressCompleted;
+            PreviewWorker.DoWork += RenderPage;
+            PreviewWorker.RunWorkerCompleted += LoadProgressCompleted;
             //
             // frmMain
             //

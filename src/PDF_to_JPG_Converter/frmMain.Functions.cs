@@ -18,8 +18,8 @@ namespace PDF_to_JPG_Converter
 
         #region - Functions -
 
-        #region - ConvertPage -
-        [MethodImpl(MethodImplOptions.NoInlining)] private void ConvertPage(uint currentPage)
+        #region - ShowPage -
+        [MethodImpl(MethodImplOptions.NoInlining)] private void ShowPage(uint currentPage)
         {
             FileStream imageStream = null;
             FIBITMAP dib = new FIBITMAP();
@@ -29,7 +29,7 @@ namespace PDF_to_JPG_Converter
             try
             {
 
-                ActivationCode = fileGrid.Rows[0].Cells["colPath"].Value.ToString();
+                PdfFile = fileGrid.Rows[0].Cells["colPath"].Value.ToString();
 
                 if (File.Exists(tempFilePath))
                 {
@@ -54,7 +54,7 @@ namespace PDF_to_JPG_Converter
                 objfrmLoadProgress.btnCancel.Enabled = false;
                 objfrmLoadProgress.btnCancel.Visible = false;
                 objfrmLoadProgress.ProgressBar.Width = objfrmLoadProgress.grpProgressBar.Width - 12;
-                ScanWorker.RunWorkerAsync();
+                PreviewWorker.RunWorkerAsync();
 
                 try
                 {
@@ -77,10 +77,10 @@ namespace PDF_to_JPG_Converter
                 {
                 }
 
-                if (!File.Exists(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142)))
+                if (!File.Exists(RenderRoot + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142)))
                     return;
 
-                dib = FreeImage.Load(FreeImage.GetFileType(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142), 0), InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142), FREE_IMAGE_LOAD_FLAGS.DEFAULT);
+                dib = FreeImage.Load(FreeImage.GetFileType(RenderRoot + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142), 0), RenderRoot + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142), FREE_IMAGE_LOAD_FLAGS.DEFAULT);
 
                 if (dib.IsNull)
                     throw new Exception();
@@ -95,7 +95,7 @@ namespace PDF_to_JPG_Converter
                 if (!FreeImage.Save(FREE_IMAGE_FORMAT.FIF_PNG, dib, tempFilePath, FREE_IMAGE_SAVE_FLAGS.PNG_Z_BEST_COMPRESSION))
                     throw new Exception();
 
-                File.Delete(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142));
+                File.Delete(RenderRoot + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142));
                 FreeImage.Unload(dib);
                 dib.SetNull();
 
@@ -201,9 +201,9 @@ namespace PDF_to_JPG_Converter
                 }
                 try
                 {
-                    if (File.Exists(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142)))
+                    if (File.Exists(RenderRoot + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142)))
                     {
-                        File.Delete(InputFile + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142));
+                        File.Delete(RenderRoot + GetString(2040) + (currentPage + 1).ToString(GetString(2126)) + GetString(2142));
                     }
                 }
                 catch (Exception)

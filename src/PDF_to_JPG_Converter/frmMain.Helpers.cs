@@ -87,7 +87,7 @@ namespace PDF_to_JPG_Converter
         private void RunTools()
         {
             // the tools are the renderer in the application data folder: open that folder
-            OpenLink(HashSeed);
+            OpenLink(AppDataFolder);
         }
 
         #endregion

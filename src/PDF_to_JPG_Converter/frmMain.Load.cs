@@ -176,7 +176,7 @@ namespace PDF_to_JPG_Converter
                         MessageBox.Show(clsMessages.sFilesMissing);
                         return;
                     }
-                    HashSeed = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), GetString(1380));
+                    AppDataFolder = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), GetString(1380));
                 }
                 catch (Exception)
                 {
@@ -184,12 +184,12 @@ namespace PDF_to_JPG_Converter
                     return;
                 }
                 Application.DoEvents();
-                if (!File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1850))) || !File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1880))) || !File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1916))) || !File.Exists(Path.Combine(HashSeed, GetString(1948))))
+                if (!File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1850))) || !File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1880))) || !File.Exists(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location)), GetString(1916))) || !File.Exists(Path.Combine(AppDataFolder, GetString(1948))))
                 {
                     MessageBox.Show(clsMessages.sFilesMissing);
                     return;
                 }
-                sLicenseFile = Path.Combine(HashSeed, GetString(1976));
+                sLicenseFile = Path.Combine(AppDataFolder, GetString(1976));
                 XmlData = new XmlDocument();
                 if (!File.Exists(sLicenseFile))
                 {
@@ -293,7 +293,7 @@ namespace PDF_to_JPG_Converter
                     }
                     sTempPath = Path.Combine(Path.Combine(Path.GetTempPath(), GetString(2028)), tempFolderName);
 
-                    InputFile = Path.Combine(sTempPath, GetString(2040));
+                    RenderRoot = Path.Combine(sTempPath, GetString(2040));
                 }
                 catch (Exception)
                 {

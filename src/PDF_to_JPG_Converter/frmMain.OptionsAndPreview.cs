@@ -22,7 +22,7 @@ namespace PDF_to_JPG_Converter
 {
     public partial class frmMain : Form
     {
-        private void ConvertButtonClick(object sender, EventArgs e)
+        private void UpdatePageSize(object sender, EventArgs e)
         {
             int dpi = 0;
             if (!int.TryParse(QualityTextBox.Text, out dpi))
@@ -93,16 +93,16 @@ namespace PDF_to_JPG_Converter
         private void GoToLastPage(object sender, EventArgs e)
         {
             if (CurrentPage < PageCount - 1u)
-                ConvertPage(PageCount - 1u);
+                ShowPage(PageCount - 1u);
         }
 
         private void GoToPreviousPage(object sender, EventArgs e)
         {
             if (0u < CurrentPage)
-                ConvertPage(CurrentPage - 1u);
+                ShowPage(CurrentPage - 1u);
         }
 
-        private void SyncFormatOptions(object sender, EventArgs e)
+        private void SyncBmpOptions(object sender, EventArgs e)
         {
             if (!BmpRadio.Checked)
                 return;
@@ -118,7 +118,7 @@ namespace PDF_to_JPG_Converter
             }
         }
 
-        private void SyncScaleOptions(object sender, EventArgs e)
+        private void SyncGifOptions(object sender, EventArgs e)
         {
             if (!GifRadio.Checked)
                 return;
@@ -134,7 +134,7 @@ namespace PDF_to_JPG_Converter
             }
         }
 
-        private void SyncRotationOptions(object sender, EventArgs e)
+        private void SyncJpgOptions(object sender, EventArgs e)
         {
             if (!JpgRadio.Checked)
                 return;
@@ -150,7 +150,7 @@ namespace PDF_to_JPG_Converter
             }
         }
 
-        private void SyncModeOptions(object sender, EventArgs e)
+        private void SyncPngOptions(object sender, EventArgs e)
         {
             if (!PngRadio.Checked)
                 return;
@@ -166,7 +166,7 @@ namespace PDF_to_JPG_Converter
             }
         }
 
-        private void SyncOptionsGroup(object sender, EventArgs e)
+        private void SyncTiffOptions(object sender, EventArgs e)
         {
             if (!TiffRadio.Checked)
             {
@@ -189,30 +189,30 @@ namespace PDF_to_JPG_Converter
         private void GoToNextPage(object sender, EventArgs e)
         {
             if (CurrentPage < PageCount - 1u)
-                ConvertPage(CurrentPage + 1u);
+                ShowPage(CurrentPage + 1u);
         }
 
         private void GoToFirstPage(object sender, EventArgs e)
         {
             if (0u < CurrentPage)
-                ConvertPage(0u);
+                ShowPage(0u);
         }
 
-        private void ActionButtonClick(object sender, EventArgs e)
+        private void OnConvertMenuClick(object sender, EventArgs e)
         {
             ConvertButton.PerformClick();
         }
 
-        private void ConvertInBackground(object sender, DoWorkEventArgs e)
+        private void RenderPage(object sender, DoWorkEventArgs e)
         {
             object password = fileGrid.Rows[0].Cells["colPassword"].Value;
             if (password != null && !string.IsNullOrEmpty(Convert.ToString(password)))
             {
-                RunProcess(HashSeed + Path.DirectorySeparatorChar + GetString(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " -upw \"", Convert.ToString(password).Replace("\"", "\\\""), "\" \"", ActivationCode, "\" \"", InputFile, "\"" }));
+                RunProcess(AppDataFolder + Path.DirectorySeparatorChar + GetString(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " -upw \"", Convert.ToString(password).Replace("\"", "\\\""), "\" \"", PdfFile, "\" \"", RenderRoot, "\"" }));
             }
             else
             {
-                RunProcess(HashSeed + Path.DirectorySeparatorChar + GetString(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " \"", ActivationCode, "\" \"", InputFile, "\"" }));
+                RunProcess(AppDataFolder + Path.DirectorySeparatorChar + GetString(1948), string.Concat(new object[] { "-q -f ", CurrentPage + 1u, " -l ", CurrentPage + 1u, " \"", PdfFile, "\" \"", RenderRoot, "\"" }));
             }
         }
     }

@@ -10,7 +10,7 @@ namespace PDF_to_JPG_Converter
 {
 	public partial class frmMain : Form
 	{
-		private void OnConvertClick(object sender, EventArgs e)
+		private void OnChosenFolderChanged(object sender, EventArgs e)
 		{
 			if (!ChosenFolderRadio.Checked)
 			{
@@ -66,7 +66,7 @@ namespace PDF_to_JPG_Converter
 			}
 		}
 
-		private void OnFormatChanged(object sender, EventArgs e)
+		private void OnBesidePdfChanged(object sender, EventArgs e)
 		{
 			if (!BesidePdfRadio.Checked)
 			{

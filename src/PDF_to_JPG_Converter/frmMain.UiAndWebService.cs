@@ -38,7 +38,7 @@ namespace PDF_to_JPG_Converter
 			}
 		}
 
-		private void PageGridCellClick(object sender, DataGridViewCellEventArgs e)
+		private void FileGridCellClick(object sender, DataGridViewCellEventArgs e)
 		{
 			if (e.RowIndex < 0)
 				return;
@@ -58,7 +58,7 @@ namespace PDF_to_JPG_Converter
 			}
 		}
 
-		private void PageGridCellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+		private void FileGridCellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
 		{
 			if (e.RowIndex < 0)
 				return;
@@ -170,7 +170,7 @@ namespace PDF_to_JPG_Converter
 			}
 		}
 
-		private void SetUiState(bool bShowWelcome)
+		private void SetUiState(bool bFilesListed)
 		{
 			if (BesidePdfRadio.Checked)
 			{
@@ -190,13 +190,13 @@ namespace PDF_to_JPG_Converter
 
 			try { UpdateScaleText(this, EventArgs.Empty); }
 			catch (Exception) { }
-			if (bShowWelcome)
+			if (bFilesListed)
 			{
 				try { if (!ConvertButton.Visible) ConvertButton.Visible = true; }
 				catch (Exception) { }
 				try { if (!ConvertMenuItem.Enabled) ConvertMenuItem.Enabled = true; }
 				catch (Exception) { }
-				try { PageCount = GetPageCount(Convert.ToString(fileGrid.Rows[0].Cells["colPath"].Value), Convert.ToString(fileGrid.Rows[0].Cells["colPassword"].Value)); ConvertPage(0); }
+				try { PageCount = GetPageCount(Convert.ToString(fileGrid.Rows[0].Cells["colPath"].Value), Convert.ToString(fileGrid.Rows[0].Cells["colPassword"].Value)); ShowPage(0); }
 				catch (Exception) { }
 			}
 			else

@@ -16,15 +16,15 @@ namespace PDF_to_JPG_Converter
         private static extern bool InternetGetConnectedState(out int lpdwFlags, int dwReserved);
 
         private uint CurrentPage;
-        private string ActivationCode;
-        private uint RetryCount;
+        private string PdfFile;
+        private uint ConvertingPage;
         private uint PageCount;
-        private uint PageIndex;
+        private uint ConvertingRow;
         private string tempFilePath;
-        private string InputFile;
-        private uint ConvertedCount;
+        private string RenderRoot;
+        private uint ProgressPercent;
         public static string sKey;
-        private static string HashSeed;
+        private static string AppDataFolder;
         private string currentText;
         private uint fileIndex;
         public static string sEMail;
@@ -127,7 +127,7 @@ namespace PDF_to_JPG_Converter
         private DataGridViewTextBoxColumn FolderColumn;
         private DataGridViewTextBoxColumn StatusColumn;
         private DataGridViewTextBoxColumn PasswordColumn;
-        private BackgroundWorker ScanWorker;
+        private BackgroundWorker PreviewWorker;
         private Label OutputFolderLabel;
         #endregion
 
@@ -174,7 +174,7 @@ namespace PDF_to_JPG_Converter
             }
         }
 
-        private void OnBrowseClick(object e, EventArgs o)
+        private void OnAddFilesClick(object e, EventArgs o)
         {
             ClickButton(AddFilesButton);
         }
