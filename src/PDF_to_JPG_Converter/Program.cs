@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Management;
-using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 namespace Bootstrap

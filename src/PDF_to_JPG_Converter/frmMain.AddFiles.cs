@@ -128,7 +128,7 @@ namespace PDF_to_JPG_Converter
                         {
                             continue;
                         }
-                        ReaderPassword = (string)MyForm.txtPassword.Text;
+                        ReaderPassword = MyForm.txtPassword.Text;
                     }
                 }
                 catch(Exception)

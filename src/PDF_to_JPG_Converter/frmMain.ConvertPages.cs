@@ -81,8 +81,7 @@ namespace PDF_to_JPG_Converter
                 if (JpgRadio.Checked || PngRadio.Checked || BmpRadio.Checked || GifRadio.Checked
                     || (TiffRadio.Checked && SinglePageTiffRadio.Checked))
                 {
-                    int intPage = 1;
-                    string strFirstPage = Path.Combine(strFolder, intPage.ToString("000000") + "." + OutputExtension);
+                    string strFirstPage = Path.Combine(strFolder, 1.ToString("000000") + "." + OutputExtension);
                     if (File.Exists(strFirstPage))
                         OpenLink(strFirstPage);
                 }

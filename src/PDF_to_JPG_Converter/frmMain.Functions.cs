@@ -472,7 +472,7 @@ namespace PDF_to_JPG_Converter
             {
                 if (!String.IsNullOrEmpty(password))
                 {
-                    pdfReader = new PdfReader(file, (byte[])System.Text.Encoding.UTF8.GetBytes(password));
+                    pdfReader = new PdfReader(file, System.Text.Encoding.UTF8.GetBytes(password));
                 }
                 else
                 {
@@ -482,7 +482,7 @@ namespace PDF_to_JPG_Converter
                     }
                     catch
                     {
-                        pdfReader = new PdfReader(file, (byte[])System.Text.Encoding.UTF8.GetBytes(password));
+                        pdfReader = new PdfReader(file, System.Text.Encoding.UTF8.GetBytes(password));
                     }
                 }
                 uint NoPages = (uint)(pdfReader.NumberOfPages);

@@ -29,7 +29,7 @@ namespace PDF_to_JPG_Converter
                 return;
             if (BaseDpi > dpi)
                 return;
-            if ((long)BaseDpi * QualityTrackBar.Maximum < dpi)
+            if (BaseDpi * QualityTrackBar.Maximum < dpi)
                 return;
 
             if (QualityTextBox.Text != LastDpiLabel.Text)

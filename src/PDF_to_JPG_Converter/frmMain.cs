@@ -150,7 +150,7 @@ namespace PDF_to_JPG_Converter
 
         private void RemoveSelectedFiles(object e, EventArgs o)
         {
-            IEnumerator storage_d = (IEnumerator) GetEnumerator(GetSelectedRows(fileGrid));
+            IEnumerator storage_d = GetEnumerator(GetSelectedRows(fileGrid));
             try
             {
                 while (MoveNext(storage_d))
@@ -222,7 +222,7 @@ namespace PDF_to_JPG_Converter
                 return;
             }
 
-            if ((long) (ulong) BaseDpi > ParseLong(GetText(QualityTextBox)))
+            if (BaseDpi > ParseLong(GetText(QualityTextBox)))
             {
                 SetText(QualityTextBox, UIntToString(BaseDpi));
                 RefreshControl(LastDpiLabel);
@@ -240,7 +240,7 @@ namespace PDF_to_JPG_Converter
             }
             else
             {
-                if ((long) (ulong) BaseDpi * GetTrackMaximum(QualityTrackBar) <
+                if (BaseDpi * GetTrackMaximum(QualityTrackBar) <
                     ParseLong(GetText(QualityTextBox)))
                 {
                     SetText(QualityTextBox, LongToString(BaseDpi * GetTrackMaximum(QualityTrackBar)));
@@ -250,11 +250,11 @@ namespace PDF_to_JPG_Converter
                 }
                 else
                 {
-                    if (ToInt32(ParseLong(GetText(QualityTextBox)) / (long) (ulong) BaseDpi) !=
+                    if (ToInt32(ParseLong(GetText(QualityTextBox)) / BaseDpi) !=
                         GetTrackValue(QualityTrackBar))
                     {
                         SetTrackValue(QualityTrackBar,
-                                      ToInt32(ParseLong(GetText(QualityTextBox)) / (long) (ulong) BaseDpi));
+                                      ToInt32(ParseLong(GetText(QualityTextBox)) / BaseDpi));
                     }
                 }
             }
