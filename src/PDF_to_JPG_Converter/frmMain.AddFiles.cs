@@ -14,7 +14,7 @@ namespace PDF_to_JPG_Converter
         private void AddFiles(object sender, EventArgs e)
         {
             int FileCount;
-            int ImageCount;
+            int ListedRow;
             int RowCount;
             int CheckRow;
             int CellCount;
@@ -85,11 +85,11 @@ namespace PDF_to_JPG_Converter
                 }
                 //Check if file exists in table already
                 FoundDupe = false;
-                for(ImageCount = 0; ImageCount < fileGrid.RowCount; ImageCount++)
+                for(ListedRow = 0; ListedRow < fileGrid.RowCount; ListedRow++)
                 {
-                    if(Convert.ToString(fileGrid.Rows[ImageCount].Cells["colPath"].Value) == FileList[FileCount])
+                    if(Convert.ToString(fileGrid.Rows[ListedRow].Cells["colPath"].Value) == FileList[FileCount])
                     {
-                        if(fileGrid.Rows[ImageCount].Cells["colStatus"].Value == null)
+                        if(fileGrid.Rows[ListedRow].Cells["colStatus"].Value == null)
                         {
                             FoundDupe = true;
                             break;

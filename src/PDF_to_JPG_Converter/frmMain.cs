@@ -150,22 +150,22 @@ namespace PDF_to_JPG_Converter
 
         private void RemoveSelectedFiles(object e, EventArgs o)
         {
-            IEnumerator storage_d = GetEnumerator(GetSelectedRows(fileGrid));
+            IEnumerator selectedRows = GetEnumerator(GetSelectedRows(fileGrid));
             try
             {
-                while (MoveNext(storage_d))
+                while (MoveNext(selectedRows))
                 {
-                    DataGridViewRow drFile = (DataGridViewRow) GetCurrent(storage_d);
+                    DataGridViewRow drFile = (DataGridViewRow) GetCurrent(selectedRows);
                     if (SkipRow(drFile)) continue;
                     RemoveRow(GetRows(fileGrid), drFile);
                 }
             }
             finally
             {
-                IDisposable fj = storage_d as IDisposable;
-                if (null != fj)
+                IDisposable disposable = selectedRows as IDisposable;
+                if (null != disposable)
                 {
-                    DisposeObject(fj);
+                    DisposeObject(disposable);
                 }
             }
             if (0 >= GetRowCount(fileGrid))
