@@ -29,7 +29,8 @@ namespace FreeImageAPI
 
     public enum FREE_IMAGE_QUANTIZE
     {
-        FIQ_WUQUANT = 0
+        FIQ_NNQUANT = 1,
+        FIQ_LFPQUANT = 2
     }
 
     public enum FREE_IMAGE_FILTER

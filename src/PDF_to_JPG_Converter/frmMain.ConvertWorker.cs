@@ -184,7 +184,7 @@ namespace PDF_to_JPG_Converter
                             }
                             if (GifRadio.Checked == true)
                             {
-                                FIBITMAP dibQuantized = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
+                                FIBITMAP dibQuantized = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_NNQUANT);
                                 FreeImage.Unload(dib);
                                 dib = dibQuantized;
                                 throw new Exception();
@@ -213,7 +213,7 @@ namespace PDF_to_JPG_Converter
                                 }
                             }
                             bmPtr.Dispose();
-                            FIBITMAP dibReduced = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_WUQUANT);
+                            FIBITMAP dibReduced = FreeImage.ColorQuantize(dib, FREE_IMAGE_QUANTIZE.FIQ_LFPQUANT);
                             FreeImage.Unload(dib);
                             dib = dibReduced;
                         }

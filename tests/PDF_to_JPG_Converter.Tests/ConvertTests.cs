@@ -149,6 +149,38 @@ namespace PDF_to_JPG_Converter.Tests
             });
         }
 
+        // a page reduced to a palette at a high resolution keeps its text: dark in the text's line, white in the corner
+        [Fact]
+        public void PagesReducedToAPaletteAt400DpiKeepTheirText()
+        {
+            string folder = Pdfs.Folder("high-dpi");
+            string one = Pdfs.Make(folder, "one.pdf", 1);
+            Desktop.Run(form =>
+            {
+                Desktop.TypeDpi(form, "400");
+                foreach (string radio in new[] { "PngRadio", "GifRadio" })
+                {
+                    Desktop.Find<RadioButton>(form, radio).PerformClick();
+                    Desktop.AddFiles(form, one);
+                    Convert(form);
+                    Desktop.Find<Button>(form, "ClearButton").PerformClick();
+                }
+
+                foreach (string page in new[] { Path.Combine(one + "_png", "000001.png"), Path.Combine(one + "_gif", "000001.gif") })
+                {
+                    using (Bitmap bitmap = new Bitmap(page))
+                    {
+                        float darkest = 1;
+                        for (int x = 0; x < bitmap.Width / 2; x += 4)
+                            for (int y = 0; y < bitmap.Height / 8; y += 4)
+                                darkest = Math.Min(darkest, bitmap.GetPixel(x, y).GetBrightness());
+                        Assert.InRange(darkest, 0, 0.3f);
+                        Assert.InRange(bitmap.GetPixel(3, 3).GetBrightness(), 0.95f, 1);
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void UnreadablePdfIsMarkedInRedAndTheOtherStillConverts()
         {
