@@ -150,6 +150,7 @@ namespace PDF_to_JPG_Converter.Tests
         }
 
         // a page reduced to a palette at a high resolution keeps its text: dark in the text's line, white in the corner
+        // (its GIF page takes most of the 40 s that a test gets on a quiet machine, and longer on a busy one)
         [Fact]
         public void PagesReducedToAPaletteAt400DpiKeepTheirText()
         {
@@ -178,7 +179,7 @@ namespace PDF_to_JPG_Converter.Tests
                         Assert.InRange(bitmap.GetPixel(3, 3).GetBrightness(), 0.95f, 1);
                     }
                 }
-            });
+            }, seconds: 160);
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace PDF_to_JPG_Converter.Tests
         public static readonly string AppData = Path.Combine(Home, "config", Application.CompanyName, "PDF to JPG Converter");
         public static readonly string LicenseFile = Path.Combine(AppData, "license.xml");
         public const string BlankLicense = "<license><email/><key/></license>";
-        // how long a test may take before the dialogs it left open are closed and it fails
+        // how long a test may take, unless it asks for more, before the dialogs it left open are closed and it fails
         private const int Seconds = 40;
         private static BlockingCollection<Action> Work;
         private static readonly Queue<Func<Form, bool>> Answers = new Queue<Func<Form, bool>>();
@@ -81,7 +81,7 @@ namespace PDF_to_JPG_Converter.Tests
 
         // starts frmMain as a new run of the program would, waits for its load, runs the body, then closes it;
         // a test still running after its time closes what it left open and fails, so the next one runs
-        public static void Run(Action<frmMain> body, string license = BlankLicense)
+        public static void Run(Action<frmMain> body, string license = BlankLicense, int seconds = Seconds)
         {
             Exception error = null;
             ManualResetEventSlim done = new ManualResetEventSlim();
@@ -104,7 +104,7 @@ namespace PDF_to_JPG_Converter.Tests
                     answered = null;
                     clicking = null;
                     read.Clear();
-                    deadline = DateTime.Now.AddSeconds(Seconds);
+                    deadline = DateTime.Now.AddSeconds(seconds);
                     guard.Start();
                     File.WriteAllText(LicenseFile, license);
                     frmMain.frmActivated = false;
@@ -132,7 +132,7 @@ namespace PDF_to_JPG_Converter.Tests
                     done.Set();
                 }
             });
-            if (!done.Wait(TimeSpan.FromSeconds(Seconds + 20)))
+            if (!done.Wait(TimeSpan.FromSeconds(seconds + 20)))
             {
                 Work.CompleteAdding();
                 StartUiThread();
