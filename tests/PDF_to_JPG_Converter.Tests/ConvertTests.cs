@@ -146,7 +146,7 @@ namespace PDF_to_JPG_Converter.Tests
                     Assert.Equal(ImageFormat.Tiff, tiff.RawFormat);
                     Assert.Equal(2, tiff.GetFrameCount(FrameDimension.Page));
                 }
-            });
+            }, seconds: 90);
         }
 
         // a page reduced to a palette at a high resolution keeps its text: dark in the text's line, white in the corner

@@ -23,7 +23,7 @@ namespace PDF_to_JPG_Converter.Tests
         public static readonly string AppData = Path.Combine(Home, "config", Application.CompanyName, "PDF to JPG Converter");
         public static readonly string LicenseFile = Path.Combine(AppData, "license.xml");
         public const string BlankLicense = "<license><email/><key/></license>";
-        // how long a test may take, unless it asks for more, before the dialogs it left open are closed and it fails
+        // how long a test may take, unless it asks for more for its slow conversions, before the dialogs it left open are closed and it fails
         private const int Seconds = 40;
         private static BlockingCollection<Action> Work;
         private static readonly Queue<Func<Form, bool>> Answers = new Queue<Func<Form, bool>>();
